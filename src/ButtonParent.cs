@@ -1,0 +1,6 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class ButtonParent : MonoBehaviour {
+
+    public List<NewStageButton> newStageButtonPrefabList;
+}

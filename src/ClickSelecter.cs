@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class ClickSelecter : MonoBehaviour {
+
+	[SerializeField]
+	TalkManager			tm;
+	
+	void OnClick()
+	{
+		tm.BaloonDestroy();
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyMyObject : MonoBehaviour
+{
+	void OnClick()
+	{
+		Destroy(gameObject);
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DummyBomb2 : MonoBehaviour {
+
+    float rR;
+
+    void OnEnable()
+    {
+        Destroy(gameObject, 5f);
+        this.rigidbody.AddForce(-50f, 30f, 0f);
+        this.rR = Random.Range(-1, 1);
+        if (this.rR == 0)
+            this.rR = 1f;
+    }
+
+    void Update()
+    {
+        this.rigidbody.AddForce(0f, -1f, 0f);
+                transform.Rotate(new Vector3(0, 0, 360 * this.rR) * Time.deltaTime);
+    }
+}

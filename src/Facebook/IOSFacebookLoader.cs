@@ -1,0 +1,11 @@
+using UnityEngine;
+using Facebook;
+using FB;
+
+namespace Facebook
+{
+	public class IOSFacebookLoader  : CompiledFacebookLoader
+	{
+		protected override IFacebook fb { get { return FBComponentFactory.GetComponent<IOSFacebook> (); } }
+	}
+}

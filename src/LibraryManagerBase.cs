@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LibraryManagerBase : SceneBase 
+{
+    public override Scene Scene { get { return Scene.Library; } }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class NewButtonIcon : MonoBehaviour {
+
+    [SerializeField]
+    private NewStageButton nsButton;
+
+    void OnClick() {
+        nsButton.OnClick();
+    }
+}

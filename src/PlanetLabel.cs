@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class PlanetLabel : AnimationActive
+{
+	public UILabel label;
+
+	private void Update()
+	{
+		this.SetActive();
+	}
+}

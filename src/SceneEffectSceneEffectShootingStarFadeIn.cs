@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class SceneEffectSceneEffectShootingStarFadeIn : SceneEffectBase
+{
+	#region Field
+	[SerializeField]
+	UIPanel panel;
+	
+	[SerializeField]
+	float speedPerFrame;
+
+	[SerializeField]
+	SceneEffectShootingStar shootingStar;
+
+	#endregion
+	
+	#region Property
+	public override SceneEffect SceneEffect { get { return SceneEffect.ShootingStarFadeIn; } }
+	
+	#endregion
+
+	#region override Event
+	
+	protected override void Play()
+	{
+		if (panel == null ||
+		    speedPerFrame == 0.0f)
+		{
+			Finish();
+		}
+		else
+		{
+			panel.alpha = 1.0f;
+		}
+
+		if (shootingStar != null)
+			shootingStar.Play();
+	}
+		
+	protected override void InOut()
+	{
+		base.InOut();
+		
+		if (panel == null ||
+		    speedPerFrame == 0.0f)
+		{
+			Finish();
+
+			if (shootingStar != null)
+				shootingStar.Finish();
+		}
+		
+		panel.alpha -= speedPerFrame;
+		
+		if (panel.alpha <= 0.0f)
+		{
+			panel.alpha = 0.0f;
+			Finish();
+
+			if (shootingStar != null)
+				shootingStar.Finish();
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// 音種別
+/// </summary>
+public enum SoundType
+{
+    /// <summary>BGM</summary>
+    BGM,
+    /// <summary>SE</summary>
+    SE,
+}

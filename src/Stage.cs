@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// タイトル設定情報。
+/// </summary>
+public class Stage
+{
+
+	#region Proeprty
+
+	/// <summary>
+	/// 小品のインデックスを取得します。
+	/// </summary>
+	/// <value>The index.</value>
+	public int Index { get; private set; }
+
+	#endregion
+}

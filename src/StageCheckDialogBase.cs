@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class StageCheckDialogBase : MonoBehaviour 
+{
+	void Start () 
+	{
+		
+	}
+	
+	void Update () 
+	{
+	
+	}
+}

@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Cross;
+
+public class StageIconManager : StageIconManagerBase
+{
+    public const int NextWidth   = 90;
+
+    public const int SideLimit   = 650;
+
+    public const float Width    = 0.2249908f;
+
+    public const float LeftLimit    =  248.4225f;
+    public const float RightLimit   =  251.5725f;
+    public const float center       =  250.0f;
+
+    public const float centerNear   =  0.01f;
+
+    [SerializeField]
+    private List<StageIcon>     sibList = null;
+
+    protected override List<StageIcon> CreatStageIconList( List<StageDto> stageData, StageIcon stageIcon )
+    {
+        sibList      = new List< StageIcon >();
+        int        tmpStageId       = 0;
+
+        for( int i = 0, max = stageData.Count; i < max; i++ )
+        {
+            if( stageData[ i ] == null )
+            {
+                continue;
+            }
+
+            StageDto  dto     = stageData[ i ];
+            StageIcon tmp   = Cross.GameObjectCustom.Clone( stageIcon.gameObject ).GetComponent< StageIcon >();
+            int stageId  = dto.table.StageId == null ? tmpStageId + 1 : dto.table.StageId.Value;
+            tmp.gameObject.name += " " + stageId;
+
+            Cross.TransformCustom.AddPositionX( tmp.transform, -i * NextWidth );
+            int world       = dto.master == null || dto.master.World == null ?       0 : dto.master.World.Value;
+            int star        = dto.table == null || dto.table.StarCount == null ? 0 : dto.table.StarCount.Value;
+            tmp.Initialize(world, stageId, star, dto.table.PlayCount == null ? false : true, new Action<int>(OnClick));
+
+            sibList.Add( tmp );
+
+            tmpStageId  = stageId;
+        }
+
+        return sibList;
+    }
+
+    protected override void ChangeStageIcon()
+    {
+
+    }
+
+    void Update ()
+    {
+        IconSort( StageIconList );
+    }
+
+    public void IconSortFromCenter( int stageId )
+    {
+        if( sibList == null || sibList.Count <= 0 || stageId <= 0 )
+        {
+            return;
+        }
+
+        int onStage  = ( stageId - 1 ) % sibList.Count;
+        
+        IconSortFromCenter( sibList, onStage );
+    }
+
+    private void IconSortFromCenter( List<StageIcon> stageIconList, int center )
+    {
+        if( stageIconList == null || stageIconList.Count < center || center < 0 || stageIconList[ center ] == null )
+        {
+            return;
+        }
+
+        Transform   parnetParent  = stageIconList[ center ].transform.transform;
+        Transform   parent        = stageIconList[ center ].transform.transform.parent;
+
+        parnetParent.parent       = parent == null ? null : parent.parent;
+        Cross.TransformCustom.SetLocalPositionX( parnetParent, 0.0f   );
+        parnetParent.parent       = parent;
+
+        var nextPosUp   = stageIconList[ center ].transform.transform.position;
+
+        for( int i = center + 1, max = stageIconList.Count; i < max; i++ )
+        {
+            if( stageIconList[ i ] == null )
+            {
+                continue;
+            }
+
+            nextPosUp           += Vector3.right * Width;
+
+            stageIconList[ i ].transform.position = nextPosUp;
+        }
+
+        for( int i = 0, max = center; i < max; i++ )
+        {
+            if( stageIconList[ i ] == null )
+            {
+                continue;
+            }
+
+            nextPosUp           += Vector3.right * Width;
+            
+            stageIconList[ i ].transform.position = nextPosUp;
+        }
+
+        IconSort( stageIconList );
+    }
+
+    private void IconSort( List<StageIcon> stageIconList )
+    {
+        if( stageIconList == null )
+        {
+            return;
+        }
+
+        for( int i = 0, max = stageIconList.Count; i < max; i++ )
+        {
+            for( int j = 0, jMax = stageIconList.Count; j < jMax; j++ )
+            {
+                if( stageIconList[ j ] == null )
+                {
+                    continue;
+                }
+
+                // 右側
+                if( stageIconList[ j ].transform.position.x > RightLimit )
+                {
+                    if(  j < jMax - 1 )
+                    {
+                        stageIconList[ j ].transform.position = stageIconList[ j + 1 ].transform.position + Vector3.right * -Width;
+                    }
+                    else
+                    {
+                        stageIconList[ j ].transform.position = stageIconList[ 0 ].transform.position + Vector3.right * -Width;
+                    }
+                }
+
+                // 左側
+                if( stageIconList[ j ].transform.position.x < LeftLimit )
+                {
+                    if(  j > 0 )
+                    {
+                        stageIconList[ j ].transform.position = stageIconList[ j - 1 ].transform.position + Vector3.right * Width;
+                    }
+                    else
+                    {
+                        stageIconList[ j ].transform.position = stageIconList[ jMax - 1 ].transform.position + Vector3.right * Width;
+                    }
+                }
+            }
+        }
+    }
+
+    public void ButtonToIconCenter( int index )
+    {
+        if( StageIconList == null || StageIconList.Count <= 0 )
+        {
+            return;
+        }
+
+        for( int i = 0, max = StageIconList.Count; i < max; i++ )
+        {
+            if( StageIconList[ i ] == null )
+            {
+                continue;
+            }
+
+            if( StageIconList[ i ].Index == index )
+            {
+                StageIconList[ i ].CenterScroll();
+                break;
+            }
+        }
+    }
+
+    public void SelectIcon( int index )
+    {
+        if( StageIconList == null || StageIconList.Count <= 0 )
+        {
+            return;
+        }
+        
+        for( int i = 0, max = StageIconList.Count; i < max; i++ )
+        {
+            if( StageIconList[ i ] == null )
+            {
+                continue;
+            }
+
+            StageIconList[ i ].Select = index == StageIconList[ i ].Index;
+        }
+    }
+
+    public void SelectIcon(bool active)
+    {
+        if (StageIconList == null || StageIconList.Count <= 0)
+        {
+            return;
+        }
+
+        for (int i = 0, max = StageIconList.Count; i < max; i++)
+        {
+            if (StageIconList[i] == null)
+            {
+                continue;
+            }
+
+            StageIconList[i].Select = active;
+        }
+    }
+
+    public void ActiveStageIcon( bool active, int[] stageId )
+    {
+        if( stageId == null || stageId.Length <= 0 || StageIconList == null || StageIconList.Count <= 0 )
+        {
+            return;
+        }
+
+        for( int i = 0, max = stageId.Length; i < max; i++ )
+        {
+            for( int j = 0, jMax = StageIconList.Count; j < jMax; j++ )
+            {
+                if( StageIconList[ j ] == null )
+                {
+                    continue;
+                }
+
+                if( StageIconList[ j ].Index == stageId[ i ] )
+                {
+                    StageIconList[ j ].Active   = active;
+                    break;
+                }
+            }
+        }
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TapjoyShowOfferButton : MonoBehaviour {
+	
+	void OnClick()
+	{
+		TapjoyPlugin.ShowOffers();
+	}
+}
