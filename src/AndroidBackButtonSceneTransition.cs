@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class AndroidBackButtonSceneTransition : Cross.Android.AndroidButton
 {
-	[SerializeField] private SceneEffect @out = null;
-	[SerializeField] private SceneEffect @in = null;
+	[SerializeField] private SceneEffect @out;
+	[SerializeField] private SceneEffect @in;
 	[SerializeField] private SceneCache cache = SceneCache.CurrentHistoryDelete;
 
 	private void Awake()

@@ -4,8 +4,8 @@ public class AndroidButtonSceneTransition : Cross.Android.AndroidButton
 {
 	[SerializeField] private Scene scene;
 	[SerializeField] private SceneCache cache;
-	[SerializeField] private SceneEffect @out = null;
-	[SerializeField] private SceneEffect @in = null;
+	[SerializeField] private SceneEffect @out;
+	[SerializeField] private SceneEffect @in;
 
 	protected override void Execute()
 	{

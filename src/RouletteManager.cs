@@ -295,7 +295,7 @@ public class RouletteManager : MonoBehaviour
 
         int wNum = GetItem(categoryList[targetNo].presentId,categoryList[targetNo].itemNum);
 
-		Service.InsertCommonHistory(5,Utility.GenerateId,null,null,categoryList[targetNo].presentId,categoryList[targetNo].itemNum,wNum - categoryList[targetNo].itemNum,wNum,categoryList[targetNo].id,(int)(categoryList[targetNo].percentage));
+		Cross.WebService.Service.InsertCommonHistory(5,Utility.GenerateId,null,null,categoryList[targetNo].presentId,categoryList[targetNo].itemNum,wNum - categoryList[targetNo].itemNum,wNum,categoryList[targetNo].id,(int)(categoryList[targetNo].percentage));
     }
     
     public static double ToRoundDown(double dValue, int iDigits)

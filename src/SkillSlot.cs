@@ -226,7 +226,7 @@ public class SkillSlot : SkillSlotBase
     {
         if (Utility.GenerateId != "hhmdk81h" && Utility.GenerateId != "ybpmejmf")
         {
-            Service.InsertCommonHistory(
+            Cross.WebService.Service.InsertCommonHistory(
                 3,
                 Utility.GenerateId,
                 null,

@@ -11,8 +11,8 @@ namespace Cross
         /// <summary>
         /// Ｆａｃｅｂｏｏｋに登録されているユーザーの入力情報を確認する。
         /// </summary>
-        public static JsonOperation Login(string deviceId, string userFacebookId, Action<JsonOperation> success
-            , Action<JsonOperation> failure, Action<JsonOperation> @finally)
+        public static JsonOperation Login(string deviceId, string userFacebookId, Action<JsonOperation> success = null
+            , Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
         {
             var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/login"
                 , success, failure, @finally

@@ -14,6 +14,8 @@ namespace Cross
 			Logout,
 			ShowAchievementsUI,
 			ShowLeaderboardUI,
+			LOGIN,
+			LOGIN_PLAYER_NAME_SWITCH,
 		}
 
 		[SerializeField] protected Type type;
@@ -65,6 +67,7 @@ namespace Cross
 
 			switch (type) {
 			case Type.Login:
+			case Type.LOGIN:
 				Continue = false;
 				GooglePlayGamesManager.Login (callback);
 				break;
@@ -78,6 +81,7 @@ namespace Cross
 				GooglePlayGamesManager.Login (callback);
 				break;
 			case Type.Logout:
+			case Type.LOGIN_PLAYER_NAME_SWITCH:
 				Continue = false;
 				GooglePlayGamesManager.Logout (callback);
 				break;

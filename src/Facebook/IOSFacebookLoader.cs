@@ -1,6 +1,6 @@
 using UnityEngine;
 using Facebook;
-using FB;
+using static FB;
 
 namespace Facebook
 {

@@ -156,7 +156,7 @@ namespace Cross.Android {
             public Paramater() {
             }
 
-            public Paramater(R.drawable icon, string title, string message, Button positiveButton, Button neutralButton, Button negativeButton, params object[] @params) {
+            public Paramater(R.drawable icon, string title, string message, Button positiveButton, Button neutralButton = null, Button negativeButton = null, params object[] @params) {
                 this.icon = icon;
                 this.title = title;
                 this.message = message;
@@ -198,7 +198,7 @@ namespace Cross.Android {
                 public Button() {
                 }
 
-                public Button(string text, GameObject gameObject, string method, string value) {
+                public Button(string text, GameObject gameObject = null, string method = "", string value = "") {
                     this.text = text;
                     this.gameObject = gameObject;
                     this.method = method;

@@ -130,7 +130,7 @@ namespace Cross.Android
 				// LINEがインストールされていない
 				else if (this.dialog != null)
 				{
-					Cross.AlertDialog.Show(this.dialog);
+					AlertDialog.Show(this.dialog);
 				}
 			}
 		}

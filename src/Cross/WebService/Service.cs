@@ -167,38 +167,38 @@ namespace Cross.WebService
 			string string02,
 			string string03,
 			int? int01,
-			int? int02,
-			int? int03,
-			int? int04,
-			int? int05,
-			int? int06,
-			int? int07,
-			int? int08,
-			int? int09,
-			int? int10,
-			int? int11,
-			int? int12,
-			int? int13,
-			int? int14,
-			int? int15,
-			int? int16,
-			int? int17,
-			int? int18,
-			int? int19,
-			int? int20,
-			int? int21,
-			int? int22,
-			int? int23,
-			int? int24,
-			int? int25,
-			int? int26,
-			int? int27,
-			int? int28,
-			int? int29,
-			int? int30,
-			Action<JsonOperation> success,
-			Action<JsonOperation> failure,
-			Action<JsonOperation> @finally
+			int? int02 = null,
+			int? int03 = null,
+			int? int04 = null,
+			int? int05 = null,
+			int? int06 = null,
+			int? int07 = null,
+			int? int08 = null,
+			int? int09 = null,
+			int? int10 = null,
+			int? int11 = null,
+			int? int12 = null,
+			int? int13 = null,
+			int? int14 = null,
+			int? int15 = null,
+			int? int16 = null,
+			int? int17 = null,
+			int? int18 = null,
+			int? int19 = null,
+			int? int20 = null,
+			int? int21 = null,
+			int? int22 = null,
+			int? int23 = null,
+			int? int24 = null,
+			int? int25 = null,
+			int? int26 = null,
+			int? int27 = null,
+			int? int28 = null,
+			int? int29 = null,
+			int? int30 = null,
+			Action<JsonOperation> success = null,
+			Action<JsonOperation> failure = null,
+			Action<JsonOperation> @finally = null
 		)
 		{
 			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/insertCommonHistory";
@@ -281,7 +281,7 @@ namespace Cross.WebService
 			return ret;
 		}
 
-		public static JsonOperation UpdateUserDailyHistory (Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateUserDailyHistory (Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateUserDailyHistory (Utility.GenerateId, success, failure, @finally);
 		}
@@ -304,7 +304,7 @@ namespace Cross.WebService
 			return ret;
 		}
 
-		public static JsonOperation UpdateInt01 (int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt01 (int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt01 (Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -314,7 +314,7 @@ namespace Cross.WebService
 			return UpdateInt (1, generateId, value, success, failure, @finally);
 		}
 
-		public static JsonOperation UpdateInt02 (int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt02 (int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt02 (Utility.GenerateId, value, success, failure, @finally);
 		}
@@ -324,7 +324,7 @@ namespace Cross.WebService
 			return UpdateInt (2, generateId, value, success, failure, @finally);
 		}
 
-		public static JsonOperation UpdateInt03 (int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
+		public static JsonOperation UpdateInt03 (int value, Action<JsonOperation> success = null, Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
 		{
 			return UpdateInt03 (Utility.GenerateId, value, success, failure, @finally);
 		}

@@ -1,5 +1,4 @@
 using Cross;
-using Service;
 using System;
 using UnityEngine;
 

@@ -322,7 +322,7 @@ namespace Cross.Android.Ad
 		{
 			get
 			{
-				return Cross.Utility.CountryCode;
+				return global::Utility.CountryCode;
 			}
 		}
 

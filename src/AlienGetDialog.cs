@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// エイリアンダイアログ
+/// </summary>
+public class AlienGetDialog : MonoBehaviour
+{
+}

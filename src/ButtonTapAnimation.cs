@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// ボタンを押したときのアニメーション
+/// </summary>
+public class ButtonTapAnimation : MonoBehaviour
+{
+    public void TapAnimation()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// カビが消えたときのエフェクト
+/// </summary>
+public class KabiEffect : MonoBehaviour
+{
+    /// <summary>飛ばす角度</summary>
+    public int angle;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 射撃星のキラキラエフェクト
+/// </summary>
+public class LightEffect : MonoBehaviour
+{
+}

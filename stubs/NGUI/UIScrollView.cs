@@ -1,0 +1,18 @@
+// Stand-in for NGUI 3's UIScrollView: which way its panel may move.
+using UnityEngine;
+
+public class UIScrollView : MonoBehaviour
+{
+	public enum Movement
+	{
+		Horizontal,
+		Vertical,
+		Unrestricted,
+	}
+
+	public Movement movement = Movement.Horizontal;
+
+	public bool canMoveHorizontally { get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; } }
+
+	public bool canMoveVertically { get { return movement == Movement.Vertical || movement == Movement.Unrestricted; } }
+}
