@@ -19,7 +19,7 @@ namespace Player
 		/// <summary>Where the game's requests go (the server stand-in); null: the host starts one on a free port.</summary>
 		public string Server;
 		/// <summary>The shipped database's version (the controller's serialized version).</summary>
-		public int DatabaseVersion = 1;
+		public int DatabaseVersion = 11;
 		/// <summary>The folder holding database_jp.sql and database_en.sql.</summary>
 		public string SqlFolder = Path.Combine(AppContext.BaseDirectory, "data");
 	}
@@ -46,7 +46,7 @@ namespace Player
 			Device.Model = "Android";
 			if (options.Server == null)
 			{
-				Server = new GameServer.Server();
+				Server = new GameServer.Server { Output = File.AppendText(Path.Combine(data, "server.log")), UsersFile = Path.Combine(data, "server-users.txt") };
 				options.Server = "http://127.0.0.1:" + Server.Start(0) + "/";
 			}
 			WWW.ServerOverride = options.Server;
@@ -190,6 +190,7 @@ namespace Player
 			Engine.Quit();
 			Engine.Reset(Path.GetTempPath());
 			Server?.Stop();
+			Server?.Output.Dispose();
 			WWW.ServerOverride = null;
 		}
 	}

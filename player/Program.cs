@@ -1,7 +1,7 @@
 // The start program: boots the game on a data folder and runs the commands read from standard input, one a line.
 // Options: --data DIR (data folder, default ./run), --country CC (device country, default JP),
 // --server URL (the game's server; default: a server stand-in started here on a free loopback port),
-// --db-version N (the shipped database's version, default 1).
+// --db-version N (the shipped database's version, default 11).
 using System;
 
 namespace Player

@@ -28,7 +28,7 @@ public class MainManager : MainManagerBase
 		var countryCode = Utility.CountryCode;
 		Cross.NGUILabelLocalization.Country = string.IsNullOrEmpty(countryCode)
 			? default(Cross.CountryCode)
-			: (Cross.CountryCode)Enum.Parse(typeof(Cross.CountryCode), countryCode.ToUpper());
+			: countryCode.ToUpper() == "JP" ? Cross.CountryCode.JP : Cross.CountryCode.US;
 
 		RegisterAndLogin();
 

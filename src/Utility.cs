@@ -14,9 +14,9 @@ public class Utility : Singleton<Utility>
 	public static bool Japanese
 	{
 		get {
-			if(LanguageManager.Language != Language.En)
+			if(LanguageManager.Language == 0)
 				return CountryCode.ToLower() == "jp";
-			return CountryCode.ToLower() == "us";
+			return LanguageManager.Language != Language.En;
 		}
 	}
 	

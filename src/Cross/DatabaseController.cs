@@ -255,6 +255,7 @@ namespace Cross {
 			}
 			Execute(" VACUUM; ");
 			Sqlite3.sqlite3_close(sqlite3);
+			sqlite3 = null;
 		}
 		/// <summary>
 		/// 暗号化されたデータベースのOpenするためのキーをセットする
@@ -473,7 +474,7 @@ namespace Cross {
 			dc.Close();
 
 			if (false == UnityEngine.Debug.isDebugBuild) {
-				this.DeleteDatabase();
+				dc.DeleteDatabase();
 			}
 		}
 		virtual protected IEnumerator UpdateDatabase(DatabaseController databaseController) {

@@ -38,6 +38,9 @@ namespace GameServer {
 		/// <summary>Where each log line is also written; null writes nowhere.</summary>
 		public TextWriter Output;
 
+		/// <summary>Where the registered users are kept across starts (one tab-separated line each); null keeps them in memory.</summary>
+		public string UsersFile;
+
 		private readonly Dictionary<string, User> users = new Dictionary<string, User>();
 		private HttpListener listener;
 		private Thread thread;
@@ -53,6 +56,13 @@ namespace GameServer {
 				probe.Start();
 				port = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
+			}
+
+			if (this.UsersFile != null && File.Exists(this.UsersFile)) {
+				foreach (var line in File.ReadAllLines(this.UsersFile)) {
+					var v = line.Split('\t');
+					this.users[v[1]] = new User { UserId = int.Parse(v[0]), GenerateId = v[1], PublicId = v[2], CountryCode = v[3], UserName = v[4] };
+				}
 			}
 
 			this.listener = new HttpListener();
@@ -138,6 +148,9 @@ namespace GameServer {
 						user.CountryCode = Field(fields, "countryCode") ?? string.Empty;
 						user.UserName = Field(fields, "userName") ?? string.Empty;
 						this.users.Add(user.GenerateId, user);
+						if (this.UsersFile != null) {
+							File.AppendAllText(this.UsersFile, string.Join("\t", user.UserId, user.GenerateId, user.PublicId, user.CountryCode, user.UserName) + "\n");
+						}
 					}
 					return UserJson(user);
 				case "user/login":

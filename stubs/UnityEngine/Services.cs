@@ -223,7 +223,15 @@ namespace UnityEngine
 		}
 
 		public string url { get; private set; }
-		public bool isDone { get { return task.IsCompleted; } }
+		/// <summary>Game time stands still while a request is out: the first look waits for the answer (10 s at most).</summary>
+		public bool isDone
+		{
+			get
+			{
+				try { task.Wait(TimeSpan.FromSeconds(10)); } catch (AggregateException) { }
+				return task.IsCompleted;
+			}
+		}
 		public float progress { get { return isDone ? 1f : 0f; } }
 		public string text { get { return isDone && !task.IsFaulted ? task.Result : ""; } }
 		public string error

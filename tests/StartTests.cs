@@ -1,0 +1,102 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class StartTests
+	{
+		static int Count(TestGame game, string path) { return game.Host.Server.Log.Count(l => l.Contains("/rest/" + path + " ")); }
+
+		[Fact]
+		public void FirstRunMakesTheUserAndReleasesStagesAndASecondRunLogsTheSameUserIn()
+		{
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3");
+				Assert.True(SceneManager.ExistScene(Scene.Title));
+				Assert.Equal(1, MainDatabaseController.User.Table.Single().LoginCount);
+				Assert.Equal(new int?[] { -1, 1 }, MainDatabaseController.Stage.Table.Where(s => s.table.Id != null).Select(s => s.table.StageId).OrderBy(i => i));
+				game.Host.Dispose();
+				using (var second = new TestGame(game.DataFolder))
+				{
+					second.Run("wait 3");
+					Assert.Equal(2, MainDatabaseController.User.Table.Single().LoginCount);
+					Assert.Empty(Engine.Errors);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheFirstRunRegistersAndLaterRunsLogInWithTheStoredId()
+		{
+			string id;
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3");
+				id = File.ReadAllText(Path.Combine(game.DataFolder, "GenerateId.txt"));
+				Assert.Equal(1, Count(game, "user/register"));
+				Assert.Contains(game.Host.Server.Log, l => l.Contains("/rest/user/login generateId=" + id));
+				Assert.Equal(1, Count(game, "history/updateUserDailyHistory"));
+				game.Host.Dispose();
+				using (var second = new TestGame(game.DataFolder))
+				{
+					second.Run("wait 3");
+					Assert.Equal(0, Count(second, "user/register"));
+					Assert.Contains(second.Host.Server.Log, l => l.Contains("/rest/user/login generateId=" + id));
+				}
+			}
+		}
+
+		[Fact]
+		public void WithTheServerDownTheGameStillStarts()
+		{
+			using (var game = new TestGame(null, o => o.Server = "http://127.0.0.1:9/"))
+			{
+				game.Run("wait 3");
+				Assert.True(SceneManager.ExistScene(Scene.Title));
+				Assert.False(File.Exists(Path.Combine(game.DataFolder, "GenerateId.txt")));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ANewerShippedDatabaseReplacesTheMasterRowsAndKeepsTheProgress()
+		{
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3");
+				var database = Object.FindObjectsOfType<MainDatabaseController>()[0];
+				database.Execute("update mst_stage set score = 1 where id = 1");
+				database.Execute("insert into tbl_stage(id, stage_id, clear_count) values (2, 2, 3)");
+				game.Host.Dispose();
+				using (var update = new TestGame(game.DataFolder, o => o.DatabaseVersion = 12))
+				{
+					update.Run("wait 0.3");
+					Assert.Equal(Scene.Update, SceneManager.CurrentScene);
+					Assert.Matches("\"[0-9]+ / [0-9]+\"", update.Run("show"));
+					update.Run("wait 5");
+					Assert.True(SceneManager.ExistScene(Scene.Title));
+					Assert.NotEqual(1, MainDatabaseController.Stage.LoadStageFromStageId(1).master.Score);
+					Assert.Equal(3, MainDatabaseController.Stage.LoadStageFromStageId(2).table.ClearCount);
+					Assert.Equal("12", File.ReadAllText(Path.Combine(game.DataFolder, "database.txt")));
+					Assert.False(File.Exists(Path.Combine(game.DataFolder, "database_jp_origin.bytes")));
+					Assert.Empty(Engine.Errors);
+				}
+			}
+		}
+
+		[Fact]
+		public void ADeviceOutsideJapanAndTheUsStartsInEnglish()
+		{
+			using (var game = new TestGame(null, o => o.Country = "FR"))
+			{
+				game.Run("wait 3");
+				Assert.True(SceneManager.ExistScene(Scene.Title));
+				Assert.Equal(Language.En, LanguageManager.Language);
+				Assert.False(Utility.Japanese);
+			}
+		}
+	}
+}
