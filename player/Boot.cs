@@ -1,6 +1,6 @@
 // The boot objects that the first scene would hold: the UI root and camera, MainManager with its
 // MainDatabaseController and the database TextAssets built from data/, SceneManager with its effects,
-// JsonManager, LanguageManager and the service singletons.
+// JsonManager, LanguageManager, the service singletons and their overlays (the Facebook filter, Loading).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,8 +28,20 @@ namespace Player
 				typeof(Cross.JsonManager), typeof(Utility), typeof(Cross.Android.UserData), typeof(Cross.Android.AlertDialog),
 				typeof(Cross.Android.ProgressDialog), typeof(Cross.Android.Notification), typeof(Cross.Android.AndroidMenu),
 				typeof(Cross.Android.UrlScheme), typeof(Cross.Android.Analytics.AnalyticsManager), typeof(Cross.Android.Ad.AdManager),
-				typeof(Cross.Android.BillingManager), typeof(Cross.Android.AndroidManager) })
+				typeof(Cross.Android.BillingManager), typeof(Cross.Android.AndroidManager), typeof(Cross.FacebookManager),
+				typeof(Cross.GooglePlayGamesManager), typeof(GooglePlayGamesInitialize), typeof(GrowthPushComponent), typeof(TapjoyCustom) })
 				Object(type.Name, services).AddComponent(type);
+			services.GetComponentInChildren<Cross.Android.Analytics.AnalyticsManager>().Set("id", "UA-00000000-1");
+			services.GetComponentInChildren<Cross.Android.BillingManager>()
+				.Set("progressJapanese", new Cross.Android.ProgressDialog.Paramater(Cross.Android.R.drawable.none, null, "しばらくお待ち下さい。"))
+				.Set("progressEnglish", new Cross.Android.ProgressDialog.Paramater(Cross.Android.R.drawable.none, null, "Loading..."));
+			var facebookFilter = Object("Facebook Filter", ui);
+			facebookFilter.SetActive(false);
+			services.GetComponentInChildren<Cross.FacebookManager>().Set("appUrl", "http://share.example/").Set("filter", facebookFilter);
+			var loading = Make<Loading>("Loading", ui);
+			var loadingView = Label("Now Loading", loading.gameObject, "Now Loading").gameObject;
+			loadingView.SetActive(false);
+			loading.Set("view", loadingView);
 
 			var database = Make<MainDatabaseController>("MainDatabaseController");
 			var pool = new MainDatabaseController.DatabasePool {

@@ -40,6 +40,11 @@ namespace Player
 			Screen.width = 480;
 			Screen.height = 800;
 			Device.Reset();
+			GrowthPush.Records.Clear();
+			GoogleIAB.Records.Clear();
+			FB.Records.Clear();
+			TapjoyPlugin.Records.Clear();
+			GooglePlayGames.PlayGamesPlatform.Records.Clear();
 			Device.Country = options.Country;
 			Device.SaveFolder = data;
 			Device.DeviceId = "device-" + Math.Abs(data.GetHashCode());
@@ -152,7 +157,10 @@ namespace Player
 			Engine.Step();
 		}
 
-		/// <summary>The active objects as an indented tree with what each shows, then the open native dialogs.</summary>
+		/// <summary>
+		/// The active objects as an indented tree with what each shows, then the open native dialogs, the opened
+		/// URLs, whether the app quit, and what the device and the SDK stand-ins recorded since the last show.
+		/// </summary>
 		public string Show()
 		{
 			var text = new StringBuilder();
@@ -160,7 +168,29 @@ namespace Player
 			foreach (var d in Device.Dialogs)
 				text.Append("dialog ").Append(d.Kind).Append(": ").Append(d.Title).Append(" / ").Append(d.Message)
 					.Append(" [").Append(string.Join(" | ", d.Buttons.Select(b => b.Kind + " " + b.Text))).Append("]\n");
+			foreach (var url in Application.OpenedUrls) text.Append("opened ").Append(url).Append('\n');
+			if (Application.QuitCalled) text.Append("app quit\n");
+			Records(text, "analytics", Device.Analytics.Select(a => string.Join(" ", a)));
+			Records(text, "ad", Device.Ads);
+			Records(text, "url scheme", Device.Opened);
+			Records(text, "push", GrowthPush.Records);
+			Records(text, "billing", GoogleIAB.Records);
+			Records(text, "facebook", FB.Records);
+			Records(text, "tapjoy", TapjoyPlugin.Records);
+			Records(text, "play games", GooglePlayGames.PlayGamesPlatform.Records);
 			return text.ToString();
+		}
+
+		/// <summary>How many records of each kind the earlier shows printed.</summary>
+		readonly Dictionary<string, int> shownRecords = new Dictionary<string, int>();
+
+		/// <summary>What the device or an SDK stand-in recorded since the last show, one "record KIND: ..." line each.</summary>
+		void Records(StringBuilder text, string kind, IEnumerable<string> records)
+		{
+			shownRecords.TryGetValue(kind, out int shown);
+			var list = records.ToList();
+			foreach (var record in list.Skip(shown)) text.Append("record ").Append(kind).Append(": ").Append(record).Append('\n');
+			shownRecords[kind] = list.Count;
 		}
 
 		static void Show(GameObject go, int depth, StringBuilder text)

@@ -34,6 +34,8 @@ namespace Player
 			start.Set("scene", Scene.StageSelect).Set("sceneCache", SceneCache.None)
 				.Set("out", SceneEffect.FadeOut).Set("in", SceneEffect.FadeIn);
 			Label("Label", start.gameObject, "Start");
+			start.gameObject.AddComponent<Cross.Android.Analytics.AnalyticsButton>();
+			Services(title.gameObject);
 			title.gameObject.SetActive(true);
 		}
 

@@ -5,13 +5,9 @@ using UnityEngine;
 
 public enum GooglePlayGamesAchievementId
 {
-    /// <summary>
-    /// Members share numeric values, so casting 50 or 100 back to this enum cannot tell local from
-    /// user stage achievements.
-    /// </summary>
     [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_50")] LocalStageClear50 = 50,
     [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_100")] LocalStageClear100 = 100,
-    [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_USER_STAGE_CLEAR_50")] UserStageClear50 = 50,
-    [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_USER_STAGE_CLEAR_100")] UserStageClear100 = 100,
+    [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_USER_STAGE_CLEAR_50")] UserStageClear50,
+    [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_USER_STAGE_CLEAR_100")] UserStageClear100,
     [Cross.EnumLabel("YOUR_ACHIEVEMENT_ID_STAGE_CREATE")] StageCreate = 1,
 }

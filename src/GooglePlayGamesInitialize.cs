@@ -1,3 +1,4 @@
+using Cross;
 using UnityEngine;
 
 /// <summary>
@@ -5,10 +6,28 @@ using UnityEngine;
 /// </summary>
 public class GooglePlayGamesInitialize : MonoBehaviour
 {
-    /// <summary>
-    /// ログイン状態を反映
-    /// </summary>
-    public static void UpdateStatus()
-    {
-    }
+	/// <summary>ログインするか（0 未確認, 1 する, -1 しない）</summary>
+	const string GooglePlayGameLoginKey = "GooglePlayGamesInitialize.GooglePlayGameLoginKey";
+
+	/// <summary>
+	/// ログインすると答えていれば起動時にログイン
+	/// </summary>
+	void Start()
+	{
+		if (PlayerPrefs.GetInt(GooglePlayGameLoginKey, 0) == 1)
+		{
+			GooglePlayGamesManager.Login(result => UpdateStatus());
+		}
+	}
+
+	/// <summary>
+	/// ログイン状態を反映
+	/// </summary>
+	public static void UpdateStatus()
+	{
+		foreach (var button in Object.FindObjectsOfType<GooglePlayGamesLoginSwitchButton>())
+		{
+			button.SendMessage("OnResult", true);
+		}
+	}
 }

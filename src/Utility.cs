@@ -23,7 +23,7 @@ public class Utility : Singleton<Utility>
 	
 	public static string AdvertisingId
 	{
-		get { return Cross.Android.UserData.DeviceModel; }
+		get { return Cross.Android.UserData.AdvertisingId; }
 	}
 	
 	private static string generateId = string.Empty;

@@ -93,7 +93,7 @@ namespace Cross
 					this.Continue = true;
 					GooglePlayGamesManager.Login ((r) => {
 						this.Continue = false;
-						GooglePlayGamesManager.ShowAchievementsUI ();
+						if (r) GooglePlayGamesManager.ShowAchievementsUI (); else callback (false);
 					});
 				}
 				break;
@@ -105,7 +105,7 @@ namespace Cross
 					this.Continue = true;
 					GooglePlayGamesManager.Login ((r) => {
 						this.Continue = false;
-						GooglePlayGamesManager.ShowLeaderboardUI ();
+						if (r) GooglePlayGamesManager.ShowLeaderboardUI (); else callback (false);
 					});
 				}
 				break;

@@ -1,8 +1,9 @@
 // Stand-in for the Android device and the maker's Java bridge classes (com.<maker>.utility.UserData, .Dialog,
 // .ProgressDialog, .MenuActivity, .UrlScheme, com.<maker>.notification.Notification and
-// com.<maker>.analytics.AnalyticsManager) that the game reaches through AndroidJavaObject. The host sets the
-// device's data, sees the open native dialogs and answers them; scheduled notifications, opened URLs and analytics
-// calls are kept in lists. No other app is installed, so nothing takes an opened URL and nothing calls back.
+// com.<maker>.analytics.AnalyticsManager, com.<maker>.ad.AdController) that the game reaches through
+// AndroidJavaObject. The host sets the device's data, sees the open native dialogs and answers them; scheduled
+// notifications, opened URLs, analytics and ad calls are kept in lists. No other app is installed, so nothing
+// takes an opened URL and nothing calls back; no ad network is reached, so every ad load fails.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +35,8 @@ namespace UnityEngine
 		public static readonly List<string> Opened = new List<string>();
 		/// <summary> Analytics calls: the method name, then its arguments. </summary>
 		public static readonly List<string[]> Analytics = new List<string[]>();
+		/// <summary> Ad calls ("load ID SETTING VARIANT", "close ID") and the answers sent back ("OnLoadFailure ID"). </summary>
+		public static readonly List<string> Ads = new List<string>();
 
 		public class Dialog
 		{
@@ -73,6 +76,7 @@ namespace UnityEngine
 			Notifications.Clear();
 			Opened.Clear();
 			Analytics.Clear();
+			Ads.Clear();
 		}
 
 		/// <summary>
@@ -106,6 +110,7 @@ namespace UnityEngine
 			{ "utility.UrlScheme", UrlScheme },
 			{ "notification.Notification", NotificationManager },
 			{ "analytics.AnalyticsManager", AnalyticsManager },
+			{ "ad.AdController", AdController },
 		};
 
 		internal static Func<string, object[], object> JavaClass(string className)
@@ -240,6 +245,32 @@ namespace UnityEngine
 		{
 			if (method != "sendScreenView" && method != "sendEvent") throw NoSuchMethod(method);
 			Analytics.Add(new[] { method }.Concat(args.Select(a => (string)a)).ToArray());
+			return null;
+		}
+
+		/// <summary>
+		/// load(object, id, setting, variant), show(object, id), close(object, id). As the bridge does with
+		/// UnitySendMessage, each answer goes with the id to the named object: a load starts and fails (no ad
+		/// network is reached), a show starts and fails, a close starts and succeeds.
+		/// </summary>
+		static object AdController(string method, object[] args)
+		{
+			string[] answers;
+			switch (method)
+			{
+			case "load": answers = new[] { "OnLoadStart", "OnLoadFailure" }; break;
+			case "show": answers = new[] { "OnShowStart", "OnShowFailure" }; break;
+			case "close": answers = new[] { "OnCloseStart", "OnCloseSuccess" }; break;
+			default: throw NoSuchMethod(method);
+			}
+			var id = (string)args[1];
+			Ads.Add(method + " " + string.Join(" ", args.Skip(1)));
+			var target = GameObject.Find((string)args[0]);
+			foreach (var answer in answers)
+			{
+				Ads.Add(answer + " " + id);
+				if (target != null) target.SendMessage(answer, id);
+			}
 			return null;
 		}
 		#endregion

@@ -164,7 +164,15 @@ namespace GameServer {
 				case "main/loadMain":
 					return Json("status", true, "eof", true, "count", 0, "result", true, "data", new object[0]);
 				case "ad/loadAdTable":
-					return Json("status", true, "eof", true, "list", new object[0]);
+					// One slot: the banner (AdSetting 1) is on and always draws variant 1, from stage 0.
+					var banner = new Dictionary<string, object> { { "id", 1 }, { "active", 1 } };
+					for (int i = 1; i <= 10; i++) {
+						banner.Add("state" + i.ToString("00"), i == 1 ? 100 : 0);
+					}
+					for (int i = 1; i <= 5; i++) {
+						banner.Add("string" + i.ToString("00"), string.Empty);
+					}
+					return Json("status", true, "eof", true, "list", new object[] { banner });
 				case "billing/reflectPurchase":
 					// A purchase is never confirmed, so the game never credits one.
 					return Json("status", false, "eof", true);

@@ -2,8 +2,10 @@
  * Stand-in for the Google Play Games plugin's social platform. Play Games cannot be reached
  * here: sign-in fails (its callback gets false), the user is never authenticated, and every
  * score or achievement report answers false. The achievement and leaderboard screens show nothing.
+ * Sign-ins and the screens asked for are recorded in Records (e.g. "Authenticate false").
  */
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 
@@ -11,6 +13,8 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform : ISocialPlatform
 	{
+		public static readonly List<string> Records = new List<string>();
+
 		private readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 
 		public static void Activate()
@@ -41,14 +45,17 @@ namespace GooglePlayGames
 
 		public void SignOut()
 		{
+			Records.Add("SignOut");
 		}
 
 		public void ShowAchievementsUI()
 		{
+			Records.Add("ShowAchievementsUI");
 		}
 
 		public void ShowLeaderboardUI()
 		{
+			Records.Add("ShowLeaderboardUI");
 		}
 	}
 
@@ -58,6 +65,7 @@ namespace GooglePlayGames
 
 		public void Authenticate(Action<bool> callback)
 		{
+			PlayGamesPlatform.Records.Add("Authenticate false");
 			if (callback != null)
 				callback(false);
 		}

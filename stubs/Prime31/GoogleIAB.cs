@@ -2,7 +2,8 @@
  * Stand-in for the Prime31 Google in-app billing plugin (GoogleIAB, GoogleIABManager, GooglePurchase).
  * Billing answers unpaid: billing is supported and the inventory holds nothing, but every purchase
  * fails and so there is nothing to consume. Only a test may set GoogleIAB.TestPaid: purchases then
- * succeed and stay owned until consumed. Answers are raised at once.
+ * succeed and stay owned until consumed. Answers are raised at once. The requests are recorded in
+ * Records (e.g. "purchaseProduct star1").
  */
 using System;
 using System.Collections.Generic;
@@ -86,6 +87,8 @@ public class GoogleIAB
 	// For tests only: when true, purchases succeed. The game never sets it.
 	public static bool TestPaid = false;
 
+	public static readonly List<string> Records = new List<string>();
+
 	private const string PackageName = "stand.in.package";
 	private static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 	private static int orders = 0;
@@ -104,17 +107,20 @@ public class GoogleIAB
 
 	public static void init(string publicKey)
 	{
+		Records.Add("init");
 		GoogleIABManager.BillingSupported();
 	}
 
 	public static void queryInventory(string[] skus)
 	{
+		Records.Add("queryInventory " + string.Join(" ", skus));
 		List<GooglePurchase> purchases = owned.FindAll((GooglePurchase p) => Array.IndexOf(skus, p.productId) >= 0);
 		GoogleIABManager.QueryInventorySucceeded(purchases, new List<GoogleSkuInfo>());
 	}
 
 	public static void purchaseProduct(string sku)
 	{
+		Records.Add("purchaseProduct " + sku);
 		if (!TestPaid)
 		{
 			GoogleIABManager.PurchaseFailed("Purchase is not available");
@@ -129,6 +135,7 @@ public class GoogleIAB
 
 	public static void consumeProduct(string sku)
 	{
+		Records.Add("consumeProduct " + sku);
 		GooglePurchase purchase = owned.Find((GooglePurchase p) => p.productId == sku);
 		if (purchase == null)
 		{

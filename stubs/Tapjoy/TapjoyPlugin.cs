@@ -2,7 +2,8 @@
  * Stand-in for the Tapjoy SDK (TapjoyPlugin, TapjoyEvent, TapjoyEventRequest). Tapjoy cannot be
  * reached here: the connect request fails (connectCallFailed), showing offers fails
  * (showOffersFailed), every other request raises its Failed event, an event's Send answers
- * SendEventFailed, and the user holds no tap points. Failures are raised at once.
+ * SendEventFailed, and the user holds no tap points. Failures are raised at once. The requests
+ * are recorded in Records (e.g. "RequestTapjoyConnect", "ShowOffers").
  */
 using System;
 using System.Collections.Generic;
@@ -29,8 +30,11 @@ public class TapjoyPlugin
 	public static event Action<TapjoyViewType> viewClosed;
 	public static event Action showOffersFailed;
 
+	public static readonly List<string> Records = new List<string>();
+
 	public static void RequestTapjoyConnect(string appId, string secretKey, Dictionary<string, object> flags)
 	{
+		Records.Add("RequestTapjoyConnect");
 		Raise(connectCallFailed);
 	}
 
@@ -44,6 +48,7 @@ public class TapjoyPlugin
 
 	public static void GetTapPoints()
 	{
+		Records.Add("GetTapPoints");
 		Raise(getTapPointsFailed);
 	}
 
@@ -54,16 +59,19 @@ public class TapjoyPlugin
 
 	public static void ShowFullScreenAd()
 	{
+		Records.Add("ShowFullScreenAd");
 		Raise(getFullScreenAdFailed);
 	}
 
 	public static void ShowDisplayAd()
 	{
+		Records.Add("ShowDisplayAd");
 		Raise(getDisplayAdFailed);
 	}
 
 	public static void ShowOffers()
 	{
+		Records.Add("ShowOffers");
 		Raise(showOffersFailed);
 	}
 

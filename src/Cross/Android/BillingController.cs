@@ -5,6 +5,9 @@ namespace Cross.Android {
 	/// 課金ボタン
 	/// </summary>
 	public class BillingController : MonoBehaviour {
+		/// <summary> 購入するユーザー（ログインするまではなし） </summary>
+		private static int? userId;
+
 		/// <summary> 購入する商品 </summary>
 		[SerializeField]
 		protected BillingProductId billingProductId;
@@ -13,8 +16,12 @@ namespace Cross.Android {
 		/// 購入するユーザーを設定
 		/// </summary>
 		public static void Initialize(int userId) {
+			BillingController.userId = userId;
 		}
 
+		/// <summary>
+		/// 購入が反映され消費された時（BillingManager だけが呼ぶ）
+		/// </summary>
 		public virtual void Success(JsonOperation jo) {
 		}
 
@@ -24,10 +31,15 @@ namespace Cross.Android {
 		public virtual void Finally(JsonOperation jo) {
 		}
 
+		private void OnClick() {
+			OnClickExecute();
+		}
+
 		/// <summary>
 		/// 購入を実行
 		/// </summary>
 		protected virtual void OnClickExecute() {
+			BillingManager.Purchase(userId, billingProductId, Success, Failure, Finally);
 		}
 	}
 }
