@@ -20,23 +20,23 @@ namespace Player
 		{
 			sceneRoot.AddComponent<AnalyticsPageView>().page = sceneRoot.GetComponent<SceneBase>().Scene.ToString();
 			Make<AdControllerCustom>("Banner", sceneRoot).Set("setting", AdSetting.BannerMediation);
-			Shop(sceneRoot);
-			Social(sceneRoot);
-			PlayGames(sceneRoot);
+			ShopButtons(sceneRoot);
+			SocialButtons(sceneRoot);
+			PlayGamesButtons(sceneRoot);
 			Touchable(Make<TapjoyShowOfferButton>("Offers Button", sceneRoot));
 			var quit = Make<AndroidButtonDialogQuit>("Quit Dialog", sceneRoot);
 			quit.keyCode = KeyCode.Escape;
-			quit.Set("jp", Question(quit.gameObject, "確認", "アプリを終了しますか？", "はい", null, "いいえ"))
-				.Set("us", Question(quit.gameObject, "Check", "App Exit?", "Yes", null, "No"));
+			quit.Set("jp", NativeQuestion(quit.gameObject, "確認", "アプリを終了しますか？", "はい", null, "いいえ"))
+				.Set("us", NativeQuestion(quit.gameObject, "Check", "App Exit?", "Yes", null, "No"));
 			var menu = Make<AndroidButtonMenuQuit>("Android Menu", sceneRoot);
 			menu.keyCode = KeyCode.Menu;
 			menu.Set("item", new List<AndroidMenu.Item> {
-				new AndroidMenu.Item { text = "レビュー", target = Review(sceneRoot).gameObject, method = "Show" },
+				new AndroidMenu.Item { text = "レビュー", target = StoreReview(sceneRoot).gameObject, method = "Show" },
 				new AndroidMenu.Item { text = "終了", target = quit.gameObject, method = "ForceExecute" } });
 		}
 
 		/// <summary>A native dialog's texts with its buttons calling Positive, Neutral and Negative on target (null text: no button).</summary>
-		static AlertDialog.Paramater Question(GameObject target, string title, string message, string positive, string neutral, string negative)
+		static AlertDialog.Paramater NativeQuestion(GameObject target, string title, string message, string positive, string neutral, string negative)
 		{
 			return new AlertDialog.Paramater(R.drawable.ic_dialog_alert, title, message,
 				new Button(positive, target, "Positive", string.Empty),
@@ -45,28 +45,28 @@ namespace Player
 		}
 
 		/// <summary>The store review question (the game scene's result stars ask it too).</summary>
-		public static ReviewDialog Review(GameObject parent)
+		public static ReviewDialog StoreReview(GameObject parent)
 		{
 			var review = Make<ReviewDialog>("Review Dialog", parent);
-			return review.Set("japanese", Question(review.gameObject, "レビュー", "このアプリを評価してください。", "評価する", "今後表示しない", "あとで"))
-				.Set("english", Question(review.gameObject, "Review", "Please rate this app.", "Rate", "Never", "Later"));
+			return review.Set("japanese", NativeQuestion(review.gameObject, "レビュー", "このアプリを評価してください。", "評価する", "今後表示しない", "あとで"))
+				.Set("english", NativeQuestion(review.gameObject, "Review", "Please rate this app.", "Rate", "Never", "Later"));
 		}
 
 		/// <summary>A purchase button per product; the busy mark and the result dialogs they share.</summary>
-		static void Shop(GameObject sceneRoot)
+		static void ShopButtons(GameObject sceneRoot)
 		{
 			var shop = Object("Shop", sceneRoot);
 			var busy = Label("Purchasing", shop, "Purchasing...").gameObject;
 			busy.SetActive(false);
-			var done = Dialog("Purchase Done", shop, "Thank you!");
-			var failed = Dialog("Purchase Failed", shop, "Not purchased.");
+			var done = MessageDialog("Purchase Done", shop, "Thank you!");
+			var failed = MessageDialog("Purchase Failed", shop, "Not purchased.");
 			foreach (BillingProductId product in Enum.GetValues(typeof(BillingProductId)))
 				Touchable(Make<BillingControllerCustom>("Buy " + product, shop))
 					.Set("billingProductId", product).Set("success", done).Set("failure", failed).Set("finally", busy);
 		}
 
 		/// <summary>A closed dialog showing a text, with a close button.</summary>
-		static GameObject Dialog(string name, GameObject parent, string text)
+		static GameObject MessageDialog(string name, GameObject parent, string text)
 		{
 			var dialog = Object(name, parent);
 			Label("Label", dialog, text);
@@ -76,7 +76,7 @@ namespace Player
 		}
 
 		/// <summary>Facebook's login, logout, feed and invite buttons, the tweet and LINE buttons and a share button.</summary>
-		static void Social(GameObject sceneRoot)
+		static void SocialButtons(GameObject sceneRoot)
 		{
 			var social = Object("Social", sceneRoot);
 			var login = Touchable(Make<FacebookLoginButton>("Facebook Login Button", social));
@@ -102,7 +102,7 @@ namespace Player
 			line.Set("type", 1).Set("target", line.gameObject).Set("method", "Result")
 				.Set("dialog", new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "Lineがインストールされていません。", string.Empty, new Button("OK", null, string.Empty, string.Empty), null, null));
 
-			var error = Dialog("Share Error Dialog", social, "");
+			var error = MessageDialog("Share Error Dialog", social, "");
 			var share = Touchable(Make<NormalTweetButton>("Share Button", social));
 			share.text = "いっしょにあそびませんか？";
 			share.input = Make<UIInput>("Share Input", social);
@@ -113,12 +113,12 @@ namespace Player
 		}
 
 		/// <summary>The first-run sign-in question, the sign-in switch, achievements and leaderboards.</summary>
-		static void PlayGames(GameObject sceneRoot)
+		static void PlayGamesButtons(GameObject sceneRoot)
 		{
 			var playGames = Object("Play Games", sceneRoot);
 			var question = Make<GooglePlayGamesLoginDialog>("Play Games Login Dialog", playGames);
-			question.Set("googlePlayGameLoginDialogJp", Question(question.gameObject, "Google Play ゲーム", "Google Play ゲームにログインしますか？", "はい", "あとで", "いいえ"))
-				.Set("googlePlayGameLoginDialogUs", Question(question.gameObject, "Google Play Games", "Sign in to Google Play Games?", "Yes", "Later", "No"));
+			question.Set("googlePlayGameLoginDialogJp", NativeQuestion(question.gameObject, "Google Play ゲーム", "Google Play ゲームにログインしますか？", "はい", "あとで", "いいえ"))
+				.Set("googlePlayGameLoginDialogUs", NativeQuestion(question.gameObject, "Google Play Games", "Sign in to Google Play Games?", "Yes", "Later", "No"));
 			var signIn = Touchable(Make<GooglePlayGamesLoginSwitchButton>("Play Games Button", playGames));
 			signIn.Set("click", true).Set("label", Label("Label", signIn.gameObject))
 				.Set("login", new GooglePlayGamesLoginSwitchButton.Status { jpText = "ログイン", usText = "Sign in" })
