@@ -35,13 +35,6 @@ namespace Player
 			services.GetComponentInChildren<Cross.Android.BillingManager>()
 				.Set("progressJapanese", new Cross.Android.ProgressDialog.Paramater(Cross.Android.R.drawable.none, null, "しばらくお待ち下さい。"))
 				.Set("progressEnglish", new Cross.Android.ProgressDialog.Paramater(Cross.Android.R.drawable.none, null, "Loading..."));
-			var facebookFilter = Object("Facebook Filter", ui);
-			facebookFilter.SetActive(false);
-			services.GetComponentInChildren<Cross.FacebookManager>().Set("appUrl", "http://share.example/").Set("filter", facebookFilter);
-			var loading = Make<Loading>("Loading", ui);
-			var loadingView = Label("Now Loading", loading.gameObject, "Now Loading").gameObject;
-			loadingView.SetActive(false);
-			loading.Set("view", loadingView);
 
 			var database = Make<MainDatabaseController>("MainDatabaseController");
 			var pool = new MainDatabaseController.DatabasePool {
@@ -78,6 +71,14 @@ namespace Player
 			starOut.Set("panel", panel).Set("speedPerFrame", 0.1f).Set("shootingStar", shootingStar);
 			effects.Add(starIn);
 			effects.Add(starOut);
+
+			var facebookFilter = Object("Facebook Filter", ui);
+			facebookFilter.SetActive(false);
+			services.GetComponentInChildren<Cross.FacebookManager>().Set("appUrl", "http://share.example/").Set("filter", facebookFilter);
+			var loading = Make<Loading>("Loading", ui);
+			var loadingView = Label("Now Loading", loading.gameObject, "Now Loading").gameObject;
+			loadingView.SetActive(false);
+			loading.Set("view", loadingView);
 
 			var sceneManager = Make<SceneManager>("SceneManager", null, false);
 			sceneManager.Set("scenePool", Object("Scene Pool", sceneManager.gameObject)).Set("effectPool", effectPool)
