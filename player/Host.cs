@@ -62,6 +62,13 @@ namespace Player
 		/// <summary>Runs one command line; returns what it prints.</summary>
 		public string Run(string line)
 		{
+			string output = Execute(line);
+			WriteRecords();
+			return output;
+		}
+
+		string Execute(string line)
+		{
 			var words = Words(line);
 			if (words.Length == 0) return "";
 			switch (words[0])
@@ -159,7 +166,7 @@ namespace Player
 
 		/// <summary>
 		/// The active objects as an indented tree with what each shows, then the open native dialogs, the opened
-		/// URLs, whether the app quit, and what the device and the SDK stand-ins recorded since the last show.
+		/// URLs and whether the app quit.
 		/// </summary>
 		public string Show()
 		{
@@ -170,6 +177,19 @@ namespace Player
 					.Append(" [").Append(string.Join(" | ", d.Buttons.Select(b => b.Kind + " " + b.Text))).Append("]\n");
 			foreach (var url in Application.OpenedUrls) text.Append("opened ").Append(url).Append('\n');
 			if (Application.QuitCalled) text.Append("app quit\n");
+			return text.ToString();
+		}
+
+		/// <summary>How many records of each kind are in device.log.</summary>
+		readonly Dictionary<string, int> writtenRecords = new Dictionary<string, int>();
+
+		/// <summary>
+		/// Appends to device.log in the data folder what the device and the SDK stand-ins recorded since the last
+		/// command, one "KIND: ..." line each (as server.log holds the server's requests).
+		/// </summary>
+		void WriteRecords()
+		{
+			var text = new StringBuilder();
 			Records(text, "analytics", Device.Analytics.Select(a => string.Join(" ", a)));
 			Records(text, "ad", Device.Ads);
 			Records(text, "url scheme", Device.Opened);
@@ -178,19 +198,15 @@ namespace Player
 			Records(text, "facebook", FB.Records);
 			Records(text, "tapjoy", TapjoyPlugin.Records);
 			Records(text, "play games", GooglePlayGames.PlayGamesPlatform.Records);
-			return text.ToString();
+			if (text.Length > 0) File.AppendAllText(Path.Combine(Options.DataFolder, "device.log"), text.ToString());
 		}
 
-		/// <summary>How many records of each kind the earlier shows printed.</summary>
-		readonly Dictionary<string, int> shownRecords = new Dictionary<string, int>();
-
-		/// <summary>What the device or an SDK stand-in recorded since the last show, one "record KIND: ..." line each.</summary>
 		void Records(StringBuilder text, string kind, IEnumerable<string> records)
 		{
-			shownRecords.TryGetValue(kind, out int shown);
+			writtenRecords.TryGetValue(kind, out int written);
 			var list = records.ToList();
-			foreach (var record in list.Skip(shown)) text.Append("record ").Append(kind).Append(": ").Append(record).Append('\n');
-			shownRecords[kind] = list.Count;
+			foreach (var record in list.Skip(written)) text.Append(kind).Append(": ").Append(record).Append('\n');
+			writtenRecords[kind] = list.Count;
 		}
 
 		static void Show(GameObject go, int depth, StringBuilder text)
