@@ -1,7 +1,7 @@
 -- The game's shipped database with its English texts (MainDatabaseController.DatabasePool.english), as SQL.
 --
 -- The 14 tables as the Dao/Dto classes in src/ read them, and the fewest master rows the jobs need:
--- the endless stage -1, the 15 stages of world 1, 11 characters with their skills, 44 achievements,
+-- the endless stage -1, the 15 stages of world 1 and the first of world 2, 11 characters with their skills, 44 achievements,
 -- 15 chat lines and the levels. The tbl_* tables start empty: the game itself writes the user row
 -- (UserDao.Register), the first progress rows (StageDao.ReleaseStage) and the achievement and level rows.
 -- The game opens its database as a SQLite file (Cross.DatabaseController copies the TextAsset's bytes
@@ -48,6 +48,7 @@ INSERT INTO mst_stage (id, world, no, score, moves, star2, star3, color1, color2
 INSERT INTO mst_stage (id, world, no, score, moves, star2, star3, color1, color2, color3, color4, ufo, tutorial, version, map) VALUES (13, 1, 13, 1800, 28, 2700, 3600, 1, 2, 3, 4, 0, 0, 1, '0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0');
 INSERT INTO mst_stage (id, world, no, score, moves, star2, star3, color1, color2, color3, color4, ufo, tutorial, version, map) VALUES (14, 1, 14, 1900, 28, 2850, 3800, 1, 2, 3, 4, 0, 0, 1, '0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0');
 INSERT INTO mst_stage (id, world, no, score, moves, star2, star3, color1, color2, color3, color4, ufo, tutorial, version, map) VALUES (15, 1, 15, 2000, 28, 3000, 4000, 1, 2, 3, 4, 0, 0, 1, '0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0');
+INSERT INTO mst_stage (id, world, no, score, moves, star2, star3, color1, color2, color3, color4, ufo, tutorial, version, map) VALUES (16, 2, 16, 2100, 28, 3150, 4200, 1, 2, 3, 4, 0, 0, 1, '0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0-0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0/0:0:0');
 
 INSERT INTO mst_skill (id, name, description) VALUES (1, 'Pop', 'Breaks one random block.');
 INSERT INTO mst_skill (id, name, description) VALUES (2, 'Diamond', 'Breaks blocks in a diamond shape.');

@@ -14,6 +14,7 @@ namespace Player
 		{
 			host = current;
 			Engine.RegisterScene("title", Title);
+			Engine.RegisterScene("stageselect", StageSelect);
 			Engine.RegisterScene("update", Update);
 		}
 

@@ -20,5 +20,8 @@ public class GameManager : SceneBase
     /// <param name="stage">ステージID</param>
     public static void ChangeScene(int stage)
     {
+        StageId = stage;
+        StageDto = MainDatabaseController.Stage.LoadStageFromStageId(stage);
+        SceneManager.ChangeScene(SceneCache.AllDelete, null, null, SceneEffect.ShootingStarFadeOut, SceneEffect.ShootingStarFadeIn, Scene.Game);
     }
 }

@@ -95,7 +95,7 @@ public class NewStageButtonController : MonoBehaviour
 			stageNum = 0;
 		}
 
-		if (newStageButtonList == null || newStageButtonList.Count == 0 || newStageButtonList[stageNum] == null)
+		if (newStageButtonList == null || newStageButtonList.Count <= stageNum || newStageButtonList[stageNum] == null)
 		{
 			return;
 		}

@@ -44,7 +44,7 @@ public class SceneChangeButtonCustom : AndroidButton
 
 	public virtual void Initialize(Scene to, int? current, int? next)
 	{
-		StageSelectManager.ReleaseFlg = true;
+		if (next.HasValue) StageSelectManager.ReleaseFlg = true;
 		this.Initialize(to, this.sceneCache, this.@out, this.@in, current, next, this.stagePlayStatus, this.intercept);
 	}
 

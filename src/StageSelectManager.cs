@@ -83,6 +83,8 @@ public class StageSelectManager : StageSelectManagerBase
     {
         base.Initialize();
 
+        NewStageRelease();
+
         if( startDialog != null )
         {
             startDialog.SwitchActive += ( active ) =>
@@ -100,6 +102,8 @@ public class StageSelectManager : StageSelectManagerBase
         }
 
         onChangeSceneEffectFinish   = OnChangeSceneEffectFinish;
+
+        ChangeWorld( WorldName );
 
         InitializeStageAdvent();
       
@@ -236,7 +240,7 @@ public class StageSelectManager : StageSelectManagerBase
 
     }
 
-    public void OnClickStageIcon( int index )
+    public override void OnClickStageIcon( int index )
     {
         OnFinishRotate(index);
 
@@ -394,7 +398,7 @@ public class StageSelectManager : StageSelectManagerBase
     {
         List<StageDto>  stageDtoList    = MainDatabaseController.Stage.Table;
 
-        for( int i = 0, max = stageDtoList.Count; i < max ; i ++ )
+        for( int i = 1, max = stageDtoList.Count; i < max ; i ++ )
         {
             // 最初の条件はマスタデータ不備の場合に備えて
             if( stageDtoList[ i ] == null )
@@ -425,8 +429,8 @@ public class StageSelectManager : StageSelectManagerBase
 
             if( stageDtoList[ i - 1 ].table.ClearCount != null && stageDtoList[ i - 1 ].table.ClearCount >= 1 )
             {
-                MainDatabaseController.Stage.ReleaseStage( i + 1, i + 1 );
-                StageSelectManagerBase.LastPlayStage    = i + 1;
+                MainDatabaseController.Stage.ReleaseStage( stageDtoList[ i ].master.Id.Value, stageDtoList[ i ].master.Id.Value );
+                StageSelectManagerBase.LastPlayStage    = stageDtoList[ i ].master.Id.Value;
 			}
         }
     }

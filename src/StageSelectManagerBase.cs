@@ -49,7 +49,7 @@ public abstract class StageSelectManagerBase : SceneBase
         Debug.Log("OnClickWorldStageButton : " + index);
     }
 
-    protected virtual void OnClickStageIcon(int index)
+    public virtual void OnClickStageIcon(int index)
     {
         Debug.Log("OnClickStageIcon : " + index);
     }

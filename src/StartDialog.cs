@@ -198,7 +198,7 @@ public class StartDialog : AndroidButton
             return true;
         }
 
-        if( GameManager.StageId > 0 ) {
+        if( Stage.table.StageId > 0 ) {
             if( lifeManager.user.Stamina <= 0 ) {
                 lifeManager.OpenLifeDialogButton();
                 return true;

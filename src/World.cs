@@ -157,6 +157,7 @@ public class World : WorldBase
 
         buttonPoint.transform.parent = this.transform;
         buttonPoint.transform.localPosition = Vector3.zero;
+        buttonPoint.transform.parent = this.transform.parent;
 
         this.transform.parent = buttonPoint.transform;
         buttonPoint.transform.LookAt(target, Vector3.up);

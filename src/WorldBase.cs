@@ -7,14 +7,20 @@ using System.Collections.Generic;
 /// </summary>
 public abstract class WorldBase : MonoBehaviour
 {
+    [SerializeField]
+    private WorldName worldName;
+
+    [SerializeField]
+    private List<StageButton> stageButtonList;
+
     /// <summary>ワールド名称</summary>
-    public WorldName WorldName { get; protected set; }
+    public WorldName WorldName { get { return this.worldName; } }
 
     /// <summary>見せているカメラ</summary>
     protected UICamera MyCamera { get; private set; }
 
-    /// <summary>ステージボタン</summary>
-    protected List<StageButton> StageButtonList { get; set; }
+    /// <summary>ステージボタン(ワールドのステージ順)</summary>
+    public List<StageButton> StageButtonList { get { return this.stageButtonList; } }
 
     /// <summary>
     /// ワールドの初期化
@@ -25,6 +31,12 @@ public abstract class WorldBase : MonoBehaviour
     public virtual void Initialize(List<StageDto> worldStageData, UICamera myCamera, Action<int> onClick)
     {
         this.MyCamera = myCamera;
+
+        for (int i = 0, imax = Math.Min(worldStageData.Count, this.stageButtonList.Count); i < imax; i++)
+        {
+            var stage = worldStageData[i];
+            this.stageButtonList[i].Initialize(stage.master.Id.Value, stage.table.StageId.HasValue, stage.table.StarCount ?? 0, onClick);
+        }
     }
 
     protected virtual void Update()
@@ -36,5 +48,6 @@ public abstract class WorldBase : MonoBehaviour
     /// </summary>
     public void Rotate(int stageId, Action finish)
     {
+        this.GetComponentInParent<WorldManager>().RotatePlanet(stageId, finish);
     }
 }
