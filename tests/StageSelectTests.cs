@@ -73,5 +73,211 @@ namespace Tests
 				Assert.Empty(Engine.Errors);
 			}
 		}
+		[Fact]
+		public void TappingAnOpenStageMovesTheMachineThereAndOpensTheStartDialogWhichClosesAndSendsTheUfoBack()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					Clear(1, 2);
+					MainDatabaseController.Character.ReleaseCharacter(3);
+					MainDatabaseController.Character.RegisterCharacterToDeck(2, 3);
+					MainDatabaseController.Character.Load();
+				});
+				string screen = game.Run("tap Stage 1", "wait 1", "show");
+				Assert.Equal(Host.Find("Stage 1").transform.localPosition + new Vector3(35f, 50f, 0f), Host.Find("User Machine").transform.localPosition);
+				Assert.Contains("  Start Dialog\n", screen);
+				Assert.Contains("Stage \"ステージ 1\"\n    Star 1 [star_1]\n    Star 2 [star_1]\n    Star 3 [star_2]\n"
+					+ "    Block 1 [chara1_1]\n    Block 2 [chara2_1]\n    Block 3 [chara3_1]\n    Close Button\n", screen);
+				Assert.Contains("UFO\n    Left [chara_icon_empty]\n    Center [chara_icon_3]\n    Right [chara_icon_empty]", screen);
+				Assert.Contains("Perfection Wall", screen);
+
+				screen = game.Run("tap Start Dialog/Close Button", "show");
+				Assert.Contains("  Start Dialog\n", screen);
+				Assert.Equal("UFO Start Back", Host.Find("UFO").GetComponent<Animator>().runtimeAnimatorController.name);
+				screen = game.Run("wait 1", "show");
+				Assert.DoesNotContain("Start Dialog", screen);
+				Assert.DoesNotContain("Perfection Wall", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TappingAClosedStageLeavesEverythingAsItWas()
+		{
+			using (var game = new TestGame())
+			{
+				string before = Open(game);
+				var machine = Host.Find("User Machine").transform.localPosition;
+				string after = game.Run("tap Stage 2", "wait 1", "show");
+				Assert.Equal(before, after);
+				Assert.Equal(machine, Host.Find("User Machine").transform.localPosition);
+				Assert.Null(MainDatabaseController.Stage.LoadStageFromStageId(2));
+				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void StartingAStageSpendsALifeTakesThePickedItemSavesAndLoadsTheGame()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					var user = MainDatabaseController.User.Table[0];
+					user.Money = 10;
+					user.Item1 = 2;
+					MainDatabaseController.User.Update(0);
+				});
+				game.Run("tap Stage 1", "wait 1", "tap Item 1", "tap Play Button", "wait 2");
+				var saved = SavedUser();
+				Assert.Equal(4, saved.Stamina);
+				Assert.Equal(1, saved.Item1);
+				Assert.Equal(6, saved.Money);
+				Assert.Equal(1, GameManager.StageId);
+				Assert.Equal(1, GameManager.StageDto.master.Id);
+				Assert.Equal("game", Application.loadedLevelName);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void WithNoLifeLeftTheLifeDialogOpensInsteadOfTheGame()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					MainDatabaseController.User.Table[0].Stamina = 0;
+					MainDatabaseController.User.Table[0].StaminaUseDatetime = DateTime.Now;
+					MainDatabaseController.User.Update(0);
+				});
+				string screen = game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 2", "show");
+				Assert.Contains("Life Dialog\n    Buy Button\n    Close Button\n    Message \"ライフポイント回復\"", screen);
+				Assert.Equal(0, SavedUser().Stamina);
+				Assert.Equal("stageselect", Application.loadedLevelName);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheEndlessStageOpensTheSameDialogAndStartsWithoutALife()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				string screen = game.Run("tap Endless Button", "wait 1", "show");
+				Assert.Contains("Stage \"エンドレス \"\n", screen);
+				Assert.Contains("Takolien [takolien]", screen);
+				Assert.DoesNotContain("Star 1 [star_2]", screen);
+				game.Run("tap Play Button", "wait 2");
+				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Equal(-1, GameManager.StageId);
+				Assert.Equal("game", Application.loadedLevelName);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+		[Fact]
+		public void LivesShowTheTimeToTheNextAndComeBackEveryTenMinutesAlsoWhileTheGameIsClosed()
+		{
+			string folder;
+			using (var game = new TestGame())
+			{
+				folder = game.DataFolder;
+				Open(game);
+				var user = MainDatabaseController.User.Table[0];
+				user.Stamina = 3;
+				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-65);
+				MainDatabaseController.User.Update(0);
+				Assert.Contains("Lives \"3\"\n    Life Time \"08:5", game.Run("wait 1", "show"));
+				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-601);
+				Assert.Contains("Lives \"4\"\n    Life Time \"10:00\"", game.Run("wait 1", "show"));
+				Assert.Equal(4, SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+			using (var game = new TestGame(folder, null))
+			{
+				game.Run("wait 3");
+				var user = MainDatabaseController.User.Table[0];
+				user.StaminaUseDatetime = DateTime.Now.AddMinutes(-25);
+				MainDatabaseController.User.Update(0);
+			}
+			using (var game = new TestGame(folder, null))
+			{
+				Assert.Contains("Lives \"5\"\n    Life Time \"FULL\"", Open(game));
+				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void FiveLivesCostTenStarsAndWithoutThemTheShopOpens()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					MainDatabaseController.User.Table[0].Money = 12;
+					MainDatabaseController.User.Update(0);
+				});
+				string screen = game.Run("tap Life Plus Button", "tap Buy Button", "wait 1.5", "show");
+				Assert.Equal(10, SavedUser().Stamina);
+				Assert.Equal(2, SavedUser().Money);
+				Assert.DoesNotContain("Life Dialog", screen);
+				Assert.Contains("Count \"2\"", screen);
+
+				screen = game.Run("tap Life Plus Button", "tap Buy Button", "show");
+				Assert.Contains("Rainbow Star Dialog", screen);
+				Assert.Equal(10, SavedUser().Stamina);
+				Assert.Equal(2, SavedUser().Money);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ThePlanetTurnsToTheChosenStageAndTheArrowsAndTheIconStripChangeTheWorld()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					MainDatabaseController.Stage.ReleaseStage(2, 2);
+					MainDatabaseController.Stage.ReleaseStage(16, 16);
+				});
+				string screen = game.Run("tap Stage Button 2", "wait 1", "show");
+				Assert.Equal(-1f, Host.Find("Stage Button 2").transform.forward.z, 3);
+				Assert.Contains("Stage \"ステージ 2\"", screen);
+				Assert.Contains("Stage Icon 2\n        Cursor\n", screen);
+
+				screen = game.Run("tap Start Dialog/Close Button", "wait 1.5", "tap World Right", "wait 1", "show");
+				Assert.Contains("World Rainbow(Clone)\n      Planet [planet_rainbow]\n      Stage Button 16\n", screen);
+				Assert.DoesNotContain("World Takoyaki", screen);
+				Assert.Contains("World Left", screen);
+				Assert.DoesNotContain("World Right", screen);
+				Assert.Contains("Stage Icon 16\n", screen);
+				Assert.DoesNotContain("Stage Icon 1\n", screen);
+
+				screen = game.Run("tap Stage Icon 16", "wait 1", "show");
+				Assert.Contains("Stage \"ステージ 16\"", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+		[Fact]
+		public void ReturningWithoutANextStageReleasesNothing()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				var back = new GameObject("Back To Map Button").AddComponent<SceneChangeButtonCustom>();
+				back.Initialize(Scene.StageSelect, 1, null);
+				UICamera.Tap(back.gameObject);
+				string screen = game.Run("wait 4", "show");
+				Assert.Contains("Stage 1\n            Icon [bt_stage_new]", screen);
+				Assert.DoesNotContain("Sparkle", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
 	}
 }
