@@ -10,6 +10,8 @@ namespace Tests
 		/// <summary>Boots, taps the title's start button and lets the stage select open.</summary>
 		static string Open(TestGame game, Action beforeStart = null)
 		{
+			// A started game shows the first world; the static outlives a test's game.
+			StageSelectManager.WorldName = WorldName.Takoyaki;
 			game.Run("wait 3");
 			beforeStart?.Invoke();
 			return game.Run("tap Start Button", "wait 4", "show");
@@ -131,6 +133,8 @@ namespace Tests
 					user.Item1 = 2;
 					MainDatabaseController.User.Update(0);
 				});
+				// The stage played before was the endless one.
+				typeof(GameManager).GetProperty("StageId").SetValue(null, -1);
 				game.Run("tap Stage 1", "wait 1", "tap Item 1", "tap Play Button", "wait 2");
 				var saved = SavedUser();
 				Assert.Equal(4, saved.Stamina);
