@@ -23,7 +23,7 @@ namespace Player
 			manager.Set("perfectionWall", wall).Set("lifeManager", life).Set("rainbowStarControll", rainbowStar)
 				.Set("newStageButtonController", Map(root, manager, wall))
 				.Set("startDialog", StartDialog(root, manager, life, rainbowStar, animations))
-				.Set("tm", Talk(root)).Set("levelManager", Level(root))
+				.Set("tm", Talk(root)).Set("levelManager", Make<LevelManager>("Level", root))
 				.Set("worldManager", Worlds(root, manager)).Set("stageIconManager", IconStrip(root, animations));
 			Ufo(root, manager, animations);
 			WorldArrows(root, manager);
@@ -215,16 +215,6 @@ namespace Player
 			talk.Set("baloonParentAnim", balloon).Set("chatLabel", Label("Chat", balloon.gameObject))
 				.Set("firstFinger", finger.gameObject).Set("loginBonusDialog", loginBonus);
 			return talk;
-		}
-
-		/// <summary>The player's level and its level-up dialog.</summary>
-		static LevelManager Level(GameObject root)
-		{
-			var level = Make<LevelManager>("Level", root);
-			var dialog = Object("Level Up Dialog", root);
-			dialog.SetActive(false);
-			level.Set("levelLabel", Label("Label", dialog)).Set("levelUpDialog", dialog);
-			return level;
 		}
 
 		/// <summary>The planet worlds: one a world, with a button a stage around the planet.</summary>
