@@ -17,7 +17,7 @@ public class WorldManager : MonoBehaviour
     [SerializeField]
     private StageSelectManager stageSelectManager;
 
-    /// <summary>惑星を回す速さ(1秒で回る回数)</summary>
+    /// <summary>惑星を回す速さ(2で0.5秒かけて回る)</summary>
     [SerializeField]
     private float rotateSpeed = 2f;
 
