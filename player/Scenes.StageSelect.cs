@@ -32,6 +32,8 @@ namespace Player
 			var back = Touchable(Make<SceneBackButton>("Back Button", root));
 			back.Set("out", SceneEffect.FadeOut).Set("in", SceneEffect.FadeIn);
 			manager.Set("toTitleButton", back.gameObject);
+			Make<StageSelectAndroidBackButtonSceneTransition>("Back Key", root).Set("startDialog", Build.Get(manager, "startDialog"))
+				.Set("out", SceneEffect.FadeOut).Set("in", SceneEffect.FadeIn);
 			root.SetActive(true);
 		}
 

@@ -19,5 +19,24 @@ namespace Tests
 				Assert.Contains("Start Button", game.Run("show"));
 			}
 		}
+	
+		[Fact]
+		public void TheStartButtonFadesToTheStageSelectAndTheBackButtonAndBackKeyGoBack()
+		{
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3", "tap Start Button");
+				Assert.Contains("FadeOut", game.Run("show"));
+				game.Run("wait 3");
+				Assert.True(SceneManager.ExistScene(Scene.StageSelect));
+				Assert.Equal(Scene.StageSelect, SceneManager.CurrentScene);
+				game.Run("tap Back Button", "wait 3");
+				Assert.Equal(Scene.Title, SceneManager.CurrentScene);
+				game.Run("tap Start Button", "wait 3", "key escape", "wait 3");
+				Assert.Equal(Scene.Title, SceneManager.CurrentScene);
+				Assert.Contains("Start Button", game.Run("show"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
 	}
 }
