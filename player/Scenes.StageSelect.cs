@@ -26,6 +26,7 @@ namespace Player
 				.Set("tm", Talk(root)).Set("levelManager", Make<LevelManager>("Level", root))
 				.Set("worldManager", Worlds(root, manager)).Set("stageIconManager", IconStrip(root, animations));
 			Ufo(root, manager, animations);
+			Deck(root, manager, animations);
 			WorldArrows(root, manager);
 			var endless = Touchable(Make<SpecialStageButton>("Endless Button", root));
 			endless.Set("ssm", manager).stageNumber = -1;
