@@ -14,8 +14,8 @@ namespace Player
 			var deck = Make<DeckSelectUfoManager>("Deck", root);
 			var ufo = (StageSelectUfoManager)Build.Get(manager, "ufoManager");
 			var startDialog = ((StartDialog)Build.Get(manager, "startDialog")).gameObject;
-			// The UFO stands where the deck animation brings it, as the stand-in's Animator moves nothing; a slot's
-			// alien can be dragged only while the UFO is there.
+			// A slot's alien can be dragged only while the UFO stands at this place (DeckIcon compares it); the
+			// stand-in's Animator moves nothing, so the UFO is put there.
 			ufo.transform.localPosition = new Vector3(0f, 240f, -250f);
 			ClickEvent.Add(Touchable(ufo).gameObject, deck, "DeckUfoSet");
 			var deckButton = Button("Deck Button", startDialog, deck, "DeckStart2");
