@@ -72,6 +72,10 @@ namespace Player
 				.Set("initEffect", initIn.gameObject).Set("sceneEffect", effects);
 			sceneManager.gameObject.SetActive(true);
 
+			// The play timer and the lives-full notice live as long as the app.
+			Make<LoginTimer>("LoginTimer", services);
+			Make<NotificationController>("NotificationController", services);
+
 			var main = Make<MainManager>("MainManager", null, false);
 			main.Set("mainDatabaseController", database).Set("initializeScene", Scene.Title);
 			main.gameObject.SetActive(true);

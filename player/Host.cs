@@ -20,6 +20,8 @@ namespace Player
 		public string Server;
 		/// <summary>The shipped database's version (the controller's serialized version).</summary>
 		public int DatabaseVersion = 11;
+		/// <summary>Other apps installed on the device, by application name (e.g. "twitter").</summary>
+		public string[] Apps = new string[0];
 		/// <summary>The folder holding database_jp.sql and database_en.sql.</summary>
 		public string SqlFolder = Path.Combine(AppContext.BaseDirectory, "data");
 	}
@@ -44,6 +46,7 @@ namespace Player
 			Device.SaveFolder = data;
 			Device.DeviceId = "device-" + Math.Abs(data.GetHashCode());
 			Device.Model = "Android";
+			Device.Installed = options.Apps;
 			if (options.Server == null)
 			{
 				Server = new GameServer.Server { Output = File.AppendText(Path.Combine(data, "server.log")), UsersFile = Path.Combine(data, "server-users.txt") };

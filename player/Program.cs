@@ -1,7 +1,7 @@
 // The start program: boots the game on a data folder and runs the commands read from standard input, one a line.
 // Options: --data DIR (data folder, default ./run), --country CC (device country, default JP),
 // --server URL (the game's server; default: a server stand-in started here on a free loopback port),
-// --db-version N (the shipped database's version, default 11).
+// --db-version N (the shipped database's version, default 11), --apps A,B (other apps installed on the device).
 using System;
 
 namespace Player
@@ -19,6 +19,7 @@ namespace Player
 					case "--country": options.Country = args[i + 1]; break;
 					case "--server": options.Server = args[i + 1]; break;
 					case "--db-version": options.DatabaseVersion = int.Parse(args[i + 1]); break;
+					case "--apps": options.Apps = args[i + 1].Split(','); break;
 					default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 				}
 			}

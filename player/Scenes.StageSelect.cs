@@ -27,6 +27,7 @@ namespace Player
 				.Set("worldManager", Worlds(root, manager)).Set("stageIconManager", IconStrip(root, animations));
 			Ufo(root, manager, animations);
 			WorldArrows(root, manager);
+			Menus(root, manager, animations);
 			var endless = Touchable(Make<SpecialStageButton>("Endless Button", root));
 			endless.Set("ssm", manager).stageNumber = -1;
 			var back = Touchable(Make<SceneBackButton>("Back Button", root));

@@ -15,6 +15,7 @@ namespace Player
 			host = current;
 			Engine.RegisterScene("title", Title);
 			Engine.RegisterScene("stageselect", StageSelect);
+			Engine.RegisterScene("library", Library);
 			Engine.RegisterScene("update", Update);
 		}
 

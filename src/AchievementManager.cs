@@ -29,6 +29,7 @@ public class AchievementManager : MonoBehaviour {
         ReleaseAchieve();
         if (MainDatabaseController.Achieve != null)
             MainDatabaseController.Achieve.Load();
+        Initialize();
     }
 
     void Update() {

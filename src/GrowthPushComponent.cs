@@ -37,7 +37,7 @@ public class GrowthPushComponent : MonoBehaviour
 	/// </summary>
 	public static void ChangeNotificationFlag()
 	{
-		if (PushSwitch.PushSave ) 
+		if (LifeSwitch.LifeNoticeSave ) 
 		{
 			GrowthPush.SetTag ("PushNotification", "ON");
 		}

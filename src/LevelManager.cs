@@ -27,6 +27,7 @@ public class LevelManager : MonoBehaviour {
         if(MainDatabaseController.Level != null) {
             MainDatabaseController.Level.Load();
         }
+        Initialize(); //読み直した表を使う
         ClearCheck(); //レベルアップしてないかチェック
     }
     //**********

@@ -15,14 +15,14 @@ public class NotificationController : MonoBehaviour {
 
 	private void SetNotification()
 	{
-		if (Parameters == null && Parameters.Length <= 0)
+		if (Parameters == null || Parameters.Length <= 0)
 		{
 			return;
 		}
 
 		var param = Parameters[0];
 
-		if (!Utility.Japanese && Parameters.Length >= 1)
+		if (!Utility.Japanese && Parameters.Length >= 2)
 		{
 			param = Parameters[1];
 		}

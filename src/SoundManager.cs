@@ -5,8 +5,8 @@ using UnityEngine;
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
-    /// <summary>消音</summary>
-    public static bool Mute { get; set; }
+    /// <summary>消音 (SoundSwitchが保存する"bgmSave" 1 = オフ)</summary>
+    public static bool Mute { get { return PlayerPrefs.GetInt("bgmSave") == 1; } set { PlayerPrefs.SetInt("bgmSave", value ? 1 : 0); } }
 
     /// <summary>
     /// 再生

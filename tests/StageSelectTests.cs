@@ -13,6 +13,8 @@ namespace Tests
 			// A started game shows the first world; the static outlives a test's game.
 			StageSelectManager.WorldName = WorldName.Takoyaki;
 			game.Run("wait 3");
+			// Today's login bonus was given before (its star would count in the money).
+			MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today;
 			beforeStart?.Invoke();
 			return game.Run("tap Start Button", "wait 4", "show");
 		}

@@ -2,7 +2,8 @@
 // .ProgressDialog, .MenuActivity, .UrlScheme, com.<maker>.notification.Notification and
 // com.<maker>.analytics.AnalyticsManager) that the game reaches through AndroidJavaObject. The host sets the
 // device's data, sees the open native dialogs and answers them; scheduled notifications, opened URLs and analytics
-// calls are kept in lists. No other app is installed, so nothing takes an opened URL and nothing calls back.
+// calls are kept in lists. Other apps are installed only as the host says (by application name); an opened URL
+// whose scheme names one of them is taken by that app, which calls back; otherwise nothing takes it.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +24,8 @@ namespace UnityEngine
 		public static string Model = string.Empty;
 		public static int VersionCode = 1;
 		public static string VersionName = "1.0";
+		/// <summary> Other apps installed, by application name, e.g. "twitter" (none by default). </summary>
+		public static string[] Installed = new string[0];
 		#endregion
 
 		#region what the device shows and keeps
@@ -138,6 +141,7 @@ namespace UnityEngine
 			case "getSaveStorageDirectory":
 				return string.IsNullOrEmpty(SaveFolder) || SaveFolder.EndsWith("/") ? SaveFolder : SaveFolder + "/";
 			case "isExistApplicationFromApplicationName":
+				return Installed.Contains((string)args[0]);
 			case "isExistApplicationFromPackageName":
 				return false;
 			}
@@ -205,11 +209,17 @@ namespace UnityEngine
 			return null;
 		}
 
-		/// <summary> open(url, object, method): no app takes the URL, so the method is never called back. </summary>
+		/// <summary>
+		/// open(url, object, method): an installed app named by the URL's scheme takes it and, back in the game,
+		/// the bridge sends the success value ("-1") to the object's method; else nothing takes it and nothing is sent.
+		/// </summary>
 		static object UrlScheme(string method, object[] args)
 		{
 			if (method != "open") throw NoSuchMethod(method);
-			Opened.Add((string)args[0]);
+			var url = (string)args[0];
+			Opened.Add(url);
+			var target = GameObject.Find((string)args[1]);
+			if (Installed.Contains(url.Split(':')[0]) && target != null) target.SendMessage((string)args[2], "-1");
 			return null;
 		}
 

@@ -93,8 +93,13 @@ namespace UnityEngine
 
 		/// <summary>The app leaves (true) or returns (false): OnApplicationPause to every active script.</summary>
 		public static void Pause(bool paused) { foreach (var c in Live()) Send(c, "OnApplicationPause", paused, false); }
-		/// <summary>The app ends: OnApplicationQuit to every active script.</summary>
-		public static void Quit() { foreach (var c in Live()) Send(c, "OnApplicationQuit", null, false); }
+		/// <summary>The app ends: OnApplicationQuit to every active script, then every object goes (OnDisable, OnDestroy) and the PlayerPrefs are written.</summary>
+		public static void Quit()
+		{
+			foreach (var c in Live()) Send(c, "OnApplicationQuit", null, false);
+			foreach (var root in Roots()) DestroyNow(root);
+			PlayerPrefs.Save();
+		}
 
 		static List<Component> Live()
 		{
