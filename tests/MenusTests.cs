@@ -1,0 +1,342 @@
+using System;
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	public class MenusTests
+	{
+		/// <summary>Boots, taps the title's start button and lets the stage select open (and its login bonus come).</summary>
+		static string Open(TestGame game, Action beforeStart = null)
+		{
+			// Statics outlive a test's game.
+			StageSelectManager.WorldName = WorldName.Takoyaki;
+			RouletteManager.RouletteBonusFlag = false;
+			game.Run("wait 3");
+			beforeStart?.Invoke();
+			return game.Run("tap Start Button", "wait 4", "show");
+		}
+
+		/// <summary>The database as saved (read apart from the game's cached tables).</summary>
+		static MainDatabaseController Database { get { return Host.Find("MainDatabaseController").GetComponent<MainDatabaseController>(); } }
+
+		static UserDto SavedUser() { return new UserDao(Database).Load()[0]; }
+
+		static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
+
+		static void Clear(int stageId, int stars)
+		{
+			var stage = MainDatabaseController.Stage.LoadStageFromStageId(stageId);
+			stage.table.ClearCount = 1;
+			stage.table.StarCount = stars;
+			MainDatabaseController.Stage.Update(stage);
+		}
+
+		[Fact]
+		public void TheFirstStartOfADayGivesTheLoginBonusAndASecondStartTheSameDayNothing()
+		{
+			using (var game = new TestGame())
+			{
+				string screen = Open(game);
+				Assert.Contains("Total \"通算ログイン1日目\"", screen);
+				Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
+				Assert.Contains("Stars \"レインボースターを1個ゲットしました！\"", screen);
+				Assert.Contains("Day 1 [frame_loginbonus_red]", screen);
+				Assert.Equal(1, SavedUser().Money);
+				Assert.Equal(DateTime.Today, SavedUser().BonusDatetime);
+				Assert.True(RouletteManager.RouletteBonusFlag);
+				game.Run("tap Login Bonus Dialog/Close Button");
+				Assert.DoesNotContain("Login Bonus Dialog", game.Run("wait 2", "show"));
+				game.Host.Dispose();
+				using (var second = new TestGame(game.DataFolder))
+				{
+					Assert.DoesNotContain("Login Bonus Dialog", Open(second));
+					Assert.Equal(1, SavedUser().Money);
+					Assert.Equal(1, PlayerPrefs.GetInt("TotalLoginSave"));
+					Assert.False(RouletteManager.RouletteBonusFlag);
+					Assert.Empty(Engine.Errors);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheSeventhDayInARowGivesFiveStarsAndAMissedDayStartsTheRowAgain()
+		{
+			using (var game = new TestGame())
+			{
+				string screen = Open(game, () =>
+				{
+					MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today.AddDays(-1);
+					PlayerPrefs.SetInt("ContinuousLoginSave", 6);
+					PlayerPrefs.SetInt("TotalLoginSave", 6);
+				});
+				Assert.Contains("Continuous \"連続ログイン7日目\"", screen);
+				Assert.Contains("Stars \"レインボースターを5個ゲットしました！\"", screen);
+				Assert.Contains("Day 7 [frame_loginbonus_red]", screen);
+				Assert.Equal(5, SavedUser().Money);
+				game.Host.Dispose();
+				using (var second = new TestGame(game.DataFolder))
+				{
+					screen = Open(second, () => MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today.AddDays(-3));
+					Assert.Contains("Total \"通算ログイン8日目\"", screen);
+					Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
+					Assert.Equal(6, SavedUser().Money);
+					Assert.Empty(Engine.Errors);
+				}
+			}
+		}
+
+		[Fact]
+		public void TheRouletteSpinsOnceAndItsPrizeGoesToTheUserAndTheServer()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				var before = SavedUser();
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Roulette Button", "tap Spin Button", "wait 3");
+				// The board was still falling in: that spin tap did nothing.
+				Assert.Contains("Balloon\n        Label \"タップ！\"", game.Run("show"));
+				game.Run("tap Spin Button", "wait 15");
+				string prize = Host.Find("Prize Dialog/Icon").GetComponent<UISprite>().spriteName;
+				int count = int.Parse(Text("Prize Dialog/Count").Substring(1));
+
+				// Without Twitter the tweet only shows its error.
+				game.Run("tap Roulette Tweet Button");
+				Assert.Equal("インストールしてないよ！", Text("Tweet Error Dialog/Message"));
+				Assert.NotNull(Host.Find("Prize Dialog"));
+
+				game.Run("tap Take Button", "tap OK Button", "wait 2");
+				var after = SavedUser();
+				Assert.Equal(prize == "coin" ? before.Money + count : before.Money, after.Money);
+				Assert.Equal(prize == "life" ? before.Stamina + count : before.Stamina, after.Stamina);
+				Assert.Contains(game.Host.Server.Log, l => l.Contains("/history/insertCommonHistory type=5 ")
+					&& l.Contains(" int01=" + (prize == "coin" ? 1 : 2) + " int02=" + count + " "));
+				string screen = game.Run("show");
+				Assert.DoesNotContain("Roulette Window", screen);
+				Assert.DoesNotContain("Roulette Button", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ATweetOfThePrizeEarnsASecondSpinWhosePrizeIsTheOneGiven()
+		{
+			using (var game = new TestGame(null, o => o.Apps = new[] { "twitter" }))
+			{
+				Open(game);
+				var before = SavedUser();
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Roulette Button", "wait 3", "tap Spin Button", "wait 15",
+					"tap Roulette Tweet Button", "wait 2");
+				Assert.Contains(Device.Opened, url => url.StartsWith("twitter://post?message="));
+				Assert.Null(Host.Find("Prize Dialog"));
+				Assert.Equal(before.Money, SavedUser().Money);
+				Assert.Equal(before.Stamina, SavedUser().Stamina);
+
+				game.Run("wait 2", "tap Spin Button", "wait 15");
+				Assert.Null(Host.Find("Prize Dialog"));
+				string prize = Host.Find("Got Item Dialog/Icon").GetComponent<UISprite>().spriteName;
+				int count = int.Parse(Text("Got Item Dialog/Count").Substring(1));
+				game.Run("tap OK Button", "wait 2");
+				Assert.Equal(prize == "coin" ? before.Money + count : before.Money, SavedUser().Money);
+				Assert.Equal(prize == "life" ? before.Stamina + count : before.Stamina, SavedUser().Stamina);
+				Assert.Single(game.Host.Server.Log, l => l.Contains("/history/insertCommonHistory type=5 "));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheAchievementsComputeProgressGiveTheReachedRewardsOnceAndListThem()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				game.Run("tap Login Bonus Dialog/Close Button");
+				// Three login days and an hour of play.
+				PlayerPrefs.SetInt("TotalLoginSave", 3);
+				PlayerPrefs.SetInt("LoginSecondSave", 3600);
+				var before = SavedUser();
+				string screen = game.Run("tap Achieve Button", "wait 1", "show");
+				Assert.Contains("Achieve(Clone)\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"1/5\"\n      Present Icon [coin]\n", screen);
+				var saved = new AchieveDao(Database).Load();
+				Assert.Equal(new[] { 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
+				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
+				Assert.Equal(before.Money + 2, SavedUser().Money);
+				Assert.Equal(before.Stamina + 1, SavedUser().Stamina);
+
+				game.Run("tap Achieve Dialog/Close Button", "wait 2", "tap Achieve Button", "wait 1");
+				Assert.Equal(before.Money + 2, SavedUser().Money);
+				Assert.Equal(before.Stamina + 1, SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheStatusShowsThePlayersSevenFigures()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					Clear(1, 2);
+					MainDatabaseController.Character.ReleaseCharacter(1);
+					MainDatabaseController.Character.Load();
+					PlayerPrefs.SetInt("LoginSecondSave", 7200);
+				});
+				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
+				Assert.Contains("Status Dialog\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
+					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ReachingALevelsStarsRaisesTheLevelOnceWithItsStarAndDialog()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				game.Run("tap Login Bonus Dialog/Close Button");
+				var level = Host.Find("Level").GetComponent<LevelManager>();
+				Clear(1, 2);
+				// The result screen's stars check the level.
+				level.SetInitialize();
+				Assert.Equal(1, SavedUser().Level);
+				Assert.Null(Host.Find("Level Up Dialog"));
+
+				Clear(1, 3);
+				level.SetInitialize();
+				Assert.Equal("レベル2に上がりました！", Text("Level Up Dialog/Message"));
+				Assert.Equal(2, SavedUser().Level);
+				Assert.Equal(2, SavedUser().Money);
+				Assert.Equal(1, new LevelDao(Database).Load()[0].table.Clear);
+				game.Run("tap Level Up Dialog/Close Button", "wait 2");
+				level.SetInitialize();
+				Assert.Equal(2, SavedUser().Level);
+				Assert.Contains("Level \"2\"", game.Run("tap Status Button", "show"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheTalkButtonSaysAChatLineFromTheDatabaseAndATapClosesTheBalloon()
+		{
+			using (var game = new TestGame())
+			{
+				Assert.Contains("Chat \"ようこそパズリアンズへ！\\n最初のステージをタップしてみてね！\"", Open(game));
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Talk Button");
+				Assert.Contains(Text("Chat"), MainDatabaseController.Chat.Table.Select(c => c.master.Content));
+				var balloon = Host.Find("Talk/Balloon");
+				game.Run("tap Talk/Balloon", "wait 1");
+				Assert.Equal(Vector3.zero, balloon.transform.localScale);
+				Assert.False(balloon.GetComponent<Animator>().enabled);
+				game.Run("tap Talk Button");
+				Assert.True(balloon.GetComponent<Animator>().enabled);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheOptionsOpenAndCloseAndTheSoundSwitchIsKept()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "show");
+				Assert.Contains("Sound Switch [bt_bgm]\n  Language Switch [bt_language]\n  Life Notice Switch [bt_life_notice]", screen);
+				game.Run("tap Sound Switch");
+				Assert.True(SoundManager.Mute);
+				Assert.Equal("サウンドを\nオフにしました", Text("Option Balloon/Label"));
+				// A second tap within the cool time does nothing.
+				game.Run("tap Option Button", "wait 1");
+				Assert.NotNull(Host.Find("Sound Switch"));
+				game.Run("tap Option Button", "wait 1.5");
+				Assert.Null(Host.Find("Sound Switch"));
+				game.Host.Dispose();
+				using (var second = new TestGame(game.DataFolder))
+				{
+					Open(second);
+					Assert.True(SoundManager.Mute);
+					Assert.Contains("Sound Switch [bt_bgm_off]", second.Run("tap Option Button", "show"));
+					Assert.Empty(Engine.Errors);
+				}
+			}
+		}
+
+		[Fact]
+		public void SwitchingTheLanguageTakesTheOtherDatabasesTextsAndReloadsTheStageSelect()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				var stageSelect = Host.Find("StageSelect");
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "tap Language Switch", "wait 5");
+				Assert.Equal(2, LanguageManager.Language);
+				Assert.Equal("Pobo", new CharacterDao(Database).Load()[0].master.Name);
+				Assert.Equal("Breaks one random block.", new CharacterDao(Database).Load()[0].skill.Description);
+				Assert.Equal("Let's make a long chain today!", MainDatabaseController.Chat.Table[0].master.Content);
+				Assert.True(stageSelect == null);
+				Assert.NotNull(Host.Find("StageSelect"));
+				game.Run("tap Talk Button");
+				Assert.Contains(Text("Chat"), new ChatDao(Database).Load().Select(c => c.master.Content));
+				Assert.False(LanguageSwitch.loadingFlg);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void LeavingWithLivesMissingSchedulesTheLivesFullNoticeUnlessItIsSwitchedOff()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game);
+				var user = MainDatabaseController.User.Table[0];
+				user.Stamina = 3;
+				user.StaminaUseDatetime = DateTime.Now;
+				game.Run("tap Login Bonus Dialog/Close Button", "wait 1", "pause");
+				var notice = Device.Notifications.Single();
+				Assert.Equal("体力が全回復したよ♪今すぐパズリアンズで遊ぼう！", notice.Text);
+				long due = notice.When - DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+				Assert.InRange(due, 1190000, 1200000);
+				game.Run("resume");
+				Assert.Empty(Device.Notifications);
+
+				game.Run("tap Option Button", "tap Life Notice Switch");
+				Assert.False(LifeSwitch.LifeNoticeSave);
+				Assert.Equal("SetTag PushNotification OFF", GrowthPush.Records.Last());
+				Assert.Equal("ライフ通知を\nオフにしました", Text("Option Balloon/Label"));
+				game.Run("pause");
+				Assert.Empty(Device.Notifications);
+				game.Run("resume", "tap Life Notice Switch");
+				Assert.Equal("SetTag PushNotification ON", GrowthPush.Records.Last());
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheLibraryListsTheAliensShowsAnOwnedOneWholeAndGoesBack()
+		{
+			using (var game = new TestGame())
+			{
+				Open(game, () =>
+				{
+					MainDatabaseController.Character.ReleaseCharacter(1);
+					MainDatabaseController.Character.Load();
+				});
+				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Library Button", "wait 3", "show");
+				Assert.Equal(11, screen.Split('\n').Count(l => l.Contains("Alien(Clone)")));
+				Assert.Contains("Picture [chara_1]\n  Planet Picture [wakusei_1]\n  Number \"No.1\"\n  Name \"ポボ\"\n  Planet \"ウミ星\"\n"
+					+ "  Mind \"のんびり\"\n  Sex \"オス\"\n  Skill \"ランダムにブロックを1つこわす。\"\n  Description \"あたたかい水とお昼寝が好き。\"\n", screen);
+				// An alien not owned keeps its name and skill hidden.
+				screen = game.Run("tap Alien(Clone) 3", "show");
+				Assert.Contains("Number \"No.4\"\n  Name \"???\"\n  Planet \"???\"\n  Mind \"せっかち\"\n  Sex \"オス\"\n  Skill \"???\"\n"
+					+ "  Description \"入手条件： ステージ46に到達\"\n", screen);
+				game.Run("tap Back Button", "wait 3");
+				Assert.Null(Host.Find("Library"));
+				Assert.NotNull(Host.Find("StageSelect"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+	}
+}
