@@ -184,6 +184,7 @@ namespace Tests
 					MainDatabaseController.Character.Load();
 					PlayerPrefs.SetInt("LoginSecondSave", 7200);
 				});
+				// The second tap, on the open dialog's button, does nothing.
 				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
 				Assert.Contains("Status Dialog\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
 					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
