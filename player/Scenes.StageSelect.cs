@@ -28,6 +28,7 @@ namespace Player
 			Ufo(root, manager, animations);
 			Deck(root, manager, animations);
 			WorldArrows(root, manager);
+			Menus(root, manager, animations);
 			var endless = Touchable(Make<SpecialStageButton>("Endless Button", root));
 			endless.Set("ssm", manager).stageNumber = -1;
 			var back = Touchable(Make<SceneBackButton>("Back Button", root));
