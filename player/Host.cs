@@ -93,9 +93,20 @@ namespace Player
 					return "";
 				case "show":
 					return Show();
+				case "stage":
+					OpenStage(int.Parse(words[1]));
+					Engine.Step();
+					return "";
 				default:
 					return "unknown command: " + words[0] + "\n";
 			}
+		}
+
+		/// <summary>The host's debug entry: opens a stage (releasing it first if the player has not yet).</summary>
+		static void OpenStage(int stage)
+		{
+			if (MainDatabaseController.Stage.LoadStageFromStageId(stage) == null) MainDatabaseController.Stage.ReleaseStage(stage, stage);
+			GameManager.ChangeScene(stage);
 		}
 
 		/// <summary>The words of a command; a path with spaces is quoted, or is the rest of a tap's line.</summary>
@@ -136,7 +147,7 @@ namespace Player
 				foreach (var c in Active(child.gameObject)) yield return c;
 		}
 
-		/// <summary>Press on the first board cell (column,row), move through the others, release.</summary>
+		/// <summary>Press on the first board cell (column,row) and hold it a frame, move through the others, release.</summary>
 		void Trace(string[] cells)
 		{
 			for (int i = 0; i < cells.Length; i++)
@@ -145,7 +156,7 @@ namespace Player
 				var cell = Scenes.BoardCell(int.Parse(xy[0]), int.Parse(xy[1]));
 				if (cell == null) throw new ArgumentException("no board cell " + cells[i]);
 				Vector3 point = Camera.WorldToScreenPoint(cell.transform.position);
-				if (i == 0) Input.Press(point); else Input.Move(point);
+				if (i == 0) { Input.Press(point); Engine.Step(); } else Input.Move(point);
 				Engine.Step();
 			}
 			Input.Release();

@@ -15,6 +15,7 @@ namespace Player
 			host = current;
 			Engine.RegisterScene("title", Title);
 			Engine.RegisterScene("update", Update);
+			Engine.RegisterScene("game", Game);
 		}
 
 		/// <summary>The root of a scene: its SceneBase at the UI root's place, built inactive and then woken.</summary>
@@ -42,12 +43,6 @@ namespace Player
 			var update = Root<UpdateManager>("Update");
 			update.Set("progressLabel", Label("Progress", update.gameObject, ""));
 			update.gameObject.SetActive(true);
-		}
-
-		/// <summary>The board cell at (column, row) of the game scene, or null.</summary>
-		public static Component BoardCell(int x, int y)
-		{
-			return null;
 		}
 	}
 }

@@ -68,11 +68,16 @@ public class Block : CellElement<Block.k>
 	}
 
 	/// <summary>
+	/// セルの位置へ戻る速さ
+	/// </summary>
+	private const float MoveSpeed = 600f;
+
+	/// <summary>
 	/// つながる色か
 	/// </summary>
 	public static bool IsExistColor(Type type)
 	{
-		return false;
+		return type >= Type.Red && type <= Type.All && type != Type.normal;
 	}
 
 	/// <summary>
@@ -80,7 +85,16 @@ public class Block : CellElement<Block.k>
 	/// </summary>
 	public static bool IsExistMove(Type type)
 	{
-		return false;
+		switch (type)
+		{
+			case Type.Satelite:
+			case Type.Increase:
+			case Type.Rock:
+			case Type.Nova:
+			case Type.Invince:
+				return false;
+		}
+		return true;
 	}
 
 	/// <summary>
@@ -88,6 +102,55 @@ public class Block : CellElement<Block.k>
 	/// </summary>
 	public override void Initialize(int type, int value, k special)
 	{
+		base.Initialize(value, special);
+		this.BlockType = (Type)type;
+		this.hitPoint = value;
+		this.ColorNum = IsExistColor(this.BlockType) ? type : 0;
+
+		switch (this.BlockType)
+		{
+			// 衛星
+			case Type.Satelite:	this.sprite.spriteName = "eisei_" + value;	break;
+			// 爆弾
+			case Type.Bomb:		this.sprite.spriteName = "bom_1";			break;
+			// カビ
+			case Type.Increase:	this.sprite.spriteName = "kabi";			break;
+			// 岩
+			case Type.Rock:		this.sprite.spriteName = "rock";			break;
+			// ノヴァ
+			case Type.Nova:		this.sprite.spriteName = "nova";			break;
+			// 宇宙人
+			case Type.Oct:		this.sprite.spriteName = "oct";				break;
+			// 蚊爆弾
+			case Type.MosBomb:
+				this.mosBomCount = value;
+				this.sprite.spriteName = "bom_2";
+				break;
+			// 壊れない
+			case Type.Invince:	this.sprite.spriteName = "invince";			break;
+			// 色
+			default:
+				if (special == k.Flag)
+				{
+					this.sprite.spriteName = "flag_" + this.ColorNum;
+				}
+				else if (special == k.Rocket)
+				{
+					this.sprite.spriteName = "rocket_" + this.ColorNum;
+				}
+				else
+				{
+					this.SpriteSet(false);
+				}
+				break;
+		}
+
+		// 爆弾の残りカウント
+		if (this.bombLabelCopy != null)
+		{
+			this.bombLabelCopy.text = string.Empty + value;
+			this.bombLabelCopy.gameObject.SetActive(this.BlockType == Type.Bomb);
+		}
 	}
 
 	/// <summary>
@@ -95,6 +158,7 @@ public class Block : CellElement<Block.k>
 	/// </summary>
 	public void Use()
 	{
+		this.IsUse = true;
 	}
 
 	/// <summary>
@@ -102,6 +166,7 @@ public class Block : CellElement<Block.k>
 	/// </summary>
 	public void SpriteSet(bool hold)
 	{
+		this.sprite.spriteName = "chara" + this.ColorNum + (hold ? "_2" : "_1");
 	}
 
 	/// <summary>
@@ -109,5 +174,20 @@ public class Block : CellElement<Block.k>
 	/// </summary>
 	public void MoveCheck()
 	{
+		if (this.transform.localPosition != Vector3.zero)
+		{
+			this.transform.localPosition = Vector3.MoveTowards(this.transform.localPosition, Vector3.zero, MoveSpeed * Time.deltaTime);
+		}
+
+		// 色変え
+		if (this.colorChangeFlg)
+		{
+			this.changeTimer -= Time.deltaTime;
+			if (this.changeTimer <= 0)
+			{
+				this.sprite.spriteName = this.blockNewColor;
+				this.colorChangeFlg = false;
+			}
+		}
 	}
 }

@@ -323,7 +323,7 @@ public partial class CellManager : CellManagerBase {
 					loopFlg = false;
 					FlgMoveReset();
 					y = 7 - 1;
-					x = 0;
+					x = -1;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y+1, x-1, -1)) {
 						loopFlg = true;
@@ -361,7 +361,7 @@ public partial class CellManager : CellManagerBase {
 					loopFlg = false;
 					FlgMoveReset();
 					y = 7 - 1;
-					x = 0;
+					x = 7;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y + 1, x+1, 1)) {
 						loopFlg = true;
@@ -441,7 +441,7 @@ public partial class CellManager : CellManagerBase {
 			//斜め下
 			if (cell.Index.y - 1 >= 0) {
 				if (cell.Index.x + 1 < 7) {
-					if (cell.Index.x + 1 == 0) {
+					if ((cell.Index.x + 1) % 2 == 0) {
 						if (Map[cell.Index.y,cell.Index.x + 1].Panel.PanelType == Panel.Type.Empty) {
 							if(NextSide(Map[cell.Index.y - 1, cell.Index.x + 1], cell.Index.y, cell.Index.x, -1)) {
 								return true;
@@ -457,7 +457,7 @@ public partial class CellManager : CellManagerBase {
 			
 			if (cell.Index.y - 1 >= 0) {
 				if (cell.Index.x - 1 >= 0) {
-					if (cell.Index.x - 1 == 0) {
+					if ((cell.Index.x - 1) % 2 == 0) {
 						if (Map[cell.Index.y,cell.Index.x - 1].Panel.PanelType == Panel.Type.Empty) {
 							if (NextSide(Map[cell.Index.y - 1, cell.Index.x -1], cell.Index.y, cell.Index.x, 1)) {
 								return true;

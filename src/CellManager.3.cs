@@ -363,6 +363,7 @@ public partial class CellManager : CellManagerBase
 	private void SlashEffect(int num,GameObject cellObject)
 	{
 		GameObject effect = Instantiate(slashEffect) as GameObject;
+		if(slashEffectList == null){slashEffectList = new System.Collections.Generic.List<GameObject>();}
 		slashEffectList.Add(effect.gameObject);
 		effect.transform.localScale = new Vector3(1,1,1);
 		effect.transform.parent = slash.transform.parent;

@@ -69,7 +69,7 @@ public partial class CellManager : CellManagerBase {
 	                    if(Block.IsExistColor(Map[x, y].Block.BlockType)){
 							break;
 	                    }
-						if(count == 299){return;}
+						if(j == 299){return;}
 
 						}
 
@@ -874,7 +874,7 @@ public partial class CellManager : CellManagerBase {
 			int i = num1;
 			int j = num2;
 			Cell tmpCell = Map[num1, num2];
-			Map[num1, num2].BlockInitialize((int)Block.Type.Bomb, 10, Block.k.None);
+			Map[num1, num2].BlockInitialize((int)Block.Type.MosBomb, 10, Block.k.None);
 			
 			CreateAlienEffect(mosquirianEffect,new Vector3(Map[num1, num2].transform.localPosition.x - 13,
 				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));

@@ -1,11 +1,19 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Cross;
 
 /// <summary>
 /// ゲーム画面のセルを管理するクラス (ライフサイクルと盤面の処理)
 /// </summary>
 public partial class CellManager : CellManagerBase
 {
+    // Constants
+
+    /// <summary>
+    /// リングが出来る数
+    /// </summary>
+    private const int RingNumber = 10;
+
     // Fields
 
     /// <summary>
@@ -17,16 +25,146 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private int height = MapSize;
 
+    /// <summary>
+    /// ヒントで光らせるつながるブロック
+    /// </summary>
+    private List<Cell> mateCellList;
+
     // Methods
 
     #region CellManagerBase
 
     /// <summary>
+    /// 盤面とステージの条件を作り、ヘッダーを表示
+    /// </summary>
+    public override void Initialize(StageDto stageData)
+    {
+        base.Initialize(stageData);
+
+        if (GameManager.StageId < 1)
+        {
+            this.stageNumLabel.text = Utility.Japanese ? "エンドレス" : "Endless";
+            this.movesNameLabel.text = Utility.Japanese ? "残り時間" : "Time";
+        }
+        else
+        {
+            this.stageNumLabel.text = (Utility.Japanese ? "ステージ " : "Stage ") + stageData.master.No;
+            this.movesNameLabel.text = Utility.Japanese ? "残り手数" : "Moves";
+        }
+        this.targetScoreLabel.text = stageData.master.Score.ToString();
+        this.movesLabel.text = this.stageJudge.Moves.Rest.ToString();
+    }
+
+    /// <summary>
     /// 指定のステージデータからセルを生成
+    /// 盤面の文字列 (master.Map) は 7x7 で、上の行から SplitChar.Index ('-') で区切り、
+    /// 行の中は左の列から SplitChar.Cell ('/') で区切る。
+    /// セルは SplitChar.CellElement (':') で「パネル:ブロック:カバー」、
+    /// 要素は SplitChar.ElementData ('_') で「種類_値_特殊」(値と特殊は省略すると0)。
+    ///   パネル   種類 Panel.Type、値 Panelの枚数 (他の種類では1で井戸が回転する)、特殊 Panel.ab (井戸)
+    ///   ブロック 種類 Block.Type (0 はステージの色からランダム)、値 衛星の耐久・爆弾の残りターン、特殊 Block.k
+    ///   カバー   種類 Cover.Type
+    /// 例 "3_2:0:1" 2枚のパネルにランダムな色のブロック、レインボーのカバー。穴 (Empty) のセルにブロックは置かない。
     /// </summary>
     protected override Cell[,] Deserialize(StageDto stageData, Cell baseCell)
     {
-        return null;
+        var map = new Cell[MapSize, MapSize];
+        var blockData = new int[MapSize, MapSize][];
+        int panelCount = 0;
+        int octCount = 0;
+        int rocketCount = 0;
+
+        // パネルとカバー
+        string[] row = stageData.master.Map.Split(SplitChar.Index);
+        for (int y = 0; y < MapSize; y++)
+        {
+            string[] cellData = row[y].Split(SplitChar.Cell);
+            for (int x = 0; x < MapSize; x++)
+            {
+                string[] element = cellData[x].Split(SplitChar.CellElement);
+                int[] panel = this.ElementParse(element[0]);
+                int[] cover = this.ElementParse(element[2]);
+                blockData[y, x] = this.ElementParse(element[1]);
+
+                map[y, x] = this.CreateCell(baseCell, x, y);
+                map[y, x].PanelInitialize(panel[0], panel[1], (Panel.ab)panel[2]);
+                map[y, x].Cover.Initialize(cover[0], cover[1], Cover.l.None);
+
+                if (panel[0] == (int)Panel.Type.Panel)
+                {
+                    panelCount++;
+                }
+                if (panel[0] != (int)Panel.Type.Empty && blockData[y, x][0] == (int)Block.Type.Oct)
+                {
+                    octCount++;
+                }
+                if (panel[0] != (int)Panel.Type.Empty && blockData[y, x][2] == (int)Block.k.Rocket)
+                {
+                    rocketCount++;
+                }
+            }
+        }
+
+        // ステージの条件
+        var color = new List<Block.Type>();
+        int?[] colorData = { stageData.master.Color1, stageData.master.Color2, stageData.master.Color3, stageData.master.Color4 };
+        for (int i = 0; i < colorData.Length; i++)
+        {
+            if (colorData[i].GetValueOrDefault() > 0)
+            {
+                color.Add((Block.Type)colorData[i].Value);
+            }
+        }
+        this.StageJudge = new StageJudge(
+            new StageJudge.Counter(stageData.master.Score.GetValueOrDefault()),
+            new StageJudge.Counter(stageData.master.Moves.GetValueOrDefault()),
+            stageData.master.Star2.GetValueOrDefault(),
+            stageData.master.Star3.GetValueOrDefault(),
+            new StageJudge.Counter(octCount),
+            new StageJudge.Counter(panelCount),
+            new StageJudge.Counter(rocketCount),
+            color,
+            new StageJudge.Counter(0));
+
+        // ブロック
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                if (map[y, x].Panel.PanelType == Panel.Type.Empty)
+                {
+                    this.BlockDestroy(map[y, x]);
+                    continue;
+                }
+
+                int[] block = blockData[y, x];
+                map[y, x].Block.Use();
+                map[y, x].BlockInitialize(block[0] == 0 ? (int)Block.Type.normal : block[0], block[1], (Block.k)block[2]);
+                map[y, x].Block.moveAlready = true;
+            }
+        }
+
+        // 列ごとに上から補充するためのダミーのセル
+        for (int x = 0; x < MapSize; x++)
+        {
+            Cell dummy = this.CreateCell(baseCell, x, -1);
+            dummy.name = "Spawn " + x;
+            dummy.PanelDestroy();
+            dummy.CoverDestroy();
+            this.BlockDestroy(dummy);
+            this.cellDummyList.Add(dummy.gameObject);
+        }
+
+        // UFO
+        for (int i = 0; i < stageData.master.Ufo.GetValueOrDefault(); i++)
+        {
+            UFO ufo = this.ufo.gameObject.Clone().GetComponent<UFO>();
+            ufo.transform.localPosition = this.ufo.transform.localPosition + new Vector3(Posi * 2 * i, 0, 0);
+            ufo.gameObject.SetActive(true);
+            this.ufoList.Add(ufo);
+        }
+
+        return map;
     }
 
     /// <summary>
@@ -34,15 +172,132 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override bool BlockBreak()
     {
-        return false;
+        // 手数を使う
+        if (GameManager.StageId > 0)
+        {
+            this.stageJudge.Moves.Count++;
+        }
+
+        this.increaseFlg = true;
+        this.increaseDestFlg = true;
+
+        int count = this.holdCellList.Count;
+        Cell last = this.holdCellList[count - 1];
+        int slashNum = this.SlashDirection(this.holdCellList[count - 2], last);
+        bool combine = this.flgFlg && this.rocketFlg;
+
+        for (int i = 0; i < count; i++)
+        {
+            Cell cell = this.holdCellList[i];
+
+            // スラッシュで壊れた
+            if (cell.Block == null)
+            {
+                continue;
+            }
+
+            // 旗とロケットは一緒につないだ時だけ壊れる
+            if (cell.Block.SpecialType != Block.k.None)
+            {
+                if (!combine)
+                {
+                    continue;
+                }
+                if (cell.Block.SpecialType == Block.k.Rocket)
+                {
+                    this.stageJudge.Combine.Count++;
+                }
+            }
+
+            this.PanelBreak(cell);
+            this.NextBreakJudge(cell.Index.y, cell.Index.x, cell);
+
+            // つないだ数だけ点が増える
+            int point = 10 * (i + 1);
+            this.stageJudge.Score.Count += point;
+            this.PointCreate(point, cell, i >= 1, i + 1, cell.Block.ColorNum);
+            this.skillManager.GaugePlus(this.FragmentPoint);
+
+            this.SlashCheck(cell);
+
+            // 長くつないだら最後のブロックがスラッシュかリングになる
+            if (cell == last && cell.Block != null && count >= SpecialNumber && cell.Block.SpecialType == Block.k.None)
+            {
+                if (count >= RingNumber)
+                {
+                    cell.Block.slash = 4;
+                    this.RingGenerate(4, cell.Block);
+                }
+                else
+                {
+                    cell.Block.slash = slashNum;
+                    this.SlashGenerate(slashNum, cell.Block);
+                }
+                continue;
+            }
+
+            this.BlockDestroy(cell);
+        }
+
+        this.flgFlg = false;
+        this.rocketFlg = false;
+
+        // ターンごとの障害物
+        this.FirstSet();
+        this.NovaDelete();
+        this.JudgeLoop();
+        this.MoveEnemy();
+        this.CellAbilityCheck();
+
+        // 落ちる間はブラックホールに入れる
+        this.hallFlg = true;
+        this.FlgMoveReset();
+        return true;
     }
 
     /// <summary>
     /// ブロック入れ替え判定
+    /// 縦に落とす、左下に滑らせる、右下に滑らせるの順で、動いたらまた縦から
     /// </summary>
     protected override bool BlockMoveJudge()
     {
-        return false;
+        int poolCount = this.blockFalseList.Count;
+
+        if (this.firstMove)
+        {
+            this.BlockActUnder();
+            if (!this.loopFlg)
+            {
+                this.firstMove = false;
+                this.secondMove = true;
+            }
+        }
+        else if (this.secondMove)
+        {
+            this.BlockActLeft();
+            if (!this.loopFlg && !this.firstMove)
+            {
+                this.secondMove = false;
+                this.thirdMove = true;
+            }
+        }
+        else if (this.thirdMove)
+        {
+            this.BlockActRight();
+            if (!this.loopFlg && !this.firstMove)
+            {
+                this.thirdMove = false;
+            }
+        }
+
+        // 上から補充したらまた落とす
+        this.AddBlock();
+        if (poolCount != this.blockFalseList.Count)
+        {
+            this.FlgMoveReset();
+        }
+
+        return this.firstMove || this.secondMove || this.thirdMove;
     }
 
     /// <summary>
@@ -50,7 +305,27 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override bool BlockMove()
     {
-        return false;
+        int poolCount = this.blockFalseList.Count;
+
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                if (this.Map[y, x].Block != null)
+                {
+                    this.Map[y, x].Block.MoveCheck();
+                }
+            }
+        }
+
+        bool result = this.BlockPositionCheckAndMove();
+
+        // 宇宙人が下に着いて消えたらまた落とす
+        if (poolCount != this.blockFalseList.Count)
+        {
+            this.FlgMoveReset();
+        }
+        return result;
     }
 
     /// <summary>
@@ -58,14 +333,36 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override bool GameResultJudge()
     {
+        // 手番の終わりに色変えと井戸の回転
+        if (this.IsPlaying)
+        {
+            this.InitFinal();
+        }
+
+        if (this.stageJudge.JudgeClear())
+        {
+            this.clearFlg = true;
+            return true;
+        }
+        if (this.stageJudge.JudgeGameOver())
+        {
+            this.gameOverFlg = true;
+            return true;
+        }
         return false;
     }
 
     /// <summary>
     /// リザルト表示
+    /// 終わったら操作を受け付けない、コンティニューしたら再開
     /// </summary>
     protected override bool GameResult()
     {
+        if (this.continueSelectFlg)
+        {
+            this.gameOverFlg = false;
+            return true;
+        }
         return false;
     }
 
@@ -74,7 +371,16 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override List<Block> GetVerticalBlock(Cell cell, params int[] target)
     {
-        return null;
+        var list = new List<Block>();
+        for (int y = cell.Index.y - 1; y >= 0; y--)
+        {
+            if (!this.ChainBlockJudge(cell, this.Map[y, cell.Index.x], target))
+            {
+                break;
+            }
+            list.Add(this.Map[y, cell.Index.x].Block);
+        }
+        return list;
     }
 
     /// <summary>
@@ -82,7 +388,7 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override List<Block> GetRightUpBlock(Cell cell, params int[] target)
     {
-        return null;
+        return this.GetSideUpBlock(cell, 1, target);
     }
 
     /// <summary>
@@ -90,7 +396,7 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override List<Block> GetLeftUpBlock(Cell cell, params int[] target)
     {
-        return null;
+        return this.GetSideUpBlock(cell, -1, target);
     }
 
     /// <summary>
@@ -100,6 +406,201 @@ public partial class CellManager : CellManagerBase
     {
         x = -1;
         y = -1;
+
+        List<Cell> around = this.AroundCell(cell);
+        for (int i = 0; i < around.Count; i++)
+        {
+            if (this.ChainBlockJudge(cell, around[i], null))
+            {
+                x = around[i].Index.x;
+                y = around[i].Index.y;
+                return true;
+            }
+        }
+        return false;
+    }
+
+    #endregion
+
+    #region Board
+
+    /// <summary>
+    /// セルの生成
+    /// </summary>
+    private Cell CreateCell(Cell baseCell, int x, int y)
+    {
+        Cell cell = baseCell.gameObject.Clone(this.transform).GetComponent<Cell>();
+        cell.name = "Cell " + x + "," + y;
+        cell.Index = new Point(x, y);
+        // 偶数の列は半分下にずれる
+        cell.transform.localPosition = new Vector3(Posi * (x - MapSize / 2) + Correct1, Po * 2 * (MapSize / 2 - y) - (x % 2 == 0 ? Po : 0) + Correct2, 0);
+        cell.gameObject.SetActive(true);
+        return cell;
+    }
+
+    /// <summary>
+    /// セルの要素「種類_値_特殊」を読む
+    /// </summary>
+    private int[] ElementParse(string element)
+    {
+        var data = new int[3];
+        string[] value = element.Split(SplitChar.ElementData);
+        for (int i = 0; i < value.Length && i < data.Length; i++)
+        {
+            data[i] = int.Parse(value[i]);
+        }
+        return data;
+    }
+
+    /// <summary>
+    /// 周りの6つのセル
+    /// </summary>
+    private List<Cell> AroundCell(Cell cell)
+    {
+        int x = cell.Index.x;
+        int y = cell.Index.y;
+        // 偶数の列は左右の下、奇数の列は左右の上が斜めのセル
+        int side = x % 2 == 0 ? y + 1 : y - 1;
+        int[,] around = { { y - 1, x }, { y + 1, x }, { y, x - 1 }, { y, x + 1 }, { side, x - 1 }, { side, x + 1 } };
+
+        var list = new List<Cell>();
+        for (int i = 0; i < around.GetLength(0); i++)
+        {
+            if (around[i, 0] < 0 || around[i, 0] >= MapSize || around[i, 1] < 0 || around[i, 1] >= MapSize)
+            {
+                continue;
+            }
+            list.Add(this.Map[around[i, 0], around[i, 1]]);
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// 鎖になるブロックか (target が無ければ同じ種類)
+    /// </summary>
+    private bool ChainBlockJudge(Cell cell, Cell next, int[] target)
+    {
+        if (cell.Block == null || next.Block == null)
+        {
+            return false;
+        }
+        if (target == null)
+        {
+            return next.Block.BlockType == cell.Block.BlockType;
+        }
+        return System.Array.IndexOf(target, (int)next.Block.BlockType) >= 0;
+    }
+
+    /// <summary>
+    /// 該当のセルから斜め上方向 (side 1:右 -1:左) にある鎖になっているブロック取得
+    /// </summary>
+    private List<Block> GetSideUpBlock(Cell cell, int side, int[] target)
+    {
+        var list = new List<Block>();
+        int x = cell.Index.x;
+        int y = cell.Index.y;
+        while (true)
+        {
+            if (x % 2 == 1)
+            {
+                y--;
+            }
+            x += side;
+            if (x < 0 || x >= MapSize || y < 0 || !this.ChainBlockJudge(cell, this.Map[y, x], target))
+            {
+                break;
+            }
+            list.Add(this.Map[y, x].Block);
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// つないだ向きのスラッシュ 1:縦 2:右上 3:左上
+    /// </summary>
+    private int SlashDirection(Cell before, Cell cell)
+    {
+        if (before.Index.x == cell.Index.x)
+        {
+            return 1;
+        }
+
+        // 上の段の斜めか
+        bool upper = before.Index.x % 2 == 0 ? cell.Index.y == before.Index.y : cell.Index.y == before.Index.y - 1;
+        return (cell.Index.x > before.Index.x) == upper ? 2 : 3;
+    }
+
+    /// <summary>
+    /// パネルを1枚壊す
+    /// </summary>
+    private void PanelBreak(Cell cell)
+    {
+        if (cell.Panel == null || cell.Panel.PanelType != Panel.Type.Panel)
+        {
+            return;
+        }
+
+        cell.Panel.HitPoint--;
+        if (cell.Panel.HitPoint <= 0)
+        {
+            this.stageJudge.Panel.Count++;
+            cell.PanelInitialize((int)Panel.Type.None, 0, cell.Panel.SpecialType);
+        }
+        else
+        {
+            cell.PanelInitialize((int)Panel.Type.Panel, cell.Panel.HitPoint, cell.Panel.SpecialType);
+        }
+    }
+
+    /// <summary>
+    /// つなげる色のブロックがあるセルをランダムに
+    /// </summary>
+    private Cell RandomColorCell()
+    {
+        var list = new List<Cell>();
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                Block block = this.Map[y, x].Block;
+                if (block != null && Block.IsExistColor(block.BlockType) && block.SpecialType == Block.k.None && block.slash == 0)
+                {
+                    list.Add(this.Map[y, x]);
+                }
+            }
+        }
+        return list.Count == 0 ? null : list[Random.Range(0, list.Count)];
+    }
+
+    /// <summary>
+    /// cell から同じ色で3つつながるか探す (list につないだセル)
+    /// </summary>
+    private bool ChainSearch(Cell cell, List<Cell> list)
+    {
+        if (cell.Block == null || !Block.IsExistColor(cell.Block.BlockType) || !Block.IsExistMove(cell.Block.BlockType) || list.Contains(cell))
+        {
+            return false;
+        }
+        if (list.Count > 0 && (cell.Block.BlockType != list[0].Block.BlockType || !this.RestrictCheck(cell, list[list.Count - 1])))
+        {
+            return false;
+        }
+
+        list.Add(cell);
+        if (list.Count >= BreakNumber)
+        {
+            return true;
+        }
+
+        List<Cell> around = this.AroundCell(cell);
+        for (int i = 0; i < around.Count; i++)
+        {
+            if (this.ChainSearch(around[i], list))
+            {
+                return true;
+            }
+        }
+        list.RemoveAt(list.Count - 1);
         return false;
     }
 
@@ -112,23 +613,99 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private Cell Raycast()
     {
-        return null;
+        RaycastHit hit;
+        if (!Physics.Raycast(this.cam.camera.ScreenPointToRay(Input.mousePosition), out hit))
+        {
+            return null;
+        }
+        return hit.collider.GetComponent<Cell>();
     }
 
     /// <summary>
-    /// つながるブロックが無いか
+    /// つながるブロックが無いか (どの色も3つ無い)
     /// </summary>
     private bool MateCheck2()
     {
-        return false;
+        var count = new int[(int)Block.Type.Invince + 1];
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                Block block = this.Map[y, x].Block;
+                if (block == null || !Block.IsExistColor(block.BlockType) || !Block.IsExistMove(block.BlockType))
+                {
+                    continue;
+                }
+                count[(int)block.BlockType]++;
+                if (count[(int)block.BlockType] >= BreakNumber)
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
     }
 
     /// <summary>
-    /// つながるブロックを探す
+    /// つながるブロックを探す 無ければシャッフル
     /// </summary>
     /// <param name="hint">ヒントを出す</param>
     private void MateCheck(bool hint)
     {
+        if (!this.mateFlg)
+        {
+            return;
+        }
+
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                var list = new List<Cell>();
+                if (this.ChainSearch(this.Map[y, x], list))
+                {
+                    this.mateFlg = false;
+                    if (hint)
+                    {
+                        this.mateCellList = list;
+                        this.chainFlg = true;
+                    }
+                    return;
+                }
+            }
+        }
+
+        if (hint)
+        {
+            return;
+        }
+
+        // 手詰まりなので色を混ぜる
+        var cellList = new List<Cell>();
+        var typeList = new List<int>();
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                Block block = this.Map[y, x].Block;
+                if (block != null && Block.IsExistColor(block.BlockType) && Block.IsExistMove(block.BlockType) && block.SpecialType == Block.k.None)
+                {
+                    cellList.Add(this.Map[y, x]);
+                    typeList.Add((int)block.BlockType);
+                }
+            }
+        }
+        for (int i = typeList.Count - 1; i > 0; i--)
+        {
+            int j = Random.Range(0, i + 1);
+            int type = typeList[i];
+            typeList[i] = typeList[j];
+            typeList[j] = type;
+        }
+        for (int i = 0; i < cellList.Count; i++)
+        {
+            cellList[i].BlockInitialize(typeList[i], 1, Block.k.None);
+        }
     }
 
     /// <summary>
@@ -136,6 +713,18 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void ChainBlockCheck(Animator chain1, Animator chain2, Animator chain3)
     {
+        Animator[] chain = { chain1, chain2, chain3 };
+        for (int i = 0; i < this.mateCellList.Count && i < chain.Length; i++)
+        {
+            if (this.mateCellList[i].Block == null)
+            {
+                continue;
+            }
+            Animator anim = this.mateCellList[i].Block.GetComponent<Animator>();
+            anim.enabled = false;
+            anim.runtimeAnimatorController = chain[i].runtimeAnimatorController;
+            anim.enabled = true;
+        }
     }
 
     /// <summary>
@@ -143,6 +732,10 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void AnimReset(Block block)
     {
+        Animator anim = block.GetComponent<Animator>();
+        anim.enabled = false;
+        anim.runtimeAnimatorController = this.NoneAnim.runtimeAnimatorController;
+        anim.enabled = true;
     }
 
     /// <summary>
@@ -150,6 +743,16 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void BlockFilterSet(Block block)
     {
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                if (this.Map[y, x].Block != null && this.Map[y, x].Block.BlockType != block.BlockType)
+                {
+                    this.Map[y, x].Block.sprite.color = new Color(0.5f, 0.5f, 0.5f, 1f);
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -157,6 +760,16 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void BlockFilterReset()
     {
+        for (int y = 0; y < MapSize; y++)
+        {
+            for (int x = 0; x < MapSize; x++)
+            {
+                if (this.Map[y, x].Block != null)
+                {
+                    this.Map[y, x].Block.sprite.color = Color.white;
+                }
+            }
+        }
     }
 
     /// <summary>
@@ -164,6 +777,26 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void SlashAndRingCheckThrough(Block block)
     {
+        int count = this.holdCellList.Count;
+        if (count >= RingNumber)
+        {
+            this.RingDummyGenerate(4, block);
+        }
+        else if (count >= SpecialNumber)
+        {
+            this.SlashDummyGenerate(this.SlashDirection(this.holdCellList[count - 2], this.holdCellList[count - 1]), block);
+        }
+        else
+        {
+            if (this.ringContainer != null)
+            {
+                Destroy(this.ringContainer);
+            }
+            if (this.slashContainer != null)
+            {
+                Destroy(this.slashContainer);
+            }
+        }
     }
 
     /// <summary>
@@ -171,6 +804,15 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void ItemSlash()
     {
+        Cell cell = this.RandomColorCell();
+        if (cell == null)
+        {
+            return;
+        }
+
+        int num = Random.Range(1, 4);
+        cell.Block.slash = num;
+        this.SlashGenerate(num, cell.Block);
     }
 
     /// <summary>
@@ -178,6 +820,14 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void ItemRing()
     {
+        Cell cell = this.RandomColorCell();
+        if (cell == null)
+        {
+            return;
+        }
+
+        cell.Block.slash = 4;
+        this.RingGenerate(4, cell.Block);
     }
 
     /// <summary>

@@ -972,8 +972,14 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     public StageJudge StageJudge
     {
-        get;
-        private set;
+        get
+        {
+            return this.stageJudge;
+        }
+        private set
+        {
+            this.stageJudge = value;
+        }
     }
 
     /// <summary>
@@ -1108,6 +1114,7 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override void FirstBreak()
     {
+        this.firstBreakFlg = true;
         if (this.stagePlayStatus != null)
         {
             StageDto stage = MainDatabaseController.Stage.LoadStageCurrent();

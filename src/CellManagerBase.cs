@@ -78,7 +78,7 @@ public abstract class CellManagerBase : MonoBehaviourCustom
 		this.StageData = stageData;
 		// 取得したステージ情報からセルを読み取る
 		this.Map = this.Deserialize(this.StageData, this.baseCell);
-		if (this.gameObject.activeSelf)
+		if (!this.gameObject.activeSelf)
 		{
 			this.gameObject.SetActive(true);
 		}

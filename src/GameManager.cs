@@ -1,8 +1,22 @@
+using UnityEngine;
+
 /// <summary>
 /// ゲーム画面のシーン
 /// </summary>
 public class GameManager : SceneBase
 {
+    /// <summary>盤面</summary>
+    [SerializeField]
+    private CellManager cellManager;
+
+    /// <summary>スキル</summary>
+    [SerializeField]
+    private SkillManager skillManager;
+
+    /// <summary>星使用UI管理</summary>
+    [SerializeField]
+    private RainbowStarControll rainbowStarControll;
+
     public override Scene Scene
     {
         get { return Scene.Game; }
@@ -20,5 +34,19 @@ public class GameManager : SceneBase
     /// <param name="stage">ステージID</param>
     public static void ChangeScene(int stage)
     {
+        StageId = stage;
+        StageDto = MainDatabaseController.Stage.LoadStageFromStageId(stage);
+
+        SceneManager.ChangeScene(SceneCache.AllDelete, null, null, SceneEffect.ShootingStarFadeOut, SceneEffect.ShootingStarFadeIn, Scene.Game);
+    }
+
+    /// <summary>
+    /// 盤面 (ステージの条件とヘッダーを含む)、スキル、星の初期化
+    /// </summary>
+    protected override void Initialize()
+    {
+        this.cellManager.Initialize();
+        this.skillManager.Initialize();
+        this.rainbowStarControll.Initialize();
     }
 }

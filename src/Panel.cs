@@ -20,6 +20,9 @@ public class Panel : CellElement<Panel.ab>
 		Through3	= 6,	//すり抜け右下
 	}
 
+	[SerializeField]
+	private UISprite		sprite;
+
 	public Type				PanelType
 	{
 		get;
@@ -38,8 +41,40 @@ public class Panel : CellElement<Panel.ab>
 
 	/// <summary>
 	/// 初期化
+	/// value: Panelは残りの枚数 それ以外は1で井戸が回転する
 	/// </summary>
 	public override void Initialize(int type, int value, ab special)
 	{
+		base.Initialize(value, special);
+		this.PanelType = (Type)type;
+		if (this.PanelType != Type.Panel)
+		{
+			this.RotateFlg = special != ab.None && value > 0;
+		}
+
+		switch (this.PanelType)
+		{
+			case Type.None:		this.sprite.spriteName = "cell";				break;
+			case Type.Empty:	this.sprite.spriteName = string.Empty;		break;
+			case Type.Hall:		this.sprite.spriteName = "hall";				break;
+			case Type.Panel:	this.sprite.spriteName = "panel_" + value;	break;
+			case Type.Through:	this.sprite.spriteName = "through";			break;
+			case Type.Through2:	this.sprite.spriteName = "through_2";		break;
+			case Type.Through3:	this.sprite.spriteName = "through_3";		break;
+		}
+		// 井戸
+		if (special != ab.None)
+		{
+			this.sprite.spriteName = "well_" + (int)special;
+		}
+	}
+
+	void Update()
+	{
+		// 回転した分だけ井戸を回す
+		if (this.RotateFlg)
+		{
+			this.transform.localRotation = Quaternion.Euler(0, 0, -60 * this.rotetaQuarter);
+		}
 	}
 }

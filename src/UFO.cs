@@ -18,4 +18,23 @@ public class UFO : MonoBehaviour
     /// <summary>光</summary>
     public GameObject ufoLight;
     public UISprite sprite;
+
+    void Update()
+    {
+        if (!this.targetFlg)
+        {
+            return;
+        }
+
+        // ブロックの上へ飛んで、時間が来たら光を消す
+        this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, this.lerpTarget, Time.deltaTime * 5f);
+        this.thisTime -= Time.deltaTime;
+        if (this.thisTime <= 0)
+        {
+            this.targetFlg = false;
+            this.lightFlg = false;
+            this.ufoLight.SetActive(false);
+            this.sprite.spriteName = "enemy_1";
+        }
+    }
 }
