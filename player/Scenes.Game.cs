@@ -12,9 +12,9 @@ namespace Player
 		static void Game()
 		{
 			var game = Root<GameManager>("Game");
-			var cm = Make<CellManager>("Board", game.gameObject, false);
-			cm.transform.localPosition = new Vector3(0f, -40f, 0f);
-			var board = cm.gameObject;
+			var cellManager = Make<CellManager>("Board", game.gameObject, false);
+			cellManager.transform.localPosition = new Vector3(0f, -40f, 0f);
+			var board = cellManager.gameObject;
 
 			// The cell prefab: a touchable cell with its panel, block (animated, with the bomb's count) and cover.
 			var cell = Make<Cell>("Cell", board, false);
@@ -32,7 +32,7 @@ namespace Player
 			cover.rainbowAnim = rainbow.gameObject.AddComponent<Animator>();
 			cover.rainbowChild = Animator("Rainbow Child", cover.gameObject, false);
 			rainbow.gameObject.SetActive(false);
-			cell.Set("cellManager", cm).Set("panel", panel).Set("block", block).Set("cover", cover);
+			cell.Set("cellManager", cellManager).Set("panel", panel).Set("block", block).Set("cover", cover);
 
 			// Effect templates, in the board's space (clones go under the template's parent at a cell's place).
 			var ufo = Make<UFO>("UFO", board, false);
@@ -42,7 +42,7 @@ namespace Player
 			ufo.ufoLight = Sprite("Light", ufo.gameObject, "ufo_light").gameObject;
 			ufo.ufoLight.SetActive(false);
 			var slashEffect = Make<SlashDestroy>("Slash Effect", board, false);
-			slashEffect.Set("cm", cm).Set("anim", Animator("Beam", slashEffect.gameObject));
+			slashEffect.Set("cm", cellManager).Set("anim", Animator("Beam", slashEffect.gameObject));
 			var fragment = Make<Fragment>("Fragment", board, false);
 			fragment.sprite = fragment.gameObject.AddComponent<UISprite>();
 			var kabiEffect = Make<KabiEffect>("Kabi Effect", board, false);
@@ -51,7 +51,7 @@ namespace Player
 			var mosEffect = Make<MosquiteEffect>("Mosquito Effect", board, false);
 			var chain = Sprite("Chain", board);
 			chain.gameObject.SetActive(false);
-			cm.Set("baseCell", cell).Set("blockPool", Object("Block Pool", board)).Set("ufo", ufo).Set("ufoList", new List<UFO>())
+			cellManager.Set("baseCell", cell).Set("blockPool", Object("Block Pool", board)).Set("ufo", ufo).Set("ufoList", new List<UFO>())
 				.Set("touchEffect", Effect("Touch Effect", board, "touch")).Set("chainObject", chain)
 				.Set("pointLabel", Effect("Point", board, null).AddComponent<UILabel>()).Set("comboLabel", Effect("Combo", board, null).AddComponent<UILabel>())
 				.Set("fragment", fragment).Set("slash", Sprite("Slash", board, "slash").gameObject).Set("slashEffect", slashEffect.gameObject)
@@ -62,13 +62,13 @@ namespace Player
 				.Set("kabiEffect", kabiEffect.gameObject).Set("colorEffect2", colorEffect2.gameObject).Set("mosEffect", mosEffect)
 				.Set("dummyHallBlock", Effect("Hall Block", board, "")).Set("dummyUFOBlock", Effect("UFO Block", board, ""))
 				.Set("dummyRockClose", Effect("Rock Close", board, "rock_close")).Set("dummyBlockColorChange", Effect("Color Change", board, "color_change"));
-			foreach (var name in new[] { "slash", "ringEffect", "dummySlash", "dummyRing" }) ((GameObject)Get(cm, name)).SetActive(false);
+			foreach (var name in new[] { "slash", "ringEffect", "dummySlash", "dummyRing" }) ((GameObject)Get(cellManager, name)).SetActive(false);
 
 			// Animation holders: only their controllers are used.
 			var animations = Object("Animations", board);
 			foreach (var name in new[] { "blockAnim1", "blockAnim2", "blockAnim3", "increaseAnim", "rainbowAnim", "rockAnim",
 				"rainbowOriginalAnim", "NoneAnim", "chainBlock1", "chainBlock2", "chainBlock3" })
-				cm.Set(name, Animator(name, animations));
+				cellManager.Set(name, Animator(name, animations));
 			animations.SetActive(false);
 
 			// Header.
@@ -76,7 +76,7 @@ namespace Player
 			header.transform.localPosition = new Vector3(0f, 350f, 0f);
 			var moves = Label("Moves", header);
 			var movesColor = Make<MovesLabelColor>("Moves Color", header).Set("label", moves);
-			cm.Set("stageNumLabel", Label("Stage", header)).Set("targetScoreLabel", Label("Target Score", header))
+			cellManager.Set("stageNumLabel", Label("Stage", header)).Set("targetScoreLabel", Label("Target Score", header))
 				.Set("movesNameLabel", Label("Moves Name", header)).Set("movesLabel", moves).Set("scoreLabel", Label("Score", header, "0"))
 				.Set("movesLabelColor", movesColor).Set("stagePlayStatus", Make<StagePlayStatusPuzzleLineCustom>("Play Status", game.gameObject))
 				.Set("cam", host.Camera.GetComponent<UICamera>());
@@ -100,12 +100,12 @@ namespace Player
 				slots.Add(slot);
 				icons.Add(icon);
 			}
-			skills.Set("cellManager", cm).Set("skillSlotList", slots).Set("rainbowStarControll", stars);
+			skills.Set("cellManager", cellManager).Set("skillSlotList", slots).Set("rainbowStarControll", stars);
 			skills.gameObject.SetActive(true);
 			fragment.Set("absoluteAnim", Animator("Absolute", animations)).Set("delaultAnim", icons[0].GetComponent<Animator>()).Set("slotList", icons);
-			cm.Set("skillManager", skills).Set("rainbowStarControll", stars);
+			cellManager.Set("skillManager", skills).Set("rainbowStarControll", stars);
 
-			game.Set("cellManager", cm).Set("skillManager", skills).Set("rainbowStarControll", stars);
+			game.Set("cellManager", cellManager).Set("skillManager", skills).Set("rainbowStarControll", stars);
 			game.gameObject.SetActive(true);
 		}
 

@@ -720,10 +720,10 @@ public partial class CellManager : CellManagerBase
             {
                 continue;
             }
-            Animator anim = this.mateCellList[i].Block.GetComponent<Animator>();
-            anim.enabled = false;
-            anim.runtimeAnimatorController = chain[i].runtimeAnimatorController;
-            anim.enabled = true;
+            Animator animator = this.mateCellList[i].Block.GetComponent<Animator>();
+            animator.enabled = false;
+            animator.runtimeAnimatorController = chain[i].runtimeAnimatorController;
+            animator.enabled = true;
         }
     }
 
@@ -732,10 +732,10 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void AnimReset(Block block)
     {
-        Animator anim = block.GetComponent<Animator>();
-        anim.enabled = false;
-        anim.runtimeAnimatorController = this.NoneAnim.runtimeAnimatorController;
-        anim.enabled = true;
+        Animator animator = block.GetComponent<Animator>();
+        animator.enabled = false;
+        animator.runtimeAnimatorController = this.NoneAnim.runtimeAnimatorController;
+        animator.enabled = true;
     }
 
     /// <summary>

@@ -22,8 +22,8 @@ public class MosquiteEffect : MonoBehaviour
 
     void Update()
     {
-        float rad = this.angle * Mathf.Deg2Rad;
-        this.transform.localPosition += new Vector3(Mathf.Cos(rad), Mathf.Sin(rad), 0) * 120f * Time.deltaTime;
+        float radian = this.angle * Mathf.Deg2Rad;
+        this.transform.localPosition += new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0) * 120f * Time.deltaTime;
         this.timer -= Time.deltaTime;
         if (this.timer < 0)
         {

@@ -71,10 +71,10 @@ public class Panel : CellElement<Panel.ab>
 
 	void Update()
 	{
-		// 回転した分だけ井戸を回す
+		// 回った井戸の向き
 		if (this.RotateFlg)
 		{
-			this.transform.localRotation = Quaternion.Euler(0, 0, -60 * this.rotetaQuarter);
+			this.sprite.spriteName = "well_" + (int)this.SpecialType;
 		}
 	}
 }
