@@ -65,6 +65,7 @@ public partial class CellManager : CellManagerBase
     ///   ブロック 種類 Block.Type (0 はステージの色からランダム)、値 衛星の耐久・爆弾の残りターン、特殊 Block.k
     ///   カバー   種類 Cover.Type
     /// 例 "3_2:0:1" 2枚のパネルにランダムな色のブロック、レインボーのカバー。穴 (Empty) のセルにブロックは置かない。
+    /// UFO はステージの ufo の数だけ出す。
     /// </summary>
     protected override Cell[,] Deserialize(StageDto stageData, Cell baseCell)
     {
