@@ -1,16 +1,8 @@
-using UnityEngine;
-
 /// <summary>
-/// 蚊爆弾の爆発エフェクト
+/// 蚊爆弾の爆発エフェクト (カビと同じく角度の方へ飛んで消える)
 /// </summary>
-public class MosquiteEffect : MonoBehaviour
+public class MosquiteEffect : KabiEffect
 {
-    /// <summary>飛ばす角度</summary>
-    private int angle;
-
-    /// <summary>消えるまでの時間</summary>
-    private float timer = 0.5f;
-
     /// <summary>
     /// 初期化
     /// </summary>
@@ -18,16 +10,5 @@ public class MosquiteEffect : MonoBehaviour
     public void Initialize(int deg)
     {
         this.angle = deg;
-    }
-
-    void Update()
-    {
-        float radian = this.angle * Mathf.Deg2Rad;
-        this.transform.localPosition += new Vector3(Mathf.Cos(radian), Mathf.Sin(radian), 0) * 120f * Time.deltaTime;
-        this.timer -= Time.deltaTime;
-        if (this.timer < 0)
-        {
-            Destroy(this.gameObject);
-        }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Player;
 using Xunit;
 
@@ -13,8 +16,15 @@ namespace Tests
 		public readonly Host Host;
 		public readonly string DataFolder;
 
+		/// <summary>The game's static fields as a new process has them: a real run starts with them, so each test does.</summary>
+		static readonly Dictionary<FieldInfo, object> fresh = typeof(MainManager).Assembly.GetTypes()
+			.Where(t => !t.ContainsGenericParameters)
+			.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
 		public TestGame(string dataFolder = null, Action<Options> configure = null)
 		{
+			foreach (var field in fresh) field.Key.SetValue(null, field.Value);
 			DataFolder = dataFolder ?? Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
 			var options = new Options { DataFolder = DataFolder };
 			configure?.Invoke(options);
