@@ -30,6 +30,16 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private List<Cell> mateCellList;
 
+    /// <summary>
+    /// リザルト (クリアダイアログ・コンティニューダイアログ) を出したか
+    /// </summary>
+    private bool resultFlg;
+
+    /// <summary>
+    /// プレイ開始時刻 (プレイ時間の保存用)
+    /// </summary>
+    private float playStartTime;
+
     // Methods
 
     #region CellManagerBase
@@ -53,6 +63,12 @@ public partial class CellManager : CellManagerBase
         }
         this.targetScoreLabel.text = stageData.master.Score.ToString();
         this.movesLabel.text = this.stageJudge.Moves.Rest.ToString();
+
+        // 遊んだ回数 (中断でもそのまま保存される)
+        stageData.table.PlayCount = (stageData.table.PlayCount ?? 0) + 1;
+        this.playStartTime = Time.time;
+        // 前のクリアでステージセレクトに戻らなかった時の解放演出は出さない
+        StageSelectManager.ReleaseFlg = false;
     }
 
     /// <summary>
@@ -359,12 +375,133 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     protected override bool GameResult()
     {
+        // コンティニューしたら再開
         if (this.continueSelectFlg)
         {
             this.gameOverFlg = false;
+            this.resultFlg = false;
             return true;
         }
+
+        if (this.resultFlg)
+        {
+            // コンティニューせずにダイアログを閉じたらゲームオーバー
+            if (this.continueFlg && !this.continueDialog.activeSelf)
+            {
+                this.continueFlg = false;
+                this.GameOver();
+            }
+            return false;
+        }
+
+        if (this.clearFlg)
+        {
+            // クリアロゴの後にリザルト
+            this.clearLogo.SetActive(true);
+            this.clearStartTimer -= Time.deltaTime;
+            if (this.clearStartTimer > 0)
+            {
+                return false;
+            }
+            this.resultFlg = true;
+            this.Clear();
+        }
+        else if (this.gameOverFlg)
+        {
+            this.resultFlg = true;
+            // 手数切れならコンティニューを聞く
+            if (!this.noneBlock)
+            {
+                this.continueFlg = true;
+                this.continueDialog.SetActive(true);
+            }
+            else
+            {
+                this.GameOver();
+            }
+        }
         return false;
+    }
+
+    /// <summary>
+    /// クリア: 結果を保存して、次のステージと宇宙人を解放し、星とボタンを出す
+    /// </summary>
+    private void Clear()
+    {
+        StageDto stage = GameManager.StageDto;
+        int score = this.stageJudge.Score.Count;
+        int star = GameManager.StageId < 1 ? 0 : this.GetStarCount();
+
+        stage.table.ScoreMax = Mathf.Max(score, stage.table.ScoreMax ?? 0);
+        stage.table.StarCount = Mathf.Max(star, stage.table.StarCount ?? 0);
+        stage.table.ClearCount = (stage.table.ClearCount ?? 0) + 1;
+        this.Save(stage);
+
+        this.resultScoreLabel.text = score.ToString();
+        this.resultHighScoreLabel.text = stage.table.ScoreMax.ToString();
+        this.resultStageLabel.text = this.stageNumLabel.text;
+
+        // 次のステージを解放
+        int? next = null;
+        int? release = null;
+        if (GameManager.StageId > 0)
+        {
+            StageDto nextStage = MainDatabaseController.Stage.Table.Find(s => s != null && s.master != null && s.master.Id == GameManager.StageId + 1);
+            if (nextStage != null)
+            {
+                next = nextStage.master.Id;
+                if (MainDatabaseController.Stage.LoadStageFromStageId(next.Value) == null)
+                {
+                    MainDatabaseController.Stage.ReleaseStage(next.Value, next.Value);
+                    release = next;
+                }
+            }
+        }
+        this.LatestStage = next ?? GameManager.StageId;
+        StageSelectManager.LastTimeResult = 1;
+
+        // 宇宙人の解放
+        List<int> alien = CharacterRelease.StartStageSelect(GameManager.StageId);
+        if (alien != null && alien.Count > 0)
+        {
+            this.alienGetDialog.gameObject.SetActive(true);
+        }
+
+        this.clearDialog.SetActive(true);
+        this.resultButtonParent.SetActive(true);
+        this.clearNextButton.SetActive(next.HasValue);
+        this.clearToStageSelect.Initialize(Scene.StageSelect, GameManager.StageId, release);
+        if (next.HasValue)
+        {
+            this.clearToNextStage.Initialize(Scene.Game, next, null);
+        }
+        this.stagePlayStatus.Result(Cross.WebService.Service.StageResultType.Success, this.stageJudge, star);
+
+        this.StarSet();
+        this.ShootingStar();
+    }
+
+    /// <summary>
+    /// ゲームオーバー: 遊んだことだけ保存してダイアログを出す
+    /// </summary>
+    private void GameOver()
+    {
+        GameOverCount++;
+        this.Save(GameManager.StageDto);
+
+        this.gameOverDialog.SetActive(true);
+        this.resultGameOverButtonParent.SetActive(true);
+        this.gameOverToStageSelect.Initialize(Scene.StageSelect, GameManager.StageId, null);
+        this.stagePlayStatus.Result(Cross.WebService.Service.StageResultType.Failure, this.stageJudge, 0);
+    }
+
+    /// <summary>
+    /// プレイ時間を足してステージの結果を保存
+    /// </summary>
+    private void Save(StageDto stage)
+    {
+        stage.table.PlayTime = (stage.table.PlayTime ?? 0) + (int)(Time.time - this.playStartTime);
+        MainDatabaseController.Stage.Update(new StageDto[] { stage });
     }
 
     /// <summary>

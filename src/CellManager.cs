@@ -1194,6 +1194,14 @@ public partial class CellManager : CellManagerBase
                 {
                     // スペシャルステージかどうか
                     this.SpecialStageTimeCount();
+
+                    // 時間切れで終了
+                    if (this.stageJudge.JudgeClear())
+                    {
+                        this.noneBlock = true;
+                        this.clearFlg = true;
+                        return false;
+                    }
                 }
             }
         }

@@ -46,6 +46,10 @@ public class GameManager : SceneBase
     protected override void Initialize()
     {
         this.cellManager.Initialize();
+        foreach (StageBackButton back in this.GetComponentsInChildren<StageBackButton>(true))
+        {
+            back.stageJudge = this.cellManager.stageJudge;
+        }
         this.skillManager.Initialize();
         this.rainbowStarControll.Initialize();
     }

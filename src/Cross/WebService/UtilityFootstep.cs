@@ -401,7 +401,7 @@ namespace Cross.WebService
 				break;
 			}
 
-			base.Finish (resultType, string02, string03, dailyStageClearCount, dailyStageFailureCount, dailyStageInterrruptionCount, dailyStagePlayTime, dailyStageClearTime, dailyStageFailureTime, dailyStageInterrruptionTime, score, stageAchievement1, stageAchievement2, stageAchievement3, retry, usableMove, usedMove, int17, int18, int19, int20, int21, int22, int23, int24, int25, int26, int27, int28, int29, int30, success, failure, @finally);
+			base.Finish (resultType, string02, string03, dailyStageClearCount, dailyStageFailureCount, dailyStageInterrruptionCount, dailyStagePlayTime, dailyStageClearTime, dailyStageFailureTime, dailyStageInterrruptionTime, score, stageAchievement1, stageAchievement2, stageAchievement3, retry, usableMove, usedMove, int08, int09, int10, int11, int12, int13, int14, int15, int16, int26, int27, int28, int29, int30, success, failure, @finally);
 		}
 
 		protected override void FinishExecute (

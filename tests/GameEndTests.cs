@@ -1,0 +1,206 @@
+using System.Linq;
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+	/// <summary>A stage's end as the player reaches it: clear, game over, continue, retry, back from pause, the endless stage.</summary>
+	public class GameEndTests
+	{
+		/// <summary>Boots, opens the stage with the player's debug entry and returns its board.</summary>
+		static CellManager Open(TestGame game, int stage)
+		{
+			game.Run("wait 3", "stage " + stage, "wait 3");
+			return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+		}
+
+		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
+		static void PlayAMove(TestGame game, CellManager board)
+		{
+			for (int x = 0; x < 3; x++) board.Map[6, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
+			game.Run("trace 0,6 1,6 2,6", "wait 3");
+		}
+
+		static StageDto.Table Saved(int stage)
+		{
+			return MainDatabaseController.Stage.LoadStageFromStageId(stage).table;
+		}
+
+		static bool Reported(TestGame game, string path, string value)
+		{
+			return game.Host.Server.Log.Any(l => l.Contains("/rest/history/" + path + " ") && l.Contains(value));
+		}
+
+		[Fact]
+		public void ClearingStageOneSavesItsResultReleasesStageTwoAndTheMapShowsItOpen()
+		{
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3", "tap Start Button", "wait 5");
+				var board = Open(game, 1);
+				board.stageJudge.Score.Count = 1000;
+				PlayAMove(game, board);
+				string screen = game.Run("wait 3", "show");
+				Assert.Contains("Clear Logo", screen);
+				Assert.Contains("High Score \"1060\"", screen);
+				Assert.Contains("Star2 [star_1]", screen);
+				Assert.Contains("Star3 [star_2]", screen);
+				Assert.Contains("Next Stage", screen);
+				var stage = Saved(1);
+				Assert.Equal(new int?[] { 1060, 2, 1, 1 }, new[] { stage.ScoreMax, stage.StarCount, stage.ClearCount, stage.PlayCount });
+				Assert.NotNull(MainDatabaseController.Stage.LoadStageFromStageId(2));
+				Assert.Equal(1, StageSelectManager.LastTimeResult);
+
+				screen = game.Run("tap Clear Dialog/Clear Buttons/To Stage Select", "wait 8", "show");
+				Assert.Matches(@"Stage 2\n\s+Icon \[bt_stage_new\]", screen);
+				Assert.False(StageSelectManager.ReleaseFlg);
+				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=1"));
+				Assert.True(Reported(game, "insertCommonHistory", "int03=1 int04=0 int05=0"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+	
+
+		[Fact]
+		public void OutOfMovesAskToContinueAndDecliningEndsTheStagePlayedNotCleared()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Moves.Count = 19;
+				PlayAMove(game, board);
+				Assert.Contains("Continue Dialog", game.Run("show"));
+				string screen = game.Run("tap Continue Dialog/No Button", "wait 1", "show");
+				Assert.Contains("Game Over Dialog", screen);
+				Assert.DoesNotContain("Continue Dialog", screen);
+				var stage = Saved(1);
+				Assert.Equal(new int?[] { 1, null, null }, new[] { stage.PlayCount, stage.ClearCount, stage.StarCount });
+				Assert.Equal(1, CellManager.GameOverCount);
+
+				game.Run("tap Game Over Dialog/Game Over Buttons/To Stage Select", "wait 8");
+				Assert.NotNull(Host.Find("Map"));
+				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=2"));
+				Assert.True(Reported(game, "insertCommonHistory", "int03=0 int04=1 int05=0"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ContinuingForTenStarsGivesFiveMovesAndPlayGoesOn()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Moves.Count = 19;
+				PlayAMove(game, board);
+				var user = MainDatabaseController.User.Table[0];
+				user.Money = 12;
+				string screen = game.Run("tap Continue Dialog/Continue Button", "wait 1", "show");
+				Assert.DoesNotContain("Continue Dialog", screen);
+				Assert.Contains("Moves \"5\"", screen);
+				Assert.Equal(2, MainDatabaseController.User.Table[0].Money);
+				Assert.Equal(1, board.stageJudge.Retry.Count);
+
+				PlayAMove(game, board);
+				screen = game.Run("show");
+				Assert.Contains("Moves \"4\"", screen);
+				Assert.DoesNotContain("Game Over Dialog", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ContinuingWithTooFewStarsOpensTheShop()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Moves.Count = 19;
+				PlayAMove(game, board);
+				MainDatabaseController.User.Table[0].Money = 9;
+				string screen = game.Run("tap Continue Dialog/Continue Button", "wait 1", "show");
+				Assert.Contains("Rainbow Star Dialog", screen);
+				Assert.Contains("Continue Dialog", screen);
+				Assert.Equal(0, board.stageJudge.Moves.Rest);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void RetryCostsALifeAndReloadsTheStage()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Moves.Count = 19;
+				PlayAMove(game, board);
+				int lives = MainDatabaseController.User.Table[0].Stamina;
+				game.Run("tap Continue Dialog/No Button", "wait 1", "tap Game Over Dialog/Game Over Buttons/Retry Button", "wait 5");
+				Assert.Equal(lives - 1, MainDatabaseController.User.Table[0].Stamina);
+				var again = ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+				Assert.NotSame(board, again);
+				Assert.Equal(0, again.stageJudge.Moves.Count);
+				Assert.Equal(1, GameManager.StageId);
+				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=2"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void RetryWithoutALifeOpensTheLifeDialog()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Moves.Count = 19;
+				PlayAMove(game, board);
+				MainDatabaseController.User.Table[0].Stamina = 0;
+				string screen = game.Run("tap Continue Dialog/No Button", "wait 1", "tap Game Over Dialog/Game Over Buttons/Retry Button", "wait 1", "show");
+				Assert.Contains("Life Dialog", screen);
+				Assert.Contains("Game Over Dialog", screen);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void BackFromPauseSavesThePlayAsInterruptedAndReturnsToTheStageSelect()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				PlayAMove(game, board);
+				Host.Find("Game").transform.Find("Pause Dialog").gameObject.SetActive(true);
+				game.Run("tap Pause Dialog/To Stage Select", "wait 8");
+				Assert.NotNull(Host.Find("Map"));
+				var stage = Saved(1);
+				Assert.Equal(new int?[] { 1, null }, new[] { stage.PlayCount, stage.ClearCount });
+				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=3"));
+				Assert.True(Reported(game, "insertCommonHistory", "int03=0 int04=0 int05=1"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheEndlessStageEndsAsAClearWhenItsSecondsRunOut()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, -1);
+				board.stageJudge.Score.Count = 500;
+				PlayAMove(game, board);
+				board.stageJudge.Moves.Count = 58;
+				string screen = game.Run("wait 6", "show");
+				Assert.Contains("Clear Dialog", screen);
+				Assert.Null(Host.Find("Clear Dialog/Star1"));
+				Assert.DoesNotContain("Next Stage", screen);
+				var stage = Saved(-1);
+				Assert.Equal(new int?[] { 560, 0, 1 }, new[] { stage.ScoreMax, stage.StarCount, stage.ClearCount });
+
+				game.Run("tap Clear Dialog/Clear Buttons/To Stage Select", "wait 8");
+				Assert.True(Reported(game, "addStageHistoryPlay", "stageId=-1"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+	}
+}
