@@ -457,7 +457,6 @@ public partial class CellManager : CellManagerBase
                 }
             }
         }
-        this.LatestStage = next ?? GameManager.StageId;
         StageSelectManager.LastTimeResult = 1;
 
         // 宇宙人の解放

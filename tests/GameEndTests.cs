@@ -47,6 +47,8 @@ namespace Tests
 				Assert.Contains("Star2 [star_1]", screen);
 				Assert.Contains("Star3 [star_2]", screen);
 				Assert.Contains("Next Stage", screen);
+				Assert.Contains("Alien Get Dialog", screen);
+				Assert.Contains(MainDatabaseController.Character.Table, c => c.table != null && c.table.Id == (int)CharacterName.Takolien);
 				var stage = Saved(1);
 				Assert.Equal(new int?[] { 1060, 2, 1, 1 }, new[] { stage.ScoreMax, stage.StarCount, stage.ClearCount, stage.PlayCount });
 				Assert.NotNull(MainDatabaseController.Stage.LoadStageFromStageId(2));
@@ -61,6 +63,23 @@ namespace Tests
 			}
 		}
 	
+
+		[Fact]
+		public void TheClearsNextStageButtonOpensTheReleasedStage()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				board.stageJudge.Score.Count = 600;
+				PlayAMove(game, board);
+				game.Run("wait 3", "tap Clear Dialog/Clear Buttons/Next Stage", "wait 5");
+				Assert.Equal(2, GameManager.StageId);
+				Assert.Contains("Stage \"ステージ 2\"", game.Run("show"));
+				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=1"));
+				Assert.False(StageSelectManager.ReleaseFlg);
+				Assert.Empty(Engine.Errors);
+			}
+		}
 
 		[Fact]
 		public void OutOfMovesAskToContinueAndDecliningEndsTheStagePlayedNotCleared()
