@@ -105,6 +105,7 @@ namespace Player
 			fragment.Set("absoluteAnim", Animator("Absolute", animations)).Set("delaultAnim", icons[0].GetComponent<Animator>()).Set("slotList", icons);
 			cellManager.Set("skillManager", skills).Set("rainbowStarControll", stars);
 
+			GamePlay(game, cellManager, skills);
 			game.Set("cellManager", cellManager).Set("skillManager", skills).Set("rainbowStarControll", stars);
 			game.gameObject.SetActive(true);
 		}

@@ -13,6 +13,10 @@ public partial class CellManager : CellManagerBase
     /// リングが出来る数
     /// </summary>
     private const int RingNumber = 10;
+    /// <summary>
+    /// チュートリアルで見せるセルを前に出す表示順
+    /// </summary>
+    private const int TutorialDepth = 10;
 
     // Fields
 
@@ -53,6 +57,11 @@ public partial class CellManager : CellManagerBase
         }
         this.targetScoreLabel.text = stageData.master.Score.ToString();
         this.movesLabel.text = this.stageJudge.Moves.Rest.ToString();
+
+        // 条件ダイアログでステージの目標を見せる
+        this.conditionLabel.text = (Utility.Japanese ? "目標スコア " : "Target Score ") + stageData.master.Score;
+        this.conditionMovesLabel.text = this.movesNameLabel.text + " " + this.stageJudge.Moves.Rest;
+        this.conditionDialog.SetActive(true);
     }
 
     /// <summary>
@@ -836,6 +845,10 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void DepthReset(Cell cell)
     {
+        if (cell.Block != null && cell.Block.sprite.depth >= TutorialDepth)
+        {
+            cell.Block.sprite.depth -= TutorialDepth;
+        }
     }
 
     #endregion
@@ -847,21 +860,68 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private bool tutorialCellCheck(Cell cell)
     {
-        return false;
+        return this.tutorialCellList != null && this.tutorialCellList.Contains(cell);
     }
 
     /// <summary>
     /// チュートリアルの演出
+    /// 説明はタップで次へ、なぞる説明では指の差すセルだけをつなげる、スキルの説明ではアイコンを指す
     /// </summary>
     private void TutorialDirection()
     {
+        this.nextFlg = true;
+        this.tutorialCellList = new List<Cell>();
+        if (GameManager.StageId != 1)
+        {
+            return;
+        }
+
+        // 「なぞって繋げて」は3つ、「４つ繋げて」は4つを同じ色にして前に出す
+        if (this.tutorialCount == 4 || this.tutorialCount == 5)
+        {
+            int y = this.tutorialCount - 1;
+            for (int x = 2; x < this.tutorialCount + 1; x++)
+            {
+                this.Map[y, x].BlockInitialize((int)this.stageJudge.UseColor[0], 1, Block.k.None);
+                this.Map[y, x].Block.sprite.depth += TutorialDepth;
+                this.tutorialCellList.Add(this.Map[y, x]);
+            }
+            this.TutorialFingerShow(this.tutorialCellList[0].gameObject);
+            this.nextFlg = false;
+        }
+        // 「アイコンをタップしてみよう」はスキルだけ使える
+        else if (this.tutorialCount == 12)
+        {
+            this.TutorialFingerShow(this.skillManager.gameObject);
+            this.AlienStopFlg = false;
+            this.nextFlg = false;
+        }
     }
 
     /// <summary>
-    /// チュートリアルの演出終了
+    /// チュートリアルの指を target の上に出す
+    /// </summary>
+    private void TutorialFingerShow(GameObject target)
+    {
+        if (this.tutorialFingerCount >= this.fingerList.Count)
+        {
+            return;
+        }
+        this.fingerList[this.tutorialFingerCount].transform.position = target.transform.position;
+        this.fingerList[this.tutorialFingerCount].SetActive(true);
+    }
+
+    /// <summary>
+    /// チュートリアルの演出終了 (なぞって壊せたら次の説明へ)
     /// </summary>
     private void TutorialDirectionEnd()
     {
+        for (int i = 0; i < this.tutorialCellList.Count; i++)
+        {
+            this.DepthReset(this.tutorialCellList[i]);
+        }
+        this.TutorialFingerNext();
+        this.tutorialLabel.TextSet(this.TutorialTextSend());
     }
 
     /// <summary>
@@ -869,6 +929,12 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void TutorialFingerNext()
     {
+        if (this.tutorialFingerCount >= this.fingerList.Count)
+        {
+            return;
+        }
+        this.fingerList[this.tutorialFingerCount].SetActive(false);
+        this.tutorialFingerCount++;
     }
 
     /// <summary>
@@ -876,13 +942,20 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void TutorialFingerDestroy()
     {
+        for (int i = 0; i < this.fingerList.Count; i++)
+        {
+            Destroy(this.fingerList[i]);
+        }
+        this.fingerList.Clear();
     }
 
     /// <summary>
-    /// エイリアンのチュートリアルを次へ
+    /// エイリアンのチュートリアルを次へ (スキルの演出が終わったら説明に戻る)
     /// </summary>
     public void AlienTutorialNext()
     {
+        this.tutorial.gameObject.transform.localPosition = Vector3.zero;
+        this.tutorialLabel.TextSet(this.TutorialTextSend());
     }
 
     #endregion

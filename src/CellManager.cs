@@ -1060,6 +1060,15 @@ public partial class CellManager : CellManagerBase
         set
         {
             this.pauseFlg = value;
+            // ポーズ中はプレイ時間も止める
+            if (value)
+            {
+                this.stagePlayStatus.Pause();
+            }
+            else
+            {
+                this.stagePlayStatus.Resume();
+            }
         }
     }
 

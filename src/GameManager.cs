@@ -17,6 +17,10 @@ public class GameManager : SceneBase
     [SerializeField]
     private RainbowStarControll rainbowStarControll;
 
+    /// <summary>チュートリアル</summary>
+    [SerializeField]
+    private TutorialManager tutorialManager;
+
     public override Scene Scene
     {
         get { return Scene.Game; }
@@ -41,11 +45,12 @@ public class GameManager : SceneBase
     }
 
     /// <summary>
-    /// 盤面 (ステージの条件とヘッダーを含む)、スキル、星の初期化
+    /// 盤面 (ステージの条件とヘッダーを含む)、チュートリアル、スキル、星の初期化
     /// </summary>
     protected override void Initialize()
     {
         this.cellManager.Initialize();
+        this.tutorialManager.Initialize(StageId, this.cellManager, null);
         this.skillManager.Initialize();
         this.rainbowStarControll.Initialize();
     }

@@ -8,6 +8,10 @@ public class OpenDialog : MonoBehaviour
 	private Animator anim;
 	[SerializeField]
 	private Animator secondAnim;
+	[SerializeField]
+	private CellManager cm;
+	[SerializeField]
+	private bool pause;
 
 	private void OnClick()
 	{
@@ -23,6 +27,10 @@ public class OpenDialog : MonoBehaviour
 				else
 				{
 					dialog.SetActive (true);
+				}
+				if (pause)
+				{
+					cm.PauseFlg = true;
 				}
 			}
 		}

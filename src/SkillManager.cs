@@ -102,6 +102,7 @@ public class SkillManager : SkillManagerBase
     protected override void UseSkill()
     {
         base.UseSkill();
+        CharacterStateSave();
     }
 
     protected override void OnSkillEffect(SkillSlot skillSlot)
