@@ -8,10 +8,12 @@ namespace Tests
 	/// <summary>The game scene's board as the player plays it: a stage opened, chains traced, blocks falling, the turn's obstacles.</summary>
 	public class BoardTests
 	{
-		/// <summary>Boots, opens the stage with the player's debug entry and returns its board.</summary>
+		/// <summary>Boots, opens the stage with the player's debug entry (skipping a tutorial) and returns its board.</summary>
 		static CellManager Open(TestGame game, int stage)
 		{
 			game.Run("wait 3", "stage " + stage, "wait 3");
+			// Stage 1 starts with its tutorial: skipped once the condition dialog is gone.
+			if (stage == 1) game.Run("wait 4", "tap Skip Button");
 			return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
 		}
 
