@@ -157,7 +157,7 @@ namespace Player
 
 		/// <summary>
 		/// The start dialog: stage number, best stars, block colours, the items to take, the close button
-		/// (which sends the UFO back) and the start button (to the game).
+		/// (which sends the UFO back and gives back the picked items' stars) and the start button (to the game).
 		/// </summary>
 		static StartDialog StartDialog(GameObject root, StageSelectManager manager, LifeManager life, RainbowStarControll rainbowStar, GameObject animations)
 		{
@@ -169,18 +169,19 @@ namespace Player
 			var play = Touchable(Make<SceneChangeButtonCustom>("Play Button", dialog.gameObject));
 			play.from = Scene.StageSelect;
 			play.to = Scene.Game;
-			Items(dialog.gameObject, rainbowStar);
+			Items(dialog.gameObject, rainbowStar, animations);
 			dialog.Set("lifeManager", life).Set("stageLabel", Label("Stage", dialog.gameObject))
 				.Set("star", Enumerable.Range(1, 3).Select(i => Sprite("Star " + i, dialog.gameObject)))
 				.Set("block", Enumerable.Range(1, 4).Select(i => Sprite("Block " + i, dialog.gameObject)))
 				.Set("animator", animator).Set("first", Animator("Start Dialog Open", animations))
-				.Set("closeButton", CloseButton(animator, animations, manager)).Set("sceneChangeButtonCustom", play)
+				.Set("closeButton", CloseButton(animator, animations, manager).gameObject.AddComponent<ResetButton2>().GetComponent<CloseButtonOriginal>())
+				.Set("sceneChangeButtonCustom", play)
 				.Set("takolienObject", takolien.gameObject).Set("jp", "ステージ").Set("en", "Stage");
 			return dialog;
 		}
 
-		/// <summary>The three items a stage can be started with, each picked for rainbow stars.</summary>
-		static void Items(GameObject dialog, RainbowStarControll rainbowStar)
+		/// <summary>The three items a stage can be started with, each picked for rainbow stars (given back when unpicked) or bought.</summary>
+		static void Items(GameObject dialog, RainbowStarControll rainbowStar, GameObject animations)
 		{
 			var items = Make<ItemManager>("Items", dialog);
 			var description = Label("Description", items.gameObject);
@@ -194,7 +195,11 @@ namespace Player
 					.Set("check", check.gameObject).Set("itemDescription", description);
 				buttons.Add(button);
 			}
-			items.Set("rainbowStarControll", rainbowStar).Set("itemButtonList", buttons);
+			var bought = Dialog("Item Bought Dialog", dialog);
+			CloseButton(bought, animations);
+			items.Set("rainbowStarControll", rainbowStar).Set("itemButtonList", buttons).Set("endDialog", bought)
+				.Set("dialogOpenAnim", Animator("Item Dialog Open", animations));
+			for (int i = 1; i <= 3; i++) Button("Buy Item " + i, items.gameObject, items, "Buy" + i);
 		}
 
 		/// <summary>The UFO that carries the deck's aliens to the start dialog and back.</summary>

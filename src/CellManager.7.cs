@@ -893,6 +893,8 @@ public partial class CellManager : CellManagerBase
         else if (this.tutorialCount == 12)
         {
             this.TutorialFingerShow(this.skillManager.gameObject);
+            // 説明をめくったタッチのまま前のつなぎを壊さない
+            this.holdCellList = null;
             this.AlienStopFlg = false;
             this.nextFlg = false;
         }

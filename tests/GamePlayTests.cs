@@ -77,5 +77,126 @@ namespace Tests
 				Assert.Empty(Engine.Errors);
 			}
 		}
+
+		[Fact]
+		public void ItemsPickedForStarsAreGivenBackWhenUnpickedCanBeBoughtAndTakeEffectAtTheStagesFirstTouch()
+		{
+			using (var game = new TestGame())
+			{
+				try
+				{
+					StageSelectManager.WorldName = WorldName.Takoyaki;
+					game.Run("wait 3", "tap Start Button", "wait 4");
+					var user = MainDatabaseController.User.Table[0];
+					user.Money = 20;
+					game.Run("tap Stage 1", "wait 1", "tap Item 3", "tap Item 3", "tap Buy Item 1");
+					Assert.Equal(new int?[] { 16, 1 }, new[] { user.Money, user.Item1 });
+					Assert.Contains("Item Bought Dialog", game.Run("show"));
+					game.Run("tap Item 1", "tap Item 2");
+					Assert.Equal(7, user.Money);
+					game.Run("tap Play Button", "wait 3");
+					var board = ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+					var special = board.Map.Cast<Cell>().Select(c => c.Block.slash).Where(slash => slash != 0).OrderBy(slash => slash).ToArray();
+					Assert.Equal(2, special.Length);
+					Assert.InRange(special[0], 1, 3);
+					Assert.Equal(4, special[1]);
+					Assert.Equal(7, new UserDao(Database).Load()[0].Money);
+					Assert.Empty(Engine.Errors);
+				}
+				finally
+				{
+					CellManager.item1Use = CellManager.item2Use = false;
+				}
+			}
+		}
+
+		[Fact]
+		public void ThePauseButtonStopsThePlayAndThePlayTimeUntilTheDialogIsClosedAndItsHelpSwitchesTabs()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 7);
+				TraceColumn(game, board, 0);
+				var status = Host.Find("Play Status").GetComponent<StagePlayStatusPuzzleLineCustom>();
+				string screen = game.Run("tap Pause Button", "show");
+				Assert.Contains("Pause Dialog", screen);
+				Assert.True(board.PauseFlg);
+				float time = (float)Build.Get(status, "time");
+				TraceColumn(game, board, 1);
+				Assert.Equal(1, board.stageJudge.Moves.Count);
+				Assert.Equal(time, (float)Build.Get(status, "time"));
+
+				screen = game.Run("tap Help Button", "wait 1", "show");
+				Assert.Contains("Help Dialog", screen);
+				Assert.Contains("HowToPlay [help_howToPlay]", screen);
+				screen = game.Run("tap Gimmick Tab Button", "wait 1", "show");
+				Assert.Contains("Gimmick [help_gimmick]", screen);
+				Assert.DoesNotContain("HowToPlay [help_howToPlay]", screen);
+				screen = game.Run("tap ClearCondition Tab Button", "wait 1", "tap Help Dialog/Close Button", "wait 2", "show");
+				Assert.DoesNotContain("Help Dialog", screen);
+
+				screen = game.Run("tap Pause Dialog/Close Button", "wait 2", "show");
+				Assert.DoesNotContain("Pause Dialog", screen);
+				Assert.False(board.PauseFlg);
+				Assert.True((float)Build.Get(status, "time") > time);
+				TraceColumn(game, board, 1);
+				Assert.Equal(2, board.stageJudge.Moves.Count);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheConditionDialogShowsTheStagesGoalsAndClosesByItself()
+		{
+			using (var game = new TestGame())
+			{
+				game.Run("wait 3", "stage 7", "wait 1");
+				Assert.Contains("Condition Dialog\n    Condition \"目標スコア 1200\"\n    Condition Moves \"残り手数 24\"", game.Run("show"));
+				Assert.DoesNotContain("Condition Dialog", game.Run("wait 7", "show"));
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheFirstStagesTutorialStepsOnWithTapsLetsOnlyTheShownCellsBeTracedAndSkips()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 1);
+				string screen = game.Run("wait 5", "show");
+				Assert.Contains("Label \"パズリアンズの\\n世界へようこそ！\"", screen);
+				Assert.Contains("Skip Button", screen);
+				game.Run("trace 0,0", "wait 3", "trace 0,0", "wait 3", "trace 0,0", "wait 3");
+				screen = game.Run("show");
+				Assert.Contains("Label \"まずは、こんな風になぞって繋げてみよう！\"", screen);
+				Assert.Contains("Finger 1 [finger]", screen);
+
+				// Other cells of one colour take no trace; the shown ones break.
+				for (int x = 0; x < 3; x++) board.Map[6, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
+				game.Run("trace 0,6 1,6 2,6", "wait 3");
+				Assert.Equal(0, board.stageJudge.Score.Count);
+				game.Run("trace 2,3 3,3 4,3", "wait 3");
+				Assert.Equal(60, board.stageJudge.Score.Count);
+				screen = game.Run("show");
+				Assert.Contains("Label \"いい感じだね！\\n次は４つ繋げて壊してみよう！\"", screen);
+				Assert.Contains("Finger 2 [finger]", screen);
+				game.Run("trace 2,4 3,4 4,4 5,4", "wait 3");
+				Assert.Equal(160, board.stageJudge.Score.Count);
+
+				for (int i = 0; i < 6; i++) game.Run("trace 0,0", "wait 3");
+				screen = game.Run("show");
+				Assert.Contains("Label \"ためしに下のボクのアイコンをタップしてみよう！\"", screen);
+				Assert.Contains("Finger 3 [finger]", screen);
+				game.Run("tap Skill Slot 1", "wait 1", "tap UseSkill Dialog/Yes Button", "wait 8");
+				Assert.Equal(260, board.stageJudge.Score.Count);
+				Assert.Contains("Label \"すごいでしょ！\\nボクのスキルはブロックを１つ破壊できるんだ！\"", game.Run("wait 2", "show"));
+
+				screen = game.Run("tap Skip Button", "wait 1", "show");
+				Assert.DoesNotContain("Tutorial 1", screen);
+				Assert.DoesNotContain("Skip Button", screen);
+				Assert.False(board.TutorialFlg);
+				Assert.Empty(Engine.Errors);
+			}
+		}
 	}
 }
