@@ -129,12 +129,13 @@ namespace Player
 			return map;
 		}
 
-		/// <summary>A stage's button on the map: its icon (open or closed), number, path dots and stars.</summary>
+		/// <summary>A stage's button on the map: its icon (open or closed), number, path dots and stars; it drops the items picked before.</summary>
 		static NewStageButton MapButton(GameObject parent, int stage, Vector3 position)
 		{
 			var button = Touchable(Make<NewStageButton>("Stage " + stage, parent));
 			button.transform.localPosition = position;
 			button.gameObject.AddComponent<UIDragScrollView>();
+			button.gameObject.AddComponent<ResetButton>();
 			button.stageNumber = stage;
 			button.icon = Sprite("Icon", button.gameObject, "bt_stage_new");
 			button.icon.gameObject.AddComponent<ButtonTapAnimation>();

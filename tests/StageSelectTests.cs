@@ -146,6 +146,8 @@ namespace Tests
 				Assert.Equal(1, GameManager.StageDto.master.Id);
 				Assert.Equal("game", Application.loadedLevelName);
 				Assert.Empty(Engine.Errors);
+				// The picked item stays picked (a static of the game's) until a stage button is tapped.
+				CellManager.item1Use = false;
 			}
 		}
 
