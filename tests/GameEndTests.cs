@@ -8,12 +8,7 @@ namespace Tests
 	/// <summary>A stage's end as the player reaches it: clear, game over, continue, retry, back from pause, the endless stage.</summary>
 	public class GameEndTests
 	{
-		/// <summary>Boots, opens the stage with the player's debug entry and returns its board.</summary>
-		static CellManager Open(TestGame game, int stage)
-		{
-			game.Run("wait 3", "stage " + stage, "wait 3");
-			return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
-		}
+		static CellManager Open(TestGame game, int stage) { return BoardTests.Open(game, stage); }
 
 		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
 		static void PlayAMove(TestGame game, CellManager board)
