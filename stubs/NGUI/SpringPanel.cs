@@ -20,17 +20,7 @@ public class SpringPanel : MonoBehaviour
 			after = target;
 			enabled = false;
 		}
-		t.localPosition = after;
-
-		UIPanel panel = GetComponent<UIPanel>();
-
-		if (panel != null)
-		{
-			Vector2 offset = panel.clipOffset;
-			offset.x -= after.x - before.x;
-			offset.y -= after.y - before.y;
-			panel.clipOffset = offset;
-		}
+		UIPanel.MoveTo(gameObject, after);
 	}
 
 	public static SpringPanel Begin (GameObject go, Vector3 pos, float strength)

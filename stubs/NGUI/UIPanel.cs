@@ -18,4 +18,17 @@ public class UIPanel : UIRect
 	/// Centre of the visible region in the panel's local space.
 	/// </summary>
 	public Vector2 clipOffset { get { return mClipOffset; } set { mClipOffset = value; } }
+
+	/// <summary>
+	/// Moves the object to a local position, shifting its panel's clip offset the other way so the content moves
+	/// while the visible region stays put.
+	/// </summary>
+	public static void MoveTo (GameObject go, Vector3 after)
+	{
+		Transform t = go.transform;
+		Vector3 before = t.localPosition;
+		t.localPosition = after;
+		UIPanel panel = go.GetComponent<UIPanel>();
+		if (panel != null) panel.clipOffset -= new Vector2(after.x - before.x, after.y - before.y);
+	}
 }

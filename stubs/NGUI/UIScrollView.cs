@@ -28,16 +28,6 @@ public class UIScrollView : MonoBehaviour
 		if (!canMoveHorizontally) after.x = before.x;
 		if (!canMoveVertically) after.y = before.y;
 		after.z = before.z;
-		t.localPosition = after;
-
-		UIPanel panel = GetComponent<UIPanel>();
-
-		if (panel != null)
-		{
-			Vector2 offset = panel.clipOffset;
-			offset.x -= after.x - before.x;
-			offset.y -= after.y - before.y;
-			panel.clipOffset = offset;
-		}
+		UIPanel.MoveTo(gameObject, after);
 	}
 }
