@@ -84,8 +84,8 @@ public class GoogleIABManager
 
 public class GoogleIAB
 {
-	// For tests only: when true, purchases succeed. The game never sets it.
-	public static bool TestPaid = false;
+	// For tests only (internal, visible to the Tests assembly alone): when true, purchases succeed.
+	internal static bool TestPaid = false;
 
 	public static readonly List<string> Records = new List<string>();
 
