@@ -9,17 +9,8 @@ namespace UnityEngine
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 1f;
-		public bool orthographic = true;
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public float depth;
-		public static Camera main
-		{
-			get
-			{
-				foreach (var c in FindObjectsOfType<Camera>()) if (c.isActiveAndEnabled) return c;
-				return null;
-			}
-		}
 		float UnitsPerPixel { get { return 2f * orthographicSize / Screen.height; } }
 		public Vector3 ScreenToWorldPoint(Vector3 p)
 		{
@@ -41,7 +32,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 		internal virtual bool Hit(Ray ray, out float distance) { distance = 0; return false; }
 	}
 
@@ -96,7 +86,6 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material material = new Material();
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class Rigidbody : Component
@@ -153,7 +142,6 @@ namespace UnityEngine
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
 	}
 
 	public class TextAsset : Object

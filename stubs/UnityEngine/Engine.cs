@@ -75,10 +75,10 @@ namespace UnityEngine
 				scene.Value.isDone = true;
 			}
 			StartPending();
-			foreach (var c in Live()) if (c.started) Send(c, "Update", null, false);
+			foreach (var c in Live()) if (c.started) Send(c, "Update", null);
 			Resume(y => !(y is WaitForEndOfFrame));
 			StartPending();
-			foreach (var c in Live()) if (c.started) Send(c, "LateUpdate", null, false);
+			foreach (var c in Live()) if (c.started) Send(c, "LateUpdate", null);
 			Resume(y => y is WaitForEndOfFrame);
 			foreach (var d in pendingDestroy.ToArray())
 				if (d.Value <= Time.time) { pendingDestroy.Remove(d); DestroyNow(d.Key); }
@@ -92,11 +92,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>The app leaves (true) or returns (false): OnApplicationPause to every active script.</summary>
-		public static void Pause(bool paused) { foreach (var c in Live()) Send(c, "OnApplicationPause", paused, false); }
+		public static void Pause(bool paused) { foreach (var c in Live()) Send(c, "OnApplicationPause", paused); }
 		/// <summary>The app ends: OnApplicationQuit to every active script, then every object goes (OnDisable, OnDestroy) and the PlayerPrefs are written.</summary>
 		public static void Quit()
 		{
-			foreach (var c in Live()) Send(c, "OnApplicationQuit", null, false);
+			foreach (var c in Live()) Send(c, "OnApplicationQuit", null);
 			foreach (var root in Roots()) DestroyNow(root);
 			PlayerPrefs.Save();
 		}
@@ -121,7 +121,7 @@ namespace UnityEngine
 				{
 					if (c.started || c.destroyed || c is Behaviour b && !b.enabled || !c.gameObject.activeInHierarchy) continue;
 					c.started = true;
-					Send(c, "Start", null, false);
+					Send(c, "Start", null);
 				}
 			}
 		}
@@ -133,9 +133,9 @@ namespace UnityEngine
 			if (!c.awoken)
 			{
 				c.awoken = true;
-				Send(c, "Awake", null, false);
+				Send(c, "Awake", null);
 			}
-			if (c is Behaviour b && b.enabled && !c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnEnable", null, false);
+			if (c is Behaviour b && b.enabled && !c.destroyed && c.gameObject.activeInHierarchy) Send(c, "OnEnable", null);
 		}
 
 		/// <summary>Awake and OnEnable through a new active hierarchy.</summary>
@@ -152,7 +152,7 @@ namespace UnityEngine
 				if (active) Wake(c);
 				else if (c is Behaviour b && b.enabled && c.awoken && !c.destroyed)
 				{
-					Send(c, "OnDisable", null, false);
+					Send(c, "OnDisable", null);
 					StopCoroutines(c as MonoBehaviour);
 				}
 			}
@@ -173,8 +173,8 @@ namespace UnityEngine
 			else if (o is Transform t) DestroyNow(t.gameObject);
 			else if (o is Component c)
 			{
-				if (c is Behaviour b && b.enabled && c.awoken && c.gameObject.activeInHierarchy) Send(c, "OnDisable", null, false);
-				if (c.awoken) Send(c, "OnDestroy", null, false);
+				if (c is Behaviour b && b.enabled && c.awoken && c.gameObject.activeInHierarchy) Send(c, "OnDisable", null);
+				if (c.awoken) Send(c, "OnDestroy", null);
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
 			}
@@ -183,7 +183,7 @@ namespace UnityEngine
 
 		static void SendDestroy(GameObject go)
 		{
-			foreach (var c in go.components.ToArray()) if (c.awoken) Send(c, "OnDestroy", null, false);
+			foreach (var c in go.components.ToArray()) if (c.awoken) Send(c, "OnDestroy", null);
 			foreach (var child in go.transform.children.ToArray()) SendDestroy(child.gameObject);
 			MarkDestroyed(go);
 		}
@@ -217,7 +217,7 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a message on a script; true when it has the method.</summary>
-		internal static bool Send(Component c, string name, object value, bool withValue)
+		internal static bool Send(Component c, string name, object value)
 		{
 			var m = Method(c.GetType(), name);
 			if (m == null) return false;

@@ -15,12 +15,11 @@ namespace UnityEngine
 		[NonSerialized] Transform cachedTransform;
 
 		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, true) { }
-		public GameObject(string name, params Type[] types) : this(name, true)
+		public GameObject(string name, params Type[] types) : this(name)
 		{
 			foreach (var t in types) AddComponent(t);
 		}
-		internal GameObject(string name, bool register)
+		public GameObject(string name)
 		{
 			this.name = name;
 			cachedTransform = new Transform();
@@ -100,7 +99,7 @@ namespace UnityEngine
 		{
 			bool received = false;
 			foreach (var c in components.ToArray())
-				if (!c.destroyed && c is MonoBehaviour) received |= Engine.Send(c, methodName, value, true);
+				if (!c.destroyed && c is MonoBehaviour) received |= Engine.Send(c, methodName, value);
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
@@ -158,7 +157,7 @@ namespace UnityEngine
 			{
 				if (on == value) return;
 				on = value;
-				if (owner != null && owner.activeInHierarchy && awoken) Engine.Send(this, value ? "OnEnable" : "OnDisable", null, false);
+				if (owner != null && owner.activeInHierarchy && awoken) Engine.Send(this, value ? "OnEnable" : "OnDisable", null);
 			}
 		}
 		public bool isActiveAndEnabled { get { return on && owner != null && owner.activeInHierarchy; } }
@@ -169,6 +168,5 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

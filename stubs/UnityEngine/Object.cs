@@ -81,7 +81,7 @@ namespace UnityEngine
 
 		static GameObject CloneHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(source.name, false);
+			var copy = new GameObject(source.name);
 			copy.tag = source.tag;
 			copy.layer = source.layer;
 			copy.activeSelf = source.activeSelf;

@@ -15,10 +15,8 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeSinceLevelLoad { get { return time; } }
 		public static float fixedDeltaTime { get { return Engine.FrameTime; } }
 		public static float timeScale = 1f;
-		public static int frameCount { get { return Engine.FrameCount; } }
 		internal static void Reset() { time = 0f; deltaTime = 0f; timeScale = 1f; }
 		internal static void Advance(float dt) { deltaTime = dt * timeScale; time += dt; }
 	}
@@ -48,8 +46,6 @@ namespace UnityEngine
 		public static int touchCount { get { return held || up ? 1 : 0; } }
 		public static Touch GetTouch(int index) { return new Touch { position = mouse, phase = phase }; }
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-		public static bool anyKeyDown { get { return keys.Count > 0 || down; } }
 
 		/// <summary>The finger goes down at a screen point for the next frame.</summary>
 		public static void Press(Vector3 position) { mouse = position; held = down = true; phase = TouchPhase.Began; }
@@ -126,16 +122,11 @@ namespace UnityEngine
 		internal static void Reload() { values = null; }
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
-		public static void SetFloat(string key, float value) { Values[key] = value; }
 		public static void SetString(string key, string value) { Values[key] = value ?? ""; }
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out var v) && v is int i ? i : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Values.TryGetValue(key, out var v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
-		public static void DeleteAll() { Values.Clear(); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Engine.DataPath);
@@ -172,7 +163,6 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Errors.Add(Convert.ToString(message)); Log("error: " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
-		public static void LogException(Exception e) { LogError(e); }
 		public static void DrawLine(Vector3 a, Vector3 b) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c) { }
 		public static void DrawLine(Vector3 a, Vector3 b, Color c, float t) { }
