@@ -94,19 +94,25 @@ namespace Player
 			main.gameObject.SetActive(true);
 		}
 
+		/// <summary>The databases built so far, by their SQL file: the SQL is the same for every boot of a process.</summary>
+		static readonly Dictionary<string, byte[]> built = new Dictionary<string, byte[]>();
+
 		/// <summary>The shipped database: a SQLite file built from the SQL text of data/, as a TextAsset's bytes.</summary>
 		static TextAsset Database(string name, string folder)
 		{
-			string sql = File.ReadAllText(Path.Combine(folder, name + ".sql"));
-			string file = Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid().ToString("N") + ".db");
-			Sqlite3.sqlite3 db;
-			Sqlite3.sqlite3_open(file, out db);
-			string error = null;
-			if (Sqlite3.exec(db, sql, null, null, ref error) != Sqlite3.SQLITE_OK) throw new InvalidDataException(name + ": " + error);
-			Sqlite3.sqlite3_close(db);
-			var asset = new TextAsset(name, File.ReadAllBytes(file));
-			File.Delete(file);
-			return asset;
+			string path = Path.GetFullPath(Path.Combine(folder, name + ".sql"));
+			if (!built.TryGetValue(path, out var bytes))
+			{
+				string file = Path.Combine(Path.GetTempPath(), name + "-" + Guid.NewGuid().ToString("N") + ".db");
+				Sqlite3.sqlite3 db;
+				Sqlite3.sqlite3_open(file, out db);
+				string error = null;
+				if (Sqlite3.exec(db, File.ReadAllText(path), null, null, ref error) != Sqlite3.SQLITE_OK) throw new InvalidDataException(name + ": " + error);
+				Sqlite3.sqlite3_close(db);
+				built[path] = bytes = File.ReadAllBytes(file);
+				File.Delete(file);
+			}
+			return new TextAsset(name, bytes);
 		}
 	}
 }

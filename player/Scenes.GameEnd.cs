@@ -82,12 +82,7 @@ namespace Player
 				.Set("lifeBuyLabel", Label("Message", life.gameObject)).Set("dialogOpenAnimator", Animator("Life Dialog Open", animations));
 
 			// The pause dialog's way back: the play is saved and reported as interrupted.
-			var pause = root.transform.Find("Pause Dialog")?.gameObject;
-			if (pause == null)
-			{
-				pause = Object("Pause Dialog", root);
-				pause.SetActive(false);
-			}
+			var pause = (GameObject)Get(cellManager, "pauseDialog");
 			Touchable(Make<StageBackButton>("To Stage Select", pause)).Set("scene", Scene.StageSelect).Set("stagePlayStatus", status)
 				.Set("out", SceneEffect.ShootingStarFadeOut).Set("in", SceneEffect.ShootingStarFadeIn);
 
