@@ -15,7 +15,7 @@ public class InvDatabase : MonoBehaviour
 		{
 			List<InvDatabase> found = new List<InvDatabase>();
 			foreach (InvDatabase db in Object.FindObjectsOfType<InvDatabase>())
-				if (db.enabled && db.gameObject.activeInHierarchy) found.Add(db);
+				if (db.isActiveAndEnabled) found.Add(db);
 			return found.ToArray();
 		}
 	}

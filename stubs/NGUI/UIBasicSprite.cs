@@ -5,5 +5,5 @@ public abstract class UIBasicSprite : UIWidget
 {
 	[SerializeField] protected float mFillAmount = 1f;
 
-	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp(value, 0f, 1f); } }
+	public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 }

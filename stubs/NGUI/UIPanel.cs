@@ -8,7 +8,7 @@ public class UIPanel : UIRect
 	[SerializeField] protected UIDrawCall.Clipping mClipping = UIDrawCall.Clipping.None;
 	[SerializeField] protected Vector2 mClipOffset = Vector2.zero;
 
-	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp(value, 0f, 1f); } }
+	public override float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 
 	public int depth { get { return mDepth; } set { mDepth = value; } }
 

@@ -9,8 +9,6 @@ public class UITweener : MonoBehaviour
 	[SerializeField] protected float mFactor = 0f;
 	int mDirection = 1;
 
-	public float tweenFactor { get { return mFactor; } }
-
 	public void PlayForward ()
 	{
 		mDirection = 1;
@@ -26,7 +24,7 @@ public class UITweener : MonoBehaviour
 	void Update ()
 	{
 		float step = (duration > 0f) ? Time.deltaTime / duration : 1f;
-		mFactor = Mathf.Clamp(mFactor + step * mDirection, 0f, 1f);
+		mFactor = Mathf.Clamp01(mFactor + step * mDirection);
 		if ((mDirection > 0) ? mFactor >= 1f : mFactor <= 0f) enabled = false;
 	}
 }

@@ -69,7 +69,7 @@ public class iTween : MonoBehaviour
 		}
 
 		mElapsed += Time.deltaTime;
-		float percent = (mTime > 0f) ? Mathf.Clamp(mElapsed / mTime, 0f, 1f) : 1f;
+		float percent = (mTime > 0f) ? Mathf.Clamp01(mElapsed / mTime) : 1f;
 		EaseType ease = mArgs.Contains("easetype") ? (EaseType)mArgs["easetype"] : EaseType.linear;
 		Apply(mFrom + (mTo - mFrom) * Ease(ease, percent));
 
