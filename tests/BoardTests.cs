@@ -14,7 +14,7 @@ namespace Tests
 			game.Run("wait 3", "stage " + stage, "wait 3");
 			// Stage 1 starts with its tutorial: skipped once the condition dialog is gone.
 			if (stage == 1) game.Run("wait 4", "tap Skip Button");
-			return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+			return TestGame.Board();
 		}
 
 		/// <summary>Gives the blocks of the cells ("x,y") a colour.</summary>

@@ -10,10 +10,7 @@ namespace Tests
 		/// <summary>Boots, gives the player the aliens reached by stage `reached` and opens the stage select.</summary>
 		static void Open(TestGame game, int reached)
 		{
-			StageSelectManager.WorldName = WorldName.Takoyaki;
-			game.Run("wait 3");
-			if (reached > 0) CharacterRelease.StartStageSelect(reached);
-			game.Run("tap Start Button", "wait 4");
+			game.OpenStageSelect(() => { if (reached > 0) CharacterRelease.StartStageSelect(reached); });
 		}
 
 		/// <summary>The master ids of the saved deck's slots 1..3 (0: empty).</summary>

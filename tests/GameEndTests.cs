@@ -11,7 +11,7 @@ namespace Tests
 		static CellManager Open(TestGame game, int stage) { return BoardTests.Open(game, stage); }
 
 		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
-		static void PlayAMove(TestGame game, CellManager board)
+		internal static void PlayAMove(TestGame game, CellManager board)
 		{
 			for (int x = 0; x < 3; x++) board.Map[6, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
 			game.Run("trace 0,6 1,6 2,6", "wait 3");
@@ -152,7 +152,7 @@ namespace Tests
 				int lives = MainDatabaseController.User.Table[0].Stamina;
 				game.Run("tap Continue Dialog/No Button", "wait 1", "tap Game Over Dialog/Game Over Buttons/Retry Button", "wait 5");
 				Assert.Equal(lives - 1, MainDatabaseController.User.Table[0].Stamina);
-				var again = ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+				var again = TestGame.Board();
 				Assert.NotSame(board, again);
 				Assert.Equal(0, again.stageJudge.Moves.Count);
 				Assert.Equal(1, GameManager.StageId);

@@ -14,7 +14,7 @@ namespace Tests
 			game.Run("wait 3");
 			CharacterRelease.StartStageSelect(62);
 			game.Run("stage " + stage, "wait 3");
-			return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
+			return TestGame.Board();
 		}
 
 		/// <summary>Gives the blocks of a column one colour and traces them from the top.</summary>
@@ -24,10 +24,7 @@ namespace Tests
 			game.Run("trace " + string.Join(" ", Enumerable.Range(0, 7).Select(y => x + "," + y)), "wait 3");
 		}
 
-		/// <summary>The database as saved (read apart from the game's cached tables).</summary>
-		static MainDatabaseController Database { get { return Host.Find("MainDatabaseController").GetComponent<MainDatabaseController>(); } }
-
-		static CharacterDto SavedAlien(int id) { return new CharacterDao(Database).Load().Single(alien => alien.master.Id == id); }
+		static CharacterDto SavedAlien(int id) { return new CharacterDao(TestGame.Database).Load().Single(alien => alien.master.Id == id); }
 
 		[Fact]
 		public void AYesOnAFullGaugePlaysTheCutInAndTheSkillOnTheBoardAndSavesAndSendsTheUse()
@@ -83,30 +80,22 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				try
-				{
-					StageSelectManager.WorldName = WorldName.Takoyaki;
-					game.Run("wait 3", "tap Start Button", "wait 4");
-					var user = MainDatabaseController.User.Table[0];
-					user.Money = 20;
-					game.Run("tap Stage 1", "wait 1", "tap Item 3", "tap Item 3", "tap Buy Item 1");
-					Assert.Equal(new int?[] { 16, 1 }, new[] { user.Money, user.Item1 });
-					Assert.Contains("Item Bought Dialog", game.Run("show"));
-					game.Run("tap Item 1", "tap Item 2");
-					Assert.Equal(7, user.Money);
-					game.Run("tap Play Button", "wait 3");
-					var board = ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>();
-					var special = board.Map.Cast<Cell>().Select(c => c.Block.slash).Where(slash => slash != 0).OrderBy(slash => slash).ToArray();
-					Assert.Equal(2, special.Length);
-					Assert.InRange(special[0], 1, 3);
-					Assert.Equal(4, special[1]);
-					Assert.Equal(7, new UserDao(Database).Load()[0].Money);
-					Assert.Empty(Engine.Errors);
-				}
-				finally
-				{
-					CellManager.item1Use = CellManager.item2Use = false;
-				}
+				game.OpenStageSelect();
+				var user = MainDatabaseController.User.Table[0];
+				user.Money = 20;
+				game.Run("tap Stage 1", "wait 1", "tap Item 3", "tap Item 3", "tap Buy Item 1");
+				Assert.Equal(new int?[] { 16, 1 }, new[] { user.Money, user.Item1 });
+				Assert.Contains("Item Bought Dialog", game.Run("show"));
+				game.Run("tap Item 1", "tap Item 2");
+				Assert.Equal(7, user.Money);
+				game.Run("tap Play Button", "wait 3");
+				var board = TestGame.Board();
+				var special = board.Map.Cast<Cell>().Select(c => c.Block.slash).Where(slash => slash != 0).OrderBy(slash => slash).ToArray();
+				Assert.Equal(2, special.Length);
+				Assert.InRange(special[0], 1, 3);
+				Assert.Equal(4, special[1]);
+				Assert.Equal(7, new UserDao(TestGame.Database).Load()[0].Money);
+				Assert.Empty(Engine.Errors);
 			}
 		}
 
@@ -172,8 +161,7 @@ namespace Tests
 				Assert.Contains("Finger 1 [finger]", screen);
 
 				// Other cells of one colour take no trace; the shown ones break.
-				for (int x = 0; x < 3; x++) board.Map[6, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
-				game.Run("trace 0,6 1,6 2,6", "wait 3");
+				GameEndTests.PlayAMove(game, board);
 				Assert.Equal(0, board.stageJudge.Score.Count);
 				game.Run("trace 2,3 3,3 4,3", "wait 3");
 				Assert.Equal(60, board.stageJudge.Score.Count);

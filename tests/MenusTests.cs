@@ -8,38 +8,18 @@ namespace Tests
 {
 	public class MenusTests
 	{
-		/// <summary>Boots, taps the title's start button and lets the stage select open (and its login bonus come).</summary>
-		static string Open(TestGame game, Action beforeStart = null)
-		{
-			// Statics outlive a test's game.
-			StageSelectManager.WorldName = WorldName.Takoyaki;
-			RouletteManager.RouletteBonusFlag = false;
-			game.Run("wait 3");
-			beforeStart?.Invoke();
-			return game.Run("tap Start Button", "wait 4", "show");
-		}
 
-		/// <summary>The database as saved (read apart from the game's cached tables).</summary>
-		static MainDatabaseController Database { get { return Host.Find("MainDatabaseController").GetComponent<MainDatabaseController>(); } }
-
-		static UserDto SavedUser() { return new UserDao(Database).Load()[0]; }
+		static UserDto SavedUser() { return new UserDao(TestGame.Database).Load()[0]; }
 
 		static string Text(string path) { return Host.Find(path).GetComponent<UILabel>().text; }
 
-		static void Clear(int stageId, int stars)
-		{
-			var stage = MainDatabaseController.Stage.LoadStageFromStageId(stageId);
-			stage.table.ClearCount = 1;
-			stage.table.StarCount = stars;
-			MainDatabaseController.Stage.Update(stage);
-		}
 
 		[Fact]
 		public void TheFirstStartOfADayGivesTheLoginBonusAndASecondStartTheSameDayNothing()
 		{
 			using (var game = new TestGame())
 			{
-				string screen = Open(game);
+				string screen = game.OpenStageSelect();
 				Assert.Contains("Total \"通算ログイン1日目\"", screen);
 				Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
 				Assert.Contains("Stars \"レインボースターを1個ゲットしました！\"", screen);
@@ -52,7 +32,7 @@ namespace Tests
 				game.Host.Dispose();
 				using (var second = new TestGame(game.DataFolder))
 				{
-					Assert.DoesNotContain("Login Bonus Dialog", Open(second));
+					Assert.DoesNotContain("Login Bonus Dialog", second.OpenStageSelect());
 					Assert.Equal(1, SavedUser().Money);
 					Assert.Equal(1, PlayerPrefs.GetInt("TotalLoginSave"));
 					Assert.False(RouletteManager.RouletteBonusFlag);
@@ -66,7 +46,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				string screen = Open(game, () =>
+				string screen = game.OpenStageSelect(() =>
 				{
 					MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today.AddDays(-1);
 					PlayerPrefs.SetInt("ContinuousLoginSave", 6);
@@ -79,7 +59,7 @@ namespace Tests
 				game.Host.Dispose();
 				using (var second = new TestGame(game.DataFolder))
 				{
-					screen = Open(second, () => MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today.AddDays(-3));
+					screen = second.OpenStageSelect(() => MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today.AddDays(-3));
 					Assert.Contains("Total \"通算ログイン8日目\"", screen);
 					Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
 					Assert.Equal(6, SavedUser().Money);
@@ -93,7 +73,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				var before = SavedUser();
 				game.Run("tap Login Bonus Dialog/Close Button", "tap Roulette Button", "tap Spin Button", "wait 3");
 				// The board was still falling in: that spin tap did nothing.
@@ -125,7 +105,7 @@ namespace Tests
 		{
 			using (var game = new TestGame(null, o => o.Apps = new[] { "twitter" }))
 			{
-				Open(game);
+				game.OpenStageSelect();
 				var before = SavedUser();
 				game.Run("tap Login Bonus Dialog/Close Button", "tap Roulette Button", "wait 3", "tap Spin Button", "wait 15",
 					"tap Roulette Tweet Button", "wait 2");
@@ -151,7 +131,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				game.Run("tap Login Bonus Dialog/Close Button");
 				// Three login days and an hour of play.
 				PlayerPrefs.SetInt("TotalLoginSave", 3);
@@ -159,7 +139,7 @@ namespace Tests
 				var before = SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
 				Assert.Contains("Achieve(Clone)\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"1/5\"\n      Present Icon [coin]\n", screen);
-				var saved = new AchieveDao(Database).Load();
+				var saved = new AchieveDao(TestGame.Database).Load();
 				Assert.Equal(new[] { 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
 				Assert.Equal(before.Money + 2, SavedUser().Money);
@@ -177,9 +157,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game, () =>
+				game.OpenStageSelect(() =>
 				{
-					Clear(1, 2);
+					TestGame.Clear(1, 2);
 					MainDatabaseController.Character.ReleaseCharacter(1);
 					MainDatabaseController.Character.Load();
 					PlayerPrefs.SetInt("LoginSecondSave", 7200);
@@ -197,21 +177,21 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				game.Run("tap Login Bonus Dialog/Close Button");
 				var level = Host.Find("Level").GetComponent<LevelManager>();
-				Clear(1, 2);
+				TestGame.Clear(1, 2);
 				// The result screen's stars check the level.
 				level.SetInitialize();
 				Assert.Equal(1, SavedUser().Level);
 				Assert.Null(Host.Find("Level Up Dialog"));
 
-				Clear(1, 3);
+				TestGame.Clear(1, 3);
 				level.SetInitialize();
 				Assert.Equal("レベル2に上がりました！", Text("Level Up Dialog/Message"));
 				Assert.Equal(2, SavedUser().Level);
 				Assert.Equal(2, SavedUser().Money);
-				Assert.Equal(1, new LevelDao(Database).Load()[0].table.Clear);
+				Assert.Equal(1, new LevelDao(TestGame.Database).Load()[0].table.Clear);
 				game.Run("tap Level Up Dialog/Close Button", "wait 2");
 				level.SetInitialize();
 				Assert.Equal(2, SavedUser().Level);
@@ -225,7 +205,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Assert.Contains("Chat \"ようこそパズリアンズへ！\\n最初のステージをタップしてみてね！\"", Open(game));
+				Assert.Contains("Chat \"ようこそパズリアンズへ！\\n最初のステージをタップしてみてね！\"", game.OpenStageSelect());
 				game.Run("tap Login Bonus Dialog/Close Button", "tap Talk Button");
 				Assert.Contains(Text("Chat"), MainDatabaseController.Chat.Table.Select(c => c.master.Content));
 				var balloon = Host.Find("Talk/Balloon");
@@ -243,7 +223,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "show");
 				Assert.Contains("Sound Switch [bt_bgm]\n  Language Switch [bt_language]\n  Life Notice Switch [bt_life_notice]", screen);
 				game.Run("tap Sound Switch");
@@ -257,7 +237,7 @@ namespace Tests
 				game.Host.Dispose();
 				using (var second = new TestGame(game.DataFolder))
 				{
-					Open(second);
+					second.OpenStageSelect();
 					Assert.True(SoundManager.Mute);
 					Assert.Contains("Sound Switch [bt_bgm_off]", second.Run("tap Option Button", "show"));
 					Assert.Empty(Engine.Errors);
@@ -270,17 +250,17 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				var stageSelect = Host.Find("StageSelect");
 				game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "tap Language Switch", "wait 5");
 				Assert.Equal(2, LanguageManager.Language);
-				Assert.Equal("Pobo", new CharacterDao(Database).Load()[0].master.Name);
-				Assert.Equal("Breaks one random block.", new CharacterDao(Database).Load()[0].skill.Description);
+				Assert.Equal("Pobo", new CharacterDao(TestGame.Database).Load()[0].master.Name);
+				Assert.Equal("Breaks one random block.", new CharacterDao(TestGame.Database).Load()[0].skill.Description);
 				Assert.Equal("Let's make a long chain today!", MainDatabaseController.Chat.Table[0].master.Content);
 				Assert.True(stageSelect == null);
 				Assert.NotNull(Host.Find("StageSelect"));
 				game.Run("tap Talk Button");
-				Assert.Contains(Text("Chat"), new ChatDao(Database).Load().Select(c => c.master.Content));
+				Assert.Contains(Text("Chat"), new ChatDao(TestGame.Database).Load().Select(c => c.master.Content));
 				Assert.False(LanguageSwitch.loadingFlg);
 				Assert.Empty(Engine.Errors);
 			}
@@ -291,7 +271,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game);
+				game.OpenStageSelect();
 				var user = MainDatabaseController.User.Table[0];
 				user.Stamina = 3;
 				user.StaminaUseDatetime = DateTime.Now;
@@ -320,7 +300,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game, () =>
+				game.OpenStageSelect(() =>
 				{
 					MainDatabaseController.Character.ReleaseCharacter(1);
 					MainDatabaseController.Character.Load();

@@ -13,14 +13,6 @@ namespace Tests
 		static int? Money() { return MainDatabaseController.User.Table.Single().Money; }
 		static bool Shows(TestGame game, string name) { return game.Run("show").Contains("\n    " + name + "\n"); }
 
-		/// <summary>A run is a new process: what the game keeps in statics starts afresh.</summary>
-		static void NewProcess()
-		{
-			typeof(AdManager).GetProperty("AdTable").SetValue(null, null);
-			typeof(AdManager).GetField("oldAdTable", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			typeof(GooglePlayGamesLoginDialog).GetField("init", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);
-		}
-
 		[Fact]
 		public void BuyingStarsIsAnsweredUnpaidAddsNoStarsAndEndsTheBusyState()
 		{
@@ -68,7 +60,6 @@ namespace Tests
 		[Fact]
 		public void TheAdTableFromTheServerDrivesTheBannerAndASceneChangeClosesIt()
 		{
-			NewProcess();
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3");
@@ -84,12 +75,10 @@ namespace Tests
 		[Fact]
 		public void OfflineTheBannerJudgesByTheSavedAdTable()
 		{
-			NewProcess();
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3");
 				game.Host.Dispose();
-				NewProcess();
 				using (var offline = new TestGame(game.DataFolder, o => o.Server = "http://127.0.0.1:9/"))
 				{
 					offline.Run("wait 3");
@@ -149,7 +138,6 @@ namespace Tests
 		[Fact]
 		public void TheFirstRunAsksToSignInToPlayGamesAndAFailedSignInEndsTheLoading()
 		{
-			NewProcess();
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3");

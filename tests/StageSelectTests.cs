@@ -10,23 +10,13 @@ namespace Tests
 		/// <summary>Boots, taps the title's start button and lets the stage select open.</summary>
 		static string Open(TestGame game, Action beforeStart = null)
 		{
-			// A started game shows the first world; the static outlives a test's game.
-			StageSelectManager.WorldName = WorldName.Takoyaki;
-			game.Run("wait 3");
-			// Today's login bonus was given before (its star would count in the money).
-			MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today;
-			beforeStart?.Invoke();
-			return game.Run("tap Start Button", "wait 4", "show");
+			return game.OpenStageSelect(() => {
+				// Today's login bonus was given before (its star would count in the money).
+				MainDatabaseController.User.Table[0].BonusDatetime = DateTime.Today;
+				beforeStart?.Invoke();
+			});
 		}
 
-		/// <summary>Writes a stage's result as the game's clear does.</summary>
-		static void Clear(int stageId, int stars)
-		{
-			var stage = MainDatabaseController.Stage.LoadStageFromStageId(stageId);
-			stage.table.ClearCount = 1;
-			stage.table.StarCount = stars;
-			MainDatabaseController.Stage.Update(stage);
-		}
 
 		static UserDto SavedUser()
 		{
@@ -57,7 +47,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				Open(game);
-				Clear(1, 2);
+				TestGame.Clear(1, 2);
 				var next = new GameObject("Next Button").AddComponent<SceneChangeButtonCustom>();
 				next.Initialize(Scene.StageSelect, 1, 2);
 				UICamera.Tap(next.gameObject);
@@ -84,7 +74,7 @@ namespace Tests
 			{
 				Open(game, () =>
 				{
-					Clear(1, 2);
+					TestGame.Clear(1, 2);
 					MainDatabaseController.Character.ReleaseCharacter(3);
 					MainDatabaseController.Character.RegisterCharacterToDeck(2, 3);
 					MainDatabaseController.Character.Load();
@@ -146,8 +136,6 @@ namespace Tests
 				Assert.Equal(1, GameManager.StageDto.master.Id);
 				Assert.Equal("game", Application.loadedLevelName);
 				Assert.Empty(Engine.Errors);
-				// The picked item stays picked (a static of the game's) until a stage button is tapped.
-				CellManager.item1Use = false;
 			}
 		}
 

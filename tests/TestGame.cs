@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using Player;
+using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -29,6 +30,29 @@ namespace Tests
 			var options = new Options { DataFolder = DataFolder };
 			configure?.Invoke(options);
 			Host = new Host(options);
+		}
+
+		/// <summary>Boots, taps the title's start button and lets the stage select open; returns the screen.</summary>
+		public string OpenStageSelect(Action beforeStart = null)
+		{
+			Run("wait 3");
+			beforeStart?.Invoke();
+			return Run("tap Start Button", "wait 4", "show");
+		}
+
+		/// <summary>The game scene's board.</summary>
+		public static CellManager Board() { return ((Cell)Scenes.BoardCell(0, 0)).GetComponentInParent<CellManager>(); }
+
+		/// <summary>The database as saved (read apart from the game's cached tables).</summary>
+		public static MainDatabaseController Database { get { return Host.Find("MainDatabaseController").GetComponent<MainDatabaseController>(); } }
+
+		/// <summary>Writes a stage's result as the game's clear does.</summary>
+		public static void Clear(int stageId, int stars)
+		{
+			var stage = MainDatabaseController.Stage.LoadStageFromStageId(stageId);
+			stage.table.ClearCount = 1;
+			stage.table.StarCount = stars;
+			MainDatabaseController.Stage.Update(stage);
 		}
 
 		/// <summary>Runs commands, one a line; returns what they print.</summary>
