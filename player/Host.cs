@@ -1,6 +1,7 @@
 // The start: the host's part and no more. It makes the boot objects that the first scene would hold, registers
 // a builder for each scene name, sets the game going, and runs frames on the commands it is given.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -42,11 +43,7 @@ namespace Player
 			Screen.width = 480;
 			Screen.height = 800;
 			Device.Reset();
-			GrowthPush.Records.Clear();
-			GoogleIAB.Records.Clear();
-			FB.Records.Clear();
-			TapjoyPlugin.Records.Clear();
-			GooglePlayGames.PlayGamesPlatform.Records.Clear();
+			foreach (var (_, records) in recorded) records.Clear();
 			Device.Country = options.Country;
 			Device.SaveFolder = data;
 			Device.DeviceId = "device-" + Math.Abs(data.GetHashCode());
@@ -194,6 +191,12 @@ namespace Player
 			return text.ToString();
 		}
 
+		/// <summary>What the device and the SDK stand-ins record, by the kind device.log gives it.</summary>
+		static readonly (string Kind, IList Records)[] recorded = {
+			("analytics", Device.Analytics), ("ad", Device.Ads), ("url scheme", Device.Opened), ("push", GrowthPush.Records),
+			("billing", GoogleIAB.Records), ("facebook", FB.Records), ("tapjoy", TapjoyPlugin.Records),
+			("play games", GooglePlayGames.PlayGamesPlatform.Records) };
+
 		/// <summary>How many records of each kind are in device.log.</summary>
 		readonly Dictionary<string, int> writtenRecords = new Dictionary<string, int>();
 
@@ -204,23 +207,14 @@ namespace Player
 		void WriteRecords()
 		{
 			var text = new StringBuilder();
-			Records(text, "analytics", Device.Analytics.Select(a => string.Join(" ", a)));
-			Records(text, "ad", Device.Ads);
-			Records(text, "url scheme", Device.Opened);
-			Records(text, "push", GrowthPush.Records);
-			Records(text, "billing", GoogleIAB.Records);
-			Records(text, "facebook", FB.Records);
-			Records(text, "tapjoy", TapjoyPlugin.Records);
-			Records(text, "play games", GooglePlayGames.PlayGamesPlatform.Records);
+			foreach (var (kind, records) in recorded)
+			{
+				writtenRecords.TryGetValue(kind, out int written);
+				for (int i = written; i < records.Count; i++)
+					text.Append(kind).Append(": ").Append(records[i] is string[] words ? string.Join(" ", words) : records[i]).Append('\n');
+				writtenRecords[kind] = records.Count;
+			}
 			if (text.Length > 0) File.AppendAllText(Path.Combine(Options.DataFolder, "device.log"), text.ToString());
-		}
-
-		void Records(StringBuilder text, string kind, IEnumerable<string> records)
-		{
-			writtenRecords.TryGetValue(kind, out int written);
-			var list = records.ToList();
-			foreach (var record in list.Skip(written)) text.Append(kind).Append(": ").Append(record).Append('\n');
-			writtenRecords[kind] = list.Count;
 		}
 
 		static void Show(GameObject go, int depth, StringBuilder text)
