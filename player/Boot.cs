@@ -72,8 +72,7 @@ namespace Player
 			effects.Add(starIn);
 			effects.Add(starOut);
 
-			var facebookFilter = Object("Facebook Filter", ui);
-			facebookFilter.SetActive(false);
+			var facebookFilter = Inactive("Facebook Filter", ui);
 			services.GetComponentInChildren<Cross.FacebookManager>().Set("appUrl", "http://share.example/").Set("filter", facebookFilter);
 			var loading = Make<Loading>("Loading", ui);
 			var loadingView = Label("Now Loading", loading.gameObject, "Now Loading").gameObject;

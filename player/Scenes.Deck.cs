@@ -37,8 +37,7 @@ namespace Player
 					.Set("ddIcon", drag).Set("iconNumber", i));
 			}
 			var remove = Touchable(Make<DeckRemoveZone>("Remove Zone", deck.gameObject, false)).Set("ssUfoManager", ufo);
-			var backFilter = Object("Back Filter", deck.gameObject);
-			backFilter.SetActive(false);
+			var backFilter = Inactive("Back Filter", deck.gameObject);
 			Touchable(Make<DeckCloseButton>("Close Button", backFilter)).Set("startDialog", startDialog).Set("dsuManager", deck);
 			var tutorial = Dialog("Deck Tutorial Dialog", deck.gameObject);
 			ClickEvent.Add(CloseButton(tutorial, animations).gameObject, deck, "TutorialOff");

@@ -13,8 +13,7 @@ namespace Player
 		{
 			var root = game.gameObject;
 			var status = (StagePlayStatusPuzzleLineCustom)Get(cellManager, "stagePlayStatus");
-			var animations = Object("End Animations", root);
-			animations.SetActive(false);
+			var animations = Inactive("End Animations", root);
 
 			// The live star gauge: the bar grows with the score, its stars light at Star2 and Star3.
 			var gauge = Make<StarGage>("Star Gauge", header, false);
@@ -31,8 +30,7 @@ namespace Player
 			// The clear logo, then the clear dialog with its stars, labels and buttons.
 			var logo = Make<ClearLogo>("Clear Logo", root, false);
 			logo.Set("effect", Sparkle("Logo Sparkle", root)).anim = Animator("Logo", logo.gameObject);
-			var clear = Object("Clear Dialog", root);
-			clear.SetActive(false);
+			var clear = Inactive("Clear Dialog", root);
 			var level = Make<LevelManager>("Level", root);
 			LevelUp(level, root, animations);
 			var sparkle = Sparkle("Star Sparkle", clear);
@@ -48,8 +46,7 @@ namespace Player
 				stars[i - 1] = star;
 			}
 			stars[0].Set("reviewDialog", StoreReview(root)).Set("levelManager", level);
-			var resultButtons = Object("Clear Buttons", clear);
-			resultButtons.SetActive(false);
+			var resultButtons = Inactive("Clear Buttons", clear);
 			var toStageSelect = GameButton<SceneChangeButtonCustom>("To Stage Select", resultButtons, Scene.StageSelect, status);
 			var toNext = GameButton<SceneChangeButtonCustom>("Next Stage", resultButtons, Scene.Game, status);
 			var shootingStar = Make<ShootingStar>("Shooting Star", root, false);
@@ -58,8 +55,7 @@ namespace Player
 			Touchable(Make<CloseButtonOriginal>("Close Button", alien.gameObject)).Set("dialog", alien.gameObject);
 
 			// The continue dialog, the rainbow stars' shop it may open, and the moves it gives back.
-			var continueDialog = Object("Continue Dialog", root);
-			continueDialog.SetActive(false);
+			var continueDialog = Inactive("Continue Dialog", root);
 			Button("Continue Button", continueDialog, cellManager, "MovesRepair");
 			Touchable(Make<CloseButtonOriginal>("No Button", continueDialog)).Set("dialog", continueDialog);
 			var shop = Dialog("Rainbow Star Dialog", root);
@@ -71,10 +67,8 @@ namespace Player
 			movesRepair.AddComponent<UILabel>();
 
 			// The game-over dialog: back to the stage select, or retry for a life (the life dialog when none is left).
-			var gameOver = Object("Game Over Dialog", root);
-			gameOver.SetActive(false);
-			var gameOverButtons = Object("Game Over Buttons", gameOver);
-			gameOverButtons.SetActive(false);
+			var gameOver = Inactive("Game Over Dialog", root);
+			var gameOverButtons = Inactive("Game Over Buttons", gameOver);
 			var gameOverToStageSelect = GameButton<SceneChangeButtonCustom>("To Stage Select", gameOverButtons, Scene.StageSelect, status);
 			var life = Dialog("Life Dialog", root);
 			CloseButton(life, animations);
@@ -108,8 +102,7 @@ namespace Player
 		/// <summary>An inactive sparkle template: its clones fly off and go (StarEffect with its Rigidbody).</summary>
 		static GameObject Sparkle(string name, GameObject parent)
 		{
-			var sparkle = Object(name, parent);
-			sparkle.SetActive(false);
+			var sparkle = Inactive(name, parent);
 			sparkle.AddComponent<UISprite>().spriteName = "star_effect";
 			sparkle.AddComponent<Rigidbody>();
 			sparkle.AddComponent<StarEffect>();

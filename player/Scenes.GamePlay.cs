@@ -13,8 +13,7 @@ namespace Player
 		static void GamePlay(GameManager game, CellManager cellManager, SkillManager skills)
 		{
 			var root = game.gameObject;
-			var animations = Object("Play Animations", root);
-			animations.SetActive(false);
+			var animations = Inactive("Play Animations", root);
 			var open = Animator("Dialog Open", animations);
 			var close = Animator("Dialog Close", animations);
 
@@ -91,13 +90,6 @@ namespace Player
 			cellManager.Set("tutorialSkipButton", skip);
 			game.Set("tutorialManager", tutorialManager);
 			Engine.RegisterResource("Tutorial/Tutorial 1", TutorialPrefab(animations));
-		}
-
-		static GameObject Inactive(string name, GameObject parent)
-		{
-			var go = Object(name, parent);
-			go.SetActive(false);
-			return go;
 		}
 
 		/// <summary>A tutorial: the dialog whose label spells out the texts beside the talking alien, and three fingers.</summary>

@@ -51,10 +51,8 @@ namespace Player
 		{
 			var roulette = Make<RouletteManager>("Roulette", root);
 			var button = Button("Roulette Button", roulette.gameObject, roulette, "TouchStart");
-			var filter = Object("Roulette Filter", roulette.gameObject);
-			filter.SetActive(false);
-			var window = Object("Roulette Window", roulette.gameObject);
-			window.SetActive(false);
+			var filter = Inactive("Roulette Filter", roulette.gameObject);
+			var window = Inactive("Roulette Window", roulette.gameObject);
 			var board = Object("Board", window);
 			var slot = Make<RouletteTarget>("Slot", board, false);
 			slot.itemObject = Object("Item", slot.gameObject);
@@ -152,12 +150,10 @@ namespace Player
 		{
 			var option = Touchable(Make<OptionSwitch>("Option Button", root));
 			option.gameObject.AddComponent<UIPanel>();
-			var filter = Object("Option Filter", root);
-			filter.SetActive(false);
+			var filter = Inactive("Option Filter", root);
 			var balloon = Animator("Option Balloon", root);
 			var message = Label("Label", balloon.gameObject);
-			var languageFilter = Object("Language Filter", root);
-			languageFilter.SetActive(false);
+			var languageFilter = Inactive("Language Filter", root);
 
 			var sound = OptionSwitchButton<SoundSwitch>("Sound Switch", root);
 			sound.Set("sprite", sound.GetComponent<UISprite>()).Set("bgm", true).Set("baloonAnim", balloon).Set("baloonLabel", message);

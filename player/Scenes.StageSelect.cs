@@ -14,10 +14,8 @@ namespace Player
 		{
 			var manager = Root<StageSelectManager>("StageSelect");
 			var root = manager.gameObject;
-			var animations = Object("Animations", root);
-			animations.SetActive(false);
-			var wall = Object("Perfection Wall", root);
-			wall.SetActive(false);
+			var animations = Inactive("Animations", root);
+			var wall = Inactive("Perfection Wall", root);
 			var rainbowStar = RainbowStar(root, animations);
 			var life = Life(root, rainbowStar, animations);
 			manager.Set("perfectionWall", wall).Set("lifeManager", life).Set("rainbowStarControll", rainbowStar)
@@ -220,8 +218,7 @@ namespace Player
 			var balloon = Animator("Balloon", talk.gameObject);
 			var finger = Sprite("Finger", talk.gameObject, "finger");
 			finger.gameObject.SetActive(false);
-			var loginBonus = Object("Login Bonus Dialog", root);
-			loginBonus.SetActive(false);
+			var loginBonus = Inactive("Login Bonus Dialog", root);
 			talk.Set("baloonParentAnim", balloon).Set("chatLabel", Label("Chat", balloon.gameObject))
 				.Set("firstFinger", finger.gameObject).Set("loginBonusDialog", loginBonus);
 			return talk;
