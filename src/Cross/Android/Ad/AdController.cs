@@ -30,18 +30,7 @@ namespace Cross.Android.Ad
         /// <summary>広告テーブルにあるこの広告の設定（日本以外では id+1000 があればそちら）</summary>
         public AdTable.Status Status
         {
-            get
-            {
-                if (AdManager.AdTable == null || AdManager.AdTable.list == null) return null;
-                AdTable.Status status = null;
-                foreach (AdTable.Status s in AdManager.AdTable.list)
-                {
-                    if (s == null) continue;
-                    if (s.id == (int)this.setting + 1000 && !Utility.Japanese) return s;
-                    if (s.id == (int)this.setting && status == null) status = s;
-                }
-                return status;
-            }
+            get { return AdManager.FindStatus((int)this.setting); }
         }
 
         private void Awake()

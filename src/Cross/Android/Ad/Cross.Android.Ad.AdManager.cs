@@ -588,27 +588,11 @@ namespace Cross.Android.Ad
 		}
 
 		/// <summary>
-		/// Judge the specified result.
+		/// The ad table's entry of the id; outside Japan its id+1000 entry when there is one.
 		/// </summary>
-		/// <param name="setting">Setting.</param>
-		/// <param name="result">Result.</param>
-		public static void Judge( AdSetting setting, System.Action<int,AdTable.Status> result )
+		public static AdTable.Status FindStatus( int id )
 		{
-			Judge( (int)setting, result );
-		}
-		/// <summary>
-		/// Judge the specified result.
-		/// </summary>
-		/// <param name="setting">Setting.</param>
-		/// <param name="result">Result.</param>
-		public static void Judge( int setting, System.Action<int,AdTable.Status> result )
-		{
-			int id = (int)setting;
-			if( ( AdTable == null )||( AdTable.list == null ) )
-			{
-				result( 0, null );
-				return;
-			}
+			if( ( AdTable == null )||( AdTable.list == null ) ){ return null; }
 			AdTable.Status adStatus = null;
 			for( int i = 0, length = AdTable.list.Length; i < length; i ++ )
 			{
@@ -631,6 +615,32 @@ namespace Cross.Android.Ad
 					}
 				}
 			}
+			return adStatus;
+		}
+
+		/// <summary>
+		/// Judge the specified result.
+		/// </summary>
+		/// <param name="setting">Setting.</param>
+		/// <param name="result">Result.</param>
+		public static void Judge( AdSetting setting, System.Action<int,AdTable.Status> result )
+		{
+			Judge( (int)setting, result );
+		}
+		/// <summary>
+		/// Judge the specified result.
+		/// </summary>
+		/// <param name="setting">Setting.</param>
+		/// <param name="result">Result.</param>
+		public static void Judge( int setting, System.Action<int,AdTable.Status> result )
+		{
+			int id = (int)setting;
+			if( ( AdTable == null )||( AdTable.list == null ) )
+			{
+				result( 0, null );
+				return;
+			}
+			AdTable.Status adStatus = FindStatus( id );
 			if( adStatus == null )
 			{
 				result( 0, null );
