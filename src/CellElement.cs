@@ -13,7 +13,7 @@ public abstract class CellElement<T> : MonoBehaviour
 	}
 
 	/// <summary>特殊な種類</summary>
-	public T				SpecialType
+	public virtual T		SpecialType
 	{
 		get;
 		set;

@@ -39,6 +39,20 @@ public class Panel : CellElement<Panel.ab>
 	/// <summary>回転数</summary>
 	public int				rotetaQuarter;
 
+	/// <summary>特殊な種類 (回る井戸は向きの絵も変わる)</summary>
+	public override ab		SpecialType
+	{
+		get { return base.SpecialType; }
+		set
+		{
+			base.SpecialType = value;
+			if (this.RotateFlg)
+			{
+				this.sprite.spriteName = "well_" + (int)value;
+			}
+		}
+	}
+
 	/// <summary>
 	/// 初期化
 	/// value: Panelは残りの枚数 それ以外は1で井戸が回転する
@@ -66,15 +80,6 @@ public class Panel : CellElement<Panel.ab>
 		if (special != ab.None)
 		{
 			this.sprite.spriteName = "well_" + (int)special;
-		}
-	}
-
-	void Update()
-	{
-		// 回った井戸の向き
-		if (this.RotateFlg)
-		{
-			this.sprite.spriteName = "well_" + (int)this.SpecialType;
 		}
 	}
 }
