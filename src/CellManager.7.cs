@@ -865,10 +865,7 @@ public partial class CellManager : CellManagerBase
             {
                 continue;
             }
-            Animator animator = this.mateCellList[i].Block.GetComponent<Animator>();
-            animator.enabled = false;
-            animator.runtimeAnimatorController = chain[i].runtimeAnimatorController;
-            animator.enabled = true;
+            this.AnimSet(this.mateCellList[i].Block, chain[i]);
         }
     }
 
@@ -877,9 +874,17 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private void AnimReset(Block block)
     {
+        this.AnimSet(block, this.NoneAnim);
+    }
+
+    /// <summary>
+    /// ブロックのアニメーションを替える
+    /// </summary>
+    private void AnimSet(Block block, Animator source)
+    {
         Animator animator = block.GetComponent<Animator>();
         animator.enabled = false;
-        animator.runtimeAnimatorController = this.NoneAnim.runtimeAnimatorController;
+        animator.runtimeAnimatorController = source.runtimeAnimatorController;
         animator.enabled = true;
     }
 
