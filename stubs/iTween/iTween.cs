@@ -21,6 +21,8 @@ public class iTween : MonoBehaviour
 	Hashtable mArgs;
 	float mTime = 1f;
 	float mDelay = 0f;
+	bool mLocal;
+	EaseType mEase = EaseType.linear;
 	float mElapsed = 0f;
 	bool mRunning = false;
 	Vector3 mFrom;
@@ -55,9 +57,9 @@ public class iTween : MonoBehaviour
 		tween.mArgs = args;
 		if (args.Contains("time")) tween.mTime = System.Convert.ToSingle(args["time"]);
 		if (args.Contains("delay")) tween.mDelay = System.Convert.ToSingle(args["delay"]);
+		tween.mLocal = args.Contains("islocal") && (bool)args["islocal"];
+		if (args.Contains("easetype")) tween.mEase = (EaseType)args["easetype"];
 	}
-
-	bool IsLocal { get { return mArgs.Contains("islocal") && (bool)mArgs["islocal"]; } }
 
 	void Update ()
 	{
@@ -70,8 +72,7 @@ public class iTween : MonoBehaviour
 
 		mElapsed += Time.deltaTime;
 		float percent = (mTime > 0f) ? Mathf.Clamp01(mElapsed / mTime) : 1f;
-		EaseType ease = mArgs.Contains("easetype") ? (EaseType)mArgs["easetype"] : EaseType.linear;
-		Apply(mFrom + (mTo - mFrom) * Ease(ease, percent));
+		Apply(mFrom + (mTo - mFrom) * Ease(mEase, percent));
 
 		if (percent >= 1f)
 		{
@@ -91,8 +92,8 @@ public class iTween : MonoBehaviour
 
 		switch (mKind)
 		{
-		case Kind.Move:   mFrom = IsLocal ? t.localPosition : t.position; break;
-		case Kind.Rotate: mFrom = IsLocal ? t.localEulerAngles : t.eulerAngles; break;
+		case Kind.Move:   mFrom = mLocal ? t.localPosition : t.position; break;
+		case Kind.Rotate: mFrom = mLocal ? t.localEulerAngles : t.eulerAngles; break;
 		case Kind.Scale:  mFrom = t.localScale; break;
 		}
 
@@ -117,11 +118,11 @@ public class iTween : MonoBehaviour
 		switch (mKind)
 		{
 		case Kind.Move:
-			if (IsLocal) t.localPosition = v;
+			if (mLocal) t.localPosition = v;
 			else t.position = v;
 			break;
 		case Kind.Rotate:
-			if (IsLocal) t.localRotation = Quaternion.Euler(v);
+			if (mLocal) t.localRotation = Quaternion.Euler(v);
 			else t.rotation = Quaternion.Euler(v);
 			break;
 		case Kind.Scale:
