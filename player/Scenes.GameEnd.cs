@@ -58,10 +58,8 @@ namespace Player
 			var continueDialog = Inactive("Continue Dialog", root);
 			Button("Continue Button", continueDialog, cellManager, "MovesRepair");
 			Touchable(Make<CloseButtonOriginal>("No Button", continueDialog)).Set("dialog", continueDialog);
-			var shop = Dialog("Rainbow Star Dialog", root);
-			CloseButton(shop, animations);
 			var rainbowStars = (RainbowStarControll)Get(cellManager, "rainbowStarControll");
-			rainbowStars.Set("rainbowStarDialog", shop).Set("dialogOpenAnim", Animator("Rainbow Star Dialog Open", animations));
+			Shop(rainbowStars, root, animations);
 			cellManager.Set("rainbowStarNumLabel", Get(rainbowStars, "rainbowStarNumLabel"));
 			var movesRepair = Effect("Moves Repair", header, null);
 			movesRepair.AddComponent<UILabel>();

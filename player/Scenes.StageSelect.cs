@@ -71,11 +71,17 @@ namespace Player
 		static RainbowStarControll RainbowStar(GameObject root, GameObject animations)
 		{
 			var rainbowStar = Make<RainbowStarControll>("Rainbow Star", root);
+			rainbowStar.Set("rainbowStarNumLabel", Label("Count", rainbowStar.gameObject));
+			Shop(rainbowStar, root, animations);
+			return rainbowStar;
+		}
+
+		/// <summary>The rainbow stars' shop dialog, which opens when they are too few.</summary>
+		static void Shop(RainbowStarControll rainbowStar, GameObject root, GameObject animations)
+		{
 			var shop = Dialog("Rainbow Star Dialog", root);
 			CloseButton(shop, animations);
-			rainbowStar.Set("rainbowStarNumLabel", Label("Count", rainbowStar.gameObject)).Set("rainbowStarDialog", shop)
-				.Set("dialogOpenAnim", Animator("Rainbow Star Dialog Open", animations));
-			return rainbowStar;
+			rainbowStar.Set("rainbowStarDialog", shop).Set("dialogOpenAnim", Animator("Rainbow Star Dialog Open", animations));
 		}
 
 		/// <summary>The lives with the time to the next one, and the dialog that buys 5 lives for 10 stars.</summary>
