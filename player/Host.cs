@@ -21,6 +21,8 @@ namespace Player
 		public string Server;
 		/// <summary>The shipped database's version (the controller's serialized version).</summary>
 		public int DatabaseVersion = 11;
+		/// <summary>The seed of the engine's random numbers, for a repeatable run; null: from the clock.</summary>
+		public int? Seed;
 		/// <summary>Other apps installed on the device, by application name (e.g. "twitter").</summary>
 		public string[] Apps = new string[0];
 		/// <summary>The folder holding database_jp.sql and database_en.sql.</summary>
@@ -40,6 +42,7 @@ namespace Player
 			Directory.CreateDirectory(options.DataFolder);
 			string data = Path.GetFullPath(options.DataFolder) + Path.DirectorySeparatorChar;
 			Engine.Reset(data);
+			if (options.Seed.HasValue) UnityEngine.Random.seed = options.Seed.Value;
 			Screen.width = 480;
 			Screen.height = 800;
 			Device.Reset();

@@ -1,7 +1,8 @@
 // The start program: boots the game on a data folder and runs the commands read from standard input, one a line.
 // Options: --data DIR (data folder, default ./run), --country CC (device country, default JP),
 // --server URL (the game's server; default: a server stand-in started here on a free loopback port),
-// --db-version N (the shipped database's version, default 11), --apps A,B (other apps installed on the device).
+// --db-version N (the shipped database's version, default 11), --apps A,B (other apps installed on the device),
+// --seed N (fixes the seed of the random numbers for a repeatable run; default: from the clock).
 using System;
 
 namespace Player
@@ -20,6 +21,7 @@ namespace Player
 					case "--server": options.Server = args[i + 1]; break;
 					case "--db-version": options.DatabaseVersion = int.Parse(args[i + 1]); break;
 					case "--apps": options.Apps = args[i + 1].Split(','); break;
+					case "--seed": options.Seed = int.Parse(args[i + 1]); break;
 					default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 				}
 			}

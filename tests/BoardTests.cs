@@ -342,6 +342,10 @@ namespace Tests
 				int used = board.stageJudge.Moves.Count;
 				game.Run("wait 5");
 				Assert.InRange(board.stageJudge.Moves.Count, used + 4, used + 6);
+				// While the app is away, the clock stands still.
+				used = board.stageJudge.Moves.Count;
+				game.Run("pause", "wait 5", "resume");
+				Assert.Equal(used, board.stageJudge.Moves.Count);
 				Assert.Empty(Engine.Errors);
 			}
 		}

@@ -86,6 +86,7 @@ namespace Tests
 					+ "    Block 1 [chara1_1]\n    Block 2 [chara2_1]\n    Block 3 [chara3_1]\n    Close Button\n", screen);
 				Assert.Contains("UFO\n    Left [chara_icon_empty]\n    Center [chara_icon_3]\n    Right [chara_icon_empty]", screen);
 				Assert.Contains("Perfection Wall", screen);
+				Assert.DoesNotContain("Back Button", screen);
 
 				screen = game.Run("tap Start Dialog/Close Button", "show");
 				Assert.Contains("  Start Dialog\n", screen);
@@ -93,6 +94,7 @@ namespace Tests
 				screen = game.Run("wait 1", "show");
 				Assert.DoesNotContain("Start Dialog", screen);
 				Assert.DoesNotContain("Perfection Wall", screen);
+				Assert.Contains("  Back Button\n", screen);
 				Assert.Empty(Engine.Errors);
 			}
 		}

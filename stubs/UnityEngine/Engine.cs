@@ -21,6 +21,7 @@ namespace UnityEngine
 		static Dictionary<string, Action> sceneBuilders = new Dictionary<string, Action>();
 		static List<KeyValuePair<string, AsyncOperation>> pendingScenes = new List<KeyValuePair<string, AsyncOperation>>();
 		internal static Dictionary<string, Object> Resources = new Dictionary<string, Object>();
+		static bool away;
 		static Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
 
 		/// <summary>The data folder: Application.persistentDataPath, where PlayerPrefs are saved.</summary>
@@ -43,11 +44,12 @@ namespace UnityEngine
 			Errors.Clear();
 			DataPath = dataPath;
 			FrameCount = 0;
+			away = false;
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.Reload();
 			Application.Reset();
-			Random.seed = 0;
+			Random.seed = Environment.TickCount;
 		}
 
 		/// <summary>Registers what Application.LoadLevelAdditiveAsync(name) builds.</summary>
@@ -62,9 +64,10 @@ namespace UnityEngine
 			return op;
 		}
 
-		/// <summary>Runs one frame.</summary>
+		/// <summary>Runs one frame; none while the app is away.</summary>
 		public static void Step()
 		{
+			if (away) return;
 			Time.Advance(FrameTime);
 			FrameCount++;
 			foreach (var scene in pendingScenes.ToArray())
@@ -92,7 +95,11 @@ namespace UnityEngine
 		}
 
 		/// <summary>The app leaves (true) or returns (false): OnApplicationPause to every active script.</summary>
-		public static void Pause(bool paused) { foreach (var c in Live()) Send(c, "OnApplicationPause", paused); }
+		public static void Pause(bool paused)
+		{
+			away = paused;
+			foreach (var c in Live()) Send(c, "OnApplicationPause", paused);
+		}
 		/// <summary>The app ends: OnApplicationQuit to every active script, then every object goes (OnDisable, OnDestroy) and the PlayerPrefs are written.</summary>
 		public static void Quit()
 		{
@@ -146,7 +153,7 @@ namespace UnityEngine
 
 		internal static void ActiveChanged(GameObject go, bool active)
 		{
-			if (go.destroyed || !go.activeSelf) return;
+			if (go.destroyed) return;
 			foreach (var c in go.components.ToArray())
 			{
 				if (active) Wake(c);
@@ -156,7 +163,7 @@ namespace UnityEngine
 					StopCoroutines(c as MonoBehaviour);
 				}
 			}
-			foreach (var child in go.transform.children.ToArray()) ActiveChanged(child.gameObject, active);
+			foreach (var child in go.transform.children.ToArray()) if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, active);
 		}
 
 		internal static void ScheduleDestroy(Object o, float t) { pendingDestroy.Add(new KeyValuePair<Object, float>(o, Time.time + t)); }

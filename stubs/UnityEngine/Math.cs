@@ -241,10 +241,10 @@ namespace UnityEngine
 		public static float MoveTowards(float a, float b, float d) { return Abs(b - a) <= d ? b : a + Sign(b - a) * d; }
 	}
 
-	/// <summary>Unity's random numbers; the host seeds them so that runs repeat.</summary>
+	/// <summary>Unity's random numbers, seeded from the clock on every start; the host may fix the seed so that a run repeats.</summary>
 	public static class Random
 	{
-		static System.Random generator = new System.Random(0);
+		static System.Random generator = new System.Random();
 		public static int seed { set { generator = new System.Random(value); } }
 		/// <summary>An int in [min, max); max itself when min >= max.</summary>
 		public static int Range(int min, int max) { return min >= max ? min : generator.Next(min, max); }
