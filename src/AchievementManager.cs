@@ -226,10 +226,9 @@ public class AchievementManager : MonoBehaviour {
 		int progress = 0;
 
 		for (int i = 0, n = stageDtoList.Count; i < n; i++) {
-			if (stageDtoList[i] == null) continue;
-			if (stageDtoList[i].table != null && stageDtoList[i].table.ClearCount != null) continue;
-			progress = i;
-			break;
+			if (stageDtoList[i] == null || stageDtoList[i].master.Id < 1) continue;
+			if (stageDtoList[i].table == null || stageDtoList[i].table.ClearCount == null) break;
+			progress++;
 		}
 
 		return progress;

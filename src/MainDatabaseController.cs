@@ -261,10 +261,10 @@ public class MainDatabaseController : DatabaseController {
             hintDialog,
         };
 
-        // This is the total passed to the progress handler: stage rows, character rows, skills and
-        // one per schema statement. For example, 40 stages, 12 characters, 12 skills and the 6
-        // statements give 70.
-        var all_0 = this.stage.Table.Count + this.character.Table.Count + skill.Count + remake.Length;
+        // This is the total passed to the progress handler: stage rows, character rows, skills,
+        // achievement, hint, chat, collection and level rows, and one per schema statement.
+        var all_0 = this.stage.Table.Count + this.character.Table.Count + skill.Count + remake.Length
+            + this.achieve.Table.Count + this.hint.Table.Count + this.chat.Table.Count + this.collection.Table.Count + this.level.Table.Count;
 		var spanCount = 0;
 		var updateCount = 0;
 
@@ -394,8 +394,6 @@ public class MainDatabaseController : DatabaseController {
 		
 		// チャレンジ情報のマスター登録
 		if (this.achieve.Table.Count > 0) {
-			// Achievement, hint, chat, collection and level rows advance the progress count
-			// through span but are not counted in all_0.
 			for (int i = 0, iMax = this.achieve.Table.Count;i < iMax;i++) {
 				var dto = this.achieve.Table[i];
 				if (dto == null || dto.master == null) {

@@ -131,22 +131,31 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				game.OpenStageSelect();
+				// Stages 1 to 5 cleared; the endless stage never played.
+				game.OpenStageSelect(() =>
+				{
+					for (int stage = 1; stage <= 5; stage++)
+					{
+						if (stage > 1) MainDatabaseController.Stage.ReleaseStage(stage, stage);
+						TestGame.Clear(stage, 1);
+					}
+				});
 				game.Run("tap Login Bonus Dialog/Close Button");
 				// Three login days and an hour of play.
 				PlayerPrefs.SetInt("TotalLoginSave", 3);
 				PlayerPrefs.SetInt("LoginSecondSave", 3600);
 				var before = SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
-				Assert.Contains("Achieve(Clone)\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"1/5\"\n      Present Icon [coin]\n", screen);
+				Assert.Contains("Achieve(Clone)\n      Clear [clear]\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"5/5\"\n", screen);
+				Assert.Contains("Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"6/10\"\n", screen);
 				var saved = new AchieveDao(TestGame.Database).Load();
-				Assert.Equal(new[] { 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
+				Assert.Equal(new[] { 1, 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
-				Assert.Equal(before.Money + 2, SavedUser().Money);
+				Assert.Equal(before.Money + 3, SavedUser().Money);
 				Assert.Equal(before.Stamina + 1, SavedUser().Stamina);
 
 				game.Run("tap Achieve Dialog/Close Button", "wait 2", "tap Achieve Button", "wait 1");
-				Assert.Equal(before.Money + 2, SavedUser().Money);
+				Assert.Equal(before.Money + 3, SavedUser().Money);
 				Assert.Equal(before.Stamina + 1, SavedUser().Stamina);
 				Assert.Empty(Engine.Errors);
 			}

@@ -1,5 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -62,24 +64,29 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ANewerShippedDatabaseReplacesTheMasterRowsAndKeepsTheProgress()
+		public void ANewerShippedDatabaseWritesEveryMasterRowUpToItsTotalAndKeepsTheProgress()
 		{
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3");
-				var database = Object.FindObjectsOfType<MainDatabaseController>()[0];
-				database.Execute("update mst_stage set score = 1 where id = 1");
-				database.Execute("insert into tbl_stage(id, stage_id, clear_count) values (2, 2, 3)");
+				MainDatabaseController.Stage.ReleaseStage(2, 2);
+				TestGame.Clear(2, 3);
 				game.Host.Dispose();
 				using (var update = new TestGame(game.DataFolder, o => o.DatabaseVersion = 12))
 				{
 					update.Run("wait 0.3");
 					Assert.Equal(Scene.Update, SceneManager.CurrentScene);
-					Assert.Matches("\"[0-9]+ / [0-9]+\"", update.Run("show"));
+					var progress = new List<int[]>();
+					while (SceneManager.CurrentScene == Scene.Update && progress.Count < 200)
+					{
+						var shown = Regex.Match(update.Run("wait 0.1", "show"), "\"([0-9]+) / ([0-9]+)\"");
+						if (shown.Success) progress.Add(new[] { int.Parse(shown.Groups[1].Value), int.Parse(shown.Groups[2].Value) });
+					}
+					Assert.All(progress, p => Assert.InRange(p[0], 1, p[1]));
+					Assert.Equal(progress.Last()[1], progress.Last()[0]);
 					update.Run("wait 5");
 					Assert.True(SceneManager.ExistScene(Scene.Title));
-					Assert.NotEqual(1, MainDatabaseController.Stage.LoadStageFromStageId(1).master.Score);
-					Assert.Equal(3, MainDatabaseController.Stage.LoadStageFromStageId(2).table.ClearCount);
+					Assert.Equal(3, MainDatabaseController.Stage.LoadStageFromStageId(2).table.StarCount);
 					Assert.Equal("12", File.ReadAllText(Path.Combine(game.DataFolder, "database.txt")));
 					Assert.False(File.Exists(Path.Combine(game.DataFolder, "database_jp_origin.bytes")));
 					Assert.Empty(Engine.Errors);
