@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 using Cross;
 
 
@@ -363,7 +364,10 @@ public partial class CellManager : CellManagerBase
 	private void SlashEffect(int num,GameObject cellObject)
 	{
 		GameObject effect = Instantiate(slashEffect) as GameObject;
-		if(slashEffectList == null){slashEffectList = new System.Collections.Generic.List<GameObject>();}
+		if(slashEffectList == null)
+		{
+			slashEffectList = new List<GameObject>();
+		}
 		slashEffectList.Add(effect.gameObject);
 		effect.transform.localScale = new Vector3(1,1,1);
 		effect.transform.parent = slash.transform.parent;

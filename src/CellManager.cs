@@ -1061,6 +1061,10 @@ public partial class CellManager : CellManagerBase
         {
             this.pauseFlg = value;
             // ポーズ中はプレイ時間も止める
+            if (this.stagePlayStatus == null)
+            {
+                return;
+            }
             if (value)
             {
                 this.stagePlayStatus.Pause();

@@ -17,13 +17,6 @@ namespace Tests
 			return TestGame.Board();
 		}
 
-		/// <summary>Gives the blocks of the cells ("x,y") a colour.</summary>
-		static void Paint(CellManager board, Block.Type colour, params string[] cells)
-		{
-			foreach (var xy in cells.Select(c => c.Split(',').Select(int.Parse).ToArray()))
-				board.Map[xy[1], xy[0]].BlockInitialize((int)colour, 1, Block.k.None);
-		}
-
 		static Cell[] Cells(CellManager board, Block.Type type)
 		{
 			return board.Map.Cast<Cell>().Where(c => c.Block != null && c.Block.BlockType == type).ToArray();
@@ -57,7 +50,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
 				game.Run("trace 0,6 1,6 2,6");
 				Assert.Equal(10 + 20 + 30, Score(board));
 				Assert.Equal(1, board.stageJudge.Moves.Count);
@@ -74,7 +67,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				Paint(board, Block.Type.Green, "3,4", "3,5", "3,6");
+				TestGame.Paint(board, Block.Type.Green, "3,4", "3,5", "3,6");
 				var above = Enumerable.Range(0, 4).Select(y => board.Map[y, 3].Block).ToArray();
 				game.Run("trace 3,4 3,5 3,6", "wait 3");
 				for (int y = 0; y < 4; y++) Assert.Same(above[y], board.Map[y + 3, 3].Block);
@@ -88,12 +81,13 @@ namespace Tests
 		[Fact]
 		public void EachMoveCountsDownBombsSpreadsMouldMovesLavaTurnsWellsRecoloursAndSendsTheUfo()
 		{
-			using (var game = new TestGame())
+			// The obstacles' moves are drawn at random: a fixed seed deals the same ones every run.
+			using (var game = new TestGame(null, o => o.Seed = 0))
 			{
 				var board = Open(game, 15);
 				Assert.Contains("UFO [enemy_1]", game.Run("show"));
 
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
 				game.Run("trace 0,6 1,6 2,6", "wait 3");
 				Assert.Equal(3, Cells(board, Block.Type.Bomb).Single().Block.hitPoint);
 				Assert.Equal("3", Cells(board, Block.Type.Bomb).Single().Block.bombLabelCopy.text);
@@ -104,7 +98,7 @@ namespace Tests
 				Assert.NotNull(board.Map[4, 1].Block.blockNewColor);
 				Assert.Contains("UFO [enemy_2]", game.Run("show"));
 
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
 				game.Run("trace 0,6 1,6 2,6", "wait 1");
 				Assert.Equal(2, Cells(board, Block.Type.Bomb).Single().Block.hitPoint);
 				Assert.Equal(3, Cells(board, Block.Type.Increase).Length);
@@ -123,7 +117,7 @@ namespace Tests
 				var board = Open(game, 1);
 				// Three colours so that no two neighbours match: nothing can be traced.
 				foreach (Cell c in board.Map)
-					Paint(board, (Block.Type)(1 + ((c.Index.x - c.Index.y + (c.Index.x + 1) / 2) % 3 + 3) % 3), c.Index.x + "," + c.Index.y);
+					TestGame.Paint(board, (Block.Type)(1 + ((c.Index.x - c.Index.y + (c.Index.x + 1) / 2) % 3 + 3) % 3), c.Index.x + "," + c.Index.y);
 				game.Run("trace 0,0", "wait 6");
 				var hint = board.Map.Cast<Cell>().Where(c => c.Block.GetComponent<Animator>().runtimeAnimatorController?.name.StartsWith("chainBlock") == true)
 					.OrderBy(c => c.Block.GetComponent<Animator>().runtimeAnimatorController.name).ToArray();
@@ -140,10 +134,10 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				Paint(board, Block.Type.Red, "1,2", "2,3", "3,2");
+				TestGame.Paint(board, Block.Type.Red, "1,2", "2,3", "3,2");
 				game.Run("trace 1,2 2,3 3,2");
 				Assert.Equal(0, Score(board));
-				Paint(board, Block.Type.Red, "1,4", "3,4");
+				TestGame.Paint(board, Block.Type.Red, "1,4", "3,4");
 				game.Run("trace 1,4 2,3 3,4");
 				Assert.Equal(60, Score(board));
 				Assert.Empty(Engine.Errors);
@@ -156,11 +150,11 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				Paint(board, Block.Type.Red, "0,6", "1,6", "3,6");
-				Paint(board, Block.Type.Blue, "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "3,6");
+				TestGame.Paint(board, Block.Type.Blue, "2,6");
 				var block = board.Map[6, 0].Block;
 				game.Run("trace 0,6 1,6", "trace 0,6 1,6 2,6 3,6");
-				Paint(board, Block.Type.Red, "2,6");
+				TestGame.Paint(board, Block.Type.Red, "2,6");
 				game.Run("trace 0,6 1,6 2,6 1,6", "wait 1");
 				Assert.Equal(0, Score(board));
 				Assert.Equal(0, board.stageJudge.Moves.Count);
@@ -176,10 +170,10 @@ namespace Tests
 			{
 				var board = Open(game, 8);
 				Assert.Equal(Panel.ab.Restrict2, board.Map[3, 3].Panel.SpecialType);
-				Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
+				TestGame.Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
 				game.Run("trace 3,2 3,3 3,4");
 				Assert.Equal(0, Score(board));
-				Paint(board, Block.Type.Red, "2,3", "4,2");
+				TestGame.Paint(board, Block.Type.Red, "2,3", "4,2");
 				game.Run("trace 2,3 3,3 4,2");
 				Assert.Equal(60, Score(board));
 				Assert.Empty(Engine.Errors);
@@ -192,7 +186,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 2);
-				Paint(board, Block.Type.Red, "3,4", "3,5", "3,6");
+				TestGame.Paint(board, Block.Type.Red, "3,4", "3,5", "3,6");
 				game.Run("trace 3,4 3,5 3,6", "wait 4");
 				foreach (Cell c in board.Map)
 				{
@@ -209,12 +203,12 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6", "3,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6", "3,6");
 				game.Run("trace 0,6 1,6 2,6 3,6", "wait 3");
 				Assert.Equal(100, Score(board));
 				Assert.Equal(2, board.Map[6, 3].Block.slash);
 				// The right-up line through (3,6): (2,6) (3,6) (4,5) (5,5) (6,4), 100 points a block.
-				Paint(board, board.Map[6, 3].Block.BlockType, "3,4", "3,5");
+				TestGame.Paint(board, board.Map[6, 3].Block.BlockType, "3,4", "3,5");
 				game.Run("trace 3,4 3,5 3,6");
 				Assert.Equal(100 + 60 + 500, Score(board));
 				Assert.Empty(Engine.Errors);
@@ -227,14 +221,14 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				foreach (Cell c in board.Map) Paint(board, c.Index.y >= 5 ? Block.Type.Red : Block.Type.Blue, c.Index.x + "," + c.Index.y);
+				foreach (Cell c in board.Map) TestGame.Paint(board, c.Index.y >= 5 ? Block.Type.Red : Block.Type.Blue, c.Index.x + "," + c.Index.y);
 				game.Run("trace 0,6 1,6 2,6 3,6 4,6 5,6 6,6 6,5 5,5 4,5", "wait 3");
 				Assert.Equal(550, Score(board));
 				var ring = board.Map.Cast<Cell>().Single(c => c.Block.slash == 4);
 				Assert.Equal(Block.Type.Red, ring.Block.BlockType);
-				foreach (Cell c in board.Map) if (c != ring) Paint(board, Block.Type.Blue, c.Index.x + "," + c.Index.y);
+				foreach (Cell c in board.Map) if (c != ring) TestGame.Paint(board, Block.Type.Blue, c.Index.x + "," + c.Index.y);
 				var around = new[] { ring.Index.y - 1, ring.Index.y - 2 }.Select(y => ring.Index.x + "," + y).ToArray();
-				Paint(board, Block.Type.Red, around.Concat(new[] { "0,0", "6,0" }).ToArray());
+				TestGame.Paint(board, Block.Type.Red, around.Concat(new[] { "0,0", "6,0" }).ToArray());
 				game.Run("trace " + ring.Index.x + "," + ring.Index.y + " " + string.Join(" ", around));
 				Assert.Equal(550 + 10 + 5 * 100, Score(board));
 				Assert.Empty(Engine.Errors);
@@ -248,11 +242,11 @@ namespace Tests
 			{
 				var board = Open(game, 4);
 				Assert.Equal(9, board.stageJudge.Panel.Origin);
-				Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
+				TestGame.Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
 				game.Run("trace 3,2 3,3 3,4", "wait 3");
 				Assert.Equal(2, board.stageJudge.Panel.Count);
 				Assert.Equal(1, board.Map[3, 3].Panel.HitPoint);
-				Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
+				TestGame.Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
 				game.Run("trace 3,2 3,3 3,4", "wait 3");
 				Assert.Equal(3, board.stageJudge.Panel.Count);
 				Assert.Equal(Panel.Type.None, board.Map[3, 3].Panel.PanelType);
@@ -266,12 +260,12 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 3);
-				Paint(board, Block.Type.Red, "0,1", "0,2", "0,3");
+				TestGame.Paint(board, Block.Type.Red, "0,1", "0,2", "0,3");
 				game.Run("trace 0,1 0,2 0,3", "wait 3");
 				Assert.Equal(2, Cells(board, Block.Type.Bomb).Length);
 				for (int move = 0; move < 2; move++)
 				{
-					Paint(board, Block.Type.Red, "4,6", "5,6", "6,6");
+					TestGame.Paint(board, Block.Type.Red, "4,6", "5,6", "6,6");
 					game.Run("trace 4,6 5,6 6,6", "wait 3");
 				}
 				Assert.Equal(2, Cells(board, Block.Type.Bomb).Single().Block.hitPoint);
@@ -286,7 +280,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 6);
-				Paint(board, Block.Type.Red, "2,2", "2,3", "2,4");
+				TestGame.Paint(board, Block.Type.Red, "2,2", "2,3", "2,4");
 				game.Run("trace 2,2 2,3 2,4", "wait 3");
 				var satellites = Cells(board, Block.Type.Satelite);
 				Assert.Equal(new[] { 1, 3 }, satellites.Select(c => c.Block.hitPoint));
@@ -301,10 +295,10 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 10);
-				Paint(board, Block.Type.Red, "0,1", "0,2", "0,3");
+				TestGame.Paint(board, Block.Type.Red, "0,1", "0,2", "0,3");
 				game.Run("trace 0,1 0,2 0,3", "wait 3");
 				Assert.Equal(board.Map[1, 5], Cells(board, Block.Type.Increase).Single());
-				Paint(board, Block.Type.Red, "0,4", "0,5", "0,6");
+				TestGame.Paint(board, Block.Type.Red, "0,4", "0,5", "0,6");
 				game.Run("trace 0,4 0,5 0,6", "wait 3");
 				Assert.Equal(2, Cells(board, Block.Type.Increase).Length);
 				Assert.Empty(Engine.Errors);
@@ -320,7 +314,7 @@ namespace Tests
 				Assert.Equal(2, board.stageJudge.ClearBlock.Origin);
 				for (int move = 0; move < 2; move++)
 				{
-					Paint(board, Block.Type.Red, "2,4", "2,5", "2,6");
+					TestGame.Paint(board, Block.Type.Red, "2,4", "2,5", "2,6");
 					game.Run("trace 2,4 2,5 2,6", "wait 3");
 				}
 				Assert.Equal(1, board.stageJudge.ClearBlock.Count);
@@ -337,7 +331,7 @@ namespace Tests
 				var board = Open(game, -1);
 				game.Run("wait 3");
 				Assert.Equal(0, board.stageJudge.Moves.Count);
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
 				game.Run("trace 0,6 1,6 2,6", "wait 2");
 				int used = board.stageJudge.Moves.Count;
 				game.Run("wait 5");
@@ -356,10 +350,10 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 1);
-				foreach (Cell c in board.Map) Paint(board, Block.Type.Invince, c.Index.x + "," + c.Index.y);
+				foreach (Cell c in board.Map) TestGame.Paint(board, Block.Type.Invince, c.Index.x + "," + c.Index.y);
 				game.Run("trace 0,0", "wait 1");
 				Assert.True(board.GameOverFlg);
-				Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+				TestGame.Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
 				game.Run("trace 0,6 1,6 2,6", "wait 1");
 				Assert.Equal(0, Score(board));
 				Assert.Empty(Engine.Errors);

@@ -8,23 +8,9 @@ namespace Tests
 	/// <summary>A stage's end as the player reaches it: clear, game over, continue, retry, back from pause, the endless stage.</summary>
 	public class GameEndTests
 	{
-		static CellManager Open(TestGame game, int stage) { return BoardTests.Open(game, stage); }
-
-		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
-		internal static void PlayAMove(TestGame game, CellManager board)
-		{
-			for (int x = 0; x < 3; x++) board.Map[6, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
-			game.Run("trace 0,6 1,6 2,6", "wait 3");
-		}
-
 		static StageDto.Table Saved(int stage)
 		{
 			return MainDatabaseController.Stage.LoadStageFromStageId(stage).table;
-		}
-
-		static bool Reported(TestGame game, string path, string value)
-		{
-			return game.Host.Server.Log.Any(l => l.Contains("/rest/history/" + path + " ") && l.Contains(value));
 		}
 
 		[Fact]
@@ -33,9 +19,9 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3", "tap Start Button", "wait 5");
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Score.Count = 1000;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				string screen = game.Run("wait 3", "show");
 				Assert.Contains("Clear Logo", screen);
 				Assert.Contains("High Score \"1060\"", screen);
@@ -52,8 +38,8 @@ namespace Tests
 				screen = game.Run("tap Clear Dialog/Clear Buttons/To Stage Select", "wait 8", "show");
 				Assert.Matches(@"Stage 2\n\s+Icon \[bt_stage_new\]", screen);
 				Assert.False(StageSelectManager.ReleaseFlg);
-				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=1"));
-				Assert.True(Reported(game, "insertCommonHistory", "int03=1 int04=0 int05=0"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=1"));
+				Assert.NotEqual(0, game.Requests("history/insertCommonHistory", "int03=1 int04=0 int05=0"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -64,13 +50,13 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Score.Count = 600;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				game.Run("wait 3", "tap Clear Dialog/Clear Buttons/Next Stage", "wait 5");
 				Assert.Equal(2, GameManager.StageId);
 				Assert.Contains("Stage \"ステージ 2\"", game.Run("show"));
-				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=1"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=1"));
 				Assert.False(StageSelectManager.ReleaseFlg);
 				Assert.Empty(Engine.Errors);
 			}
@@ -81,9 +67,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Moves.Count = 19;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				Assert.Contains("Continue Dialog", game.Run("show"));
 				string screen = game.Run("tap Continue Dialog/No Button", "wait 1", "show");
 				Assert.Contains("Game Over Dialog", screen);
@@ -94,8 +80,8 @@ namespace Tests
 
 				game.Run("tap Game Over Dialog/Game Over Buttons/To Stage Select", "wait 8");
 				Assert.NotNull(Host.Find("Map"));
-				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=2"));
-				Assert.True(Reported(game, "insertCommonHistory", "int03=0 int04=1 int05=0"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=2"));
+				Assert.NotEqual(0, game.Requests("history/insertCommonHistory", "int03=0 int04=1 int05=0"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -105,9 +91,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Moves.Count = 19;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				var user = MainDatabaseController.User.Table[0];
 				user.Money = 12;
 				string screen = game.Run("tap Continue Dialog/Continue Button", "wait 1", "show");
@@ -116,7 +102,7 @@ namespace Tests
 				Assert.Equal(2, MainDatabaseController.User.Table[0].Money);
 				Assert.Equal(1, board.stageJudge.Retry.Count);
 
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				screen = game.Run("show");
 				Assert.Contains("Moves \"4\"", screen);
 				Assert.DoesNotContain("Game Over Dialog", screen);
@@ -129,9 +115,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Moves.Count = 19;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				MainDatabaseController.User.Table[0].Money = 9;
 				string screen = game.Run("tap Continue Dialog/Continue Button", "wait 1", "show");
 				Assert.Contains("Rainbow Star Dialog", screen);
@@ -146,9 +132,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Moves.Count = 19;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				int lives = MainDatabaseController.User.Table[0].Stamina;
 				game.Run("tap Continue Dialog/No Button", "wait 1", "tap Game Over Dialog/Game Over Buttons/Retry Button", "wait 5");
 				Assert.Equal(lives - 1, MainDatabaseController.User.Table[0].Stamina);
@@ -156,7 +142,7 @@ namespace Tests
 				Assert.NotSame(board, again);
 				Assert.Equal(0, again.stageJudge.Moves.Count);
 				Assert.Equal(1, GameManager.StageId);
-				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=2"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=2"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -166,9 +152,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
+				var board = BoardTests.Open(game, 1);
 				board.stageJudge.Moves.Count = 19;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				MainDatabaseController.User.Table[0].Stamina = 0;
 				string screen = game.Run("tap Continue Dialog/No Button", "wait 1", "tap Game Over Dialog/Game Over Buttons/Retry Button", "wait 1", "show");
 				Assert.Contains("Life Dialog", screen);
@@ -182,15 +168,15 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
-				PlayAMove(game, board);
+				var board = BoardTests.Open(game, 1);
+				game.PlayAMove(board);
 				Host.Find("Game").transform.Find("Pause Dialog").gameObject.SetActive(true);
 				game.Run("tap Pause Dialog/To Stage Select", "wait 8");
 				Assert.NotNull(Host.Find("Map"));
 				var stage = Saved(1);
 				Assert.Equal(new int?[] { 1, null }, new[] { stage.PlayCount, stage.ClearCount });
-				Assert.True(Reported(game, "addStageHistoryPlay", "resultType=3"));
-				Assert.True(Reported(game, "insertCommonHistory", "int03=0 int04=0 int05=1"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=3"));
+				Assert.NotEqual(0, game.Requests("history/insertCommonHistory", "int03=0 int04=0 int05=1"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -200,9 +186,9 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, -1);
+				var board = BoardTests.Open(game, -1);
 				board.stageJudge.Score.Count = 500;
-				PlayAMove(game, board);
+				game.PlayAMove(board);
 				board.stageJudge.Moves.Count = 58;
 				string screen = game.Run("wait 6", "show");
 				Assert.Contains("Clear Dialog", screen);
@@ -212,7 +198,7 @@ namespace Tests
 				Assert.Equal(new int?[] { 560, 0, 1 }, new[] { stage.ScoreMax, stage.StarCount, stage.ClearCount });
 
 				game.Run("tap Clear Dialog/Clear Buttons/To Stage Select", "wait 8");
-				Assert.True(Reported(game, "addStageHistoryPlay", "stageId=-1"));
+				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "stageId=-1"));
 				Assert.Empty(Engine.Errors);
 			}
 		}

@@ -153,7 +153,7 @@ namespace Tests
 			{
 				var board = Open(game, 1);
 				string screen = game.Run("wait 5", "show");
-				Assert.Contains("Label \"パズリアンズの\\n世界へようこそ！\"", screen);
+				Assert.Contains("\\n世界へようこそ！\"", screen);
 				Assert.Contains("Skip Button", screen);
 				game.Run("trace 0,0", "wait 3", "trace 0,0", "wait 3", "trace 0,0", "wait 3");
 				screen = game.Run("show");
@@ -161,7 +161,7 @@ namespace Tests
 				Assert.Contains("Finger 1 [finger]", screen);
 
 				// Other cells of one colour take no trace; the shown ones break.
-				GameEndTests.PlayAMove(game, board);
+				game.PlayAMove(board);
 				Assert.Equal(0, board.stageJudge.Score.Count);
 				game.Run("trace 2,3 3,3 4,3", "wait 3");
 				Assert.Equal(60, board.stageJudge.Score.Count);

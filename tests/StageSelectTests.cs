@@ -17,13 +17,6 @@ namespace Tests
 			});
 		}
 
-
-		static UserDto SavedUser()
-		{
-			MainDatabaseController.User.Load();
-			return MainDatabaseController.User.Table[0];
-		}
-
 		[Fact]
 		public void TheMapShowsTheReleasedStagesOpenAndTheRestClosedAndScrolls()
 		{
@@ -110,7 +103,7 @@ namespace Tests
 				Assert.Equal(before, after);
 				Assert.Equal(machine, Host.Find("User Machine").transform.localPosition);
 				Assert.Null(MainDatabaseController.Stage.LoadStageFromStageId(2));
-				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Equal(5, TestGame.SavedUser().Stamina);
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -130,7 +123,7 @@ namespace Tests
 				// The stage played before was the endless one.
 				typeof(GameManager).GetProperty("StageId").SetValue(null, -1);
 				game.Run("tap Stage 1", "wait 1", "tap Item 1", "tap Play Button", "wait 2");
-				var saved = SavedUser();
+				var saved = TestGame.SavedUser();
 				Assert.Equal(4, saved.Stamina);
 				Assert.Equal(1, saved.Item1);
 				Assert.Equal(6, saved.Money);
@@ -154,7 +147,7 @@ namespace Tests
 				});
 				string screen = game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 2", "show");
 				Assert.Contains("Life Dialog\n    Buy Button\n    Close Button\n    Message \"ライフポイント回復\"", screen);
-				Assert.Equal(0, SavedUser().Stamina);
+				Assert.Equal(0, TestGame.SavedUser().Stamina);
 				Assert.Equal("stageselect", Application.loadedLevelName);
 				Assert.Empty(Engine.Errors);
 			}
@@ -171,7 +164,7 @@ namespace Tests
 				Assert.Contains("Takolien [takolien]", screen);
 				Assert.DoesNotContain("Star 1 [star_2]", screen);
 				game.Run("tap Play Button", "wait 2");
-				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Equal(5, TestGame.SavedUser().Stamina);
 				Assert.Equal(-1, GameManager.StageId);
 				Assert.Equal("game", Application.loadedLevelName);
 				Assert.Empty(Engine.Errors);
@@ -192,7 +185,7 @@ namespace Tests
 				Assert.Contains("Lives \"3\"\n    Life Time \"08:5", game.Run("wait 1", "show"));
 				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-601);
 				Assert.Contains("Lives \"4\"\n    Life Time \"10:00\"", game.Run("wait 1", "show"));
-				Assert.Equal(4, SavedUser().Stamina);
+				Assert.Equal(4, TestGame.SavedUser().Stamina);
 				Assert.Empty(Engine.Errors);
 			}
 			using (var game = new TestGame(folder, null))
@@ -205,7 +198,7 @@ namespace Tests
 			using (var game = new TestGame(folder, null))
 			{
 				Assert.Contains("Lives \"5\"\n    Life Time \"FULL\"", Open(game));
-				Assert.Equal(5, SavedUser().Stamina);
+				Assert.Equal(5, TestGame.SavedUser().Stamina);
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -221,15 +214,15 @@ namespace Tests
 					MainDatabaseController.User.Update(0);
 				});
 				string screen = game.Run("tap Life Plus Button", "tap Buy Button", "wait 1.5", "show");
-				Assert.Equal(10, SavedUser().Stamina);
-				Assert.Equal(2, SavedUser().Money);
+				Assert.Equal(10, TestGame.SavedUser().Stamina);
+				Assert.Equal(2, TestGame.SavedUser().Money);
 				Assert.DoesNotContain("Life Dialog", screen);
 				Assert.Contains("Count \"2\"", screen);
 
 				screen = game.Run("tap Life Plus Button", "tap Buy Button", "show");
 				Assert.Contains("Rainbow Star Dialog", screen);
-				Assert.Equal(10, SavedUser().Stamina);
-				Assert.Equal(2, SavedUser().Money);
+				Assert.Equal(10, TestGame.SavedUser().Stamina);
+				Assert.Equal(2, TestGame.SavedUser().Money);
 				Assert.Empty(Engine.Errors);
 			}
 		}

@@ -9,8 +9,6 @@ namespace Tests
 {
 	public class StartTests
 	{
-		static int Count(TestGame game, string path) { return game.Host.Server.Log.Count(l => l.Contains("/rest/" + path + " ")); }
-
 		[Fact]
 		public void FirstRunMakesTheUserAndReleasesStagesAndASecondRunLogsTheSameUserIn()
 		{
@@ -38,14 +36,14 @@ namespace Tests
 			{
 				game.Run("wait 3");
 				id = File.ReadAllText(Path.Combine(game.DataFolder, "GenerateId.txt"));
-				Assert.Equal(1, Count(game, "user/register"));
+				Assert.Equal(1, game.Requests("user/register"));
 				Assert.Contains(game.Host.Server.Log, l => l.Contains("/rest/user/login generateId=" + id));
-				Assert.Equal(1, Count(game, "history/updateUserDailyHistory"));
+				Assert.Equal(1, game.Requests("history/updateUserDailyHistory"));
 				game.Host.Dispose();
 				using (var second = new TestGame(game.DataFolder))
 				{
 					second.Run("wait 3");
-					Assert.Equal(0, Count(second, "user/register"));
+					Assert.Equal(0, second.Requests("user/register"));
 					Assert.Contains(second.Host.Server.Log, l => l.Contains("/rest/user/login generateId=" + id));
 				}
 			}

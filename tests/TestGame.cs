@@ -46,6 +46,29 @@ namespace Tests
 		/// <summary>The database as saved (read apart from the game's cached tables).</summary>
 		public static MainDatabaseController Database { get { return Host.Find("MainDatabaseController").GetComponent<MainDatabaseController>(); } }
 
+		/// <summary>Gives the blocks of the cells ("x,y") a colour.</summary>
+		public static void Paint(CellManager board, Block.Type colour, params string[] cells)
+		{
+			foreach (var xy in cells.Select(c => c.Split(',').Select(int.Parse).ToArray()))
+				board.Map[xy[1], xy[0]].BlockInitialize((int)colour, 1, Block.k.None);
+		}
+
+		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
+		public void PlayAMove(CellManager board)
+		{
+			Paint(board, Block.Type.Red, "0,6", "1,6", "2,6");
+			Run("trace 0,6 1,6 2,6", "wait 3");
+		}
+
+		/// <summary>The user as saved.</summary>
+		public static UserDto SavedUser() { return new UserDao(Database).Load()[0]; }
+
+		/// <summary>How many requests to the server's path ("user/register") hold the text.</summary>
+		public int Requests(string path, string text = "")
+		{
+			return Host.Server.Log.Count(l => l.Contains("/rest/" + path + " ") && l.Contains(text));
+		}
+
 		/// <summary>Writes a stage's result as the game's clear does.</summary>
 		public static void Clear(int stageId, int stars)
 		{

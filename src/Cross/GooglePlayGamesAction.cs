@@ -93,7 +93,11 @@ namespace Cross
 					this.Continue = true;
 					GooglePlayGamesManager.Login ((r) => {
 						this.Continue = false;
-						if (r) GooglePlayGamesManager.ShowAchievementsUI (); else callback (false);
+						if (r) {
+							GooglePlayGamesManager.ShowAchievementsUI ();
+						} else {
+							callback (false);
+						}
 					});
 				}
 				break;
@@ -105,7 +109,11 @@ namespace Cross
 					this.Continue = true;
 					GooglePlayGamesManager.Login ((r) => {
 						this.Continue = false;
-						if (r) GooglePlayGamesManager.ShowLeaderboardUI (); else callback (false);
+						if (r) {
+							GooglePlayGamesManager.ShowLeaderboardUI ();
+						} else {
+							callback (false);
+						}
 					});
 				}
 				break;

@@ -27,6 +27,9 @@ namespace UnityEngine
 		public static string VersionName = "1.0";
 		/// <summary> Other apps installed, by application name, e.g. "twitter" (none by default). </summary>
 		public static string[] Installed = new string[0];
+		/// <summary> The package names of the apps the game asks for, by application name. </summary>
+		static readonly Dictionary<string, string> packages = new Dictionary<string, string> {
+			{ "com.twitter.android", "twitter" }, { "jp.naver.line.android", "line" } };
 		#endregion
 
 		#region what the device shows and keeps
@@ -148,7 +151,7 @@ namespace UnityEngine
 			case "isExistApplicationFromApplicationName":
 				return Installed.Contains((string)args[0]);
 			case "isExistApplicationFromPackageName":
-				return false;
+				return packages.TryGetValue((string)args[0], out string application) && Installed.Contains(application);
 			}
 			throw NoSuchMethod(method);
 		}

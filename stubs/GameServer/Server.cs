@@ -1,5 +1,6 @@
 // Stands in for the game's server: a small HTTP server on the loopback address that answers the paths
-// the game's web services call (user, history, main, ad, billing, facebook, line, twitter under ".../rest/").
+// the game's web services call (user, history, main, ad, billing, line, twitter under ".../rest/"; the facebook
+// routes are reached only when signed in to Facebook, which its stand-in never is).
 // Users are kept in memory by their generateId; every request is kept as one line in Log
 // ("METHOD PATH field=value ..."), and written to Output when one is set.
 using System;
@@ -195,10 +196,6 @@ namespace GameServer {
 					user.Ints[number - 1] = value;
 				}
 				return UserJson(user);
-			}
-
-			if (route.StartsWith("facebook/", StringComparison.Ordinal)) {
-				return Json("status", true, "eof", true, "count", 0, "result", true);
 			}
 
 			return null;

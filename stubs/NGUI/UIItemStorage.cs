@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIItemStorage : MonoBehaviour
 {
-	public int maxItemCount = 8;
+	internal int maxItemCount = 8;
 
 	List<InvGameItem> mItems = new List<InvGameItem>();
 

@@ -91,12 +91,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public bool useGravity = true;
 		public void AddForce(float x, float y, float z) { velocity += new Vector3(x, y, z) * Time.fixedDeltaTime; }
 		public void AddForce(Vector3 force) { AddForce(force.x, force.y, force.z); }
 		void Update()
 		{
-			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
+			velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 			transform.position += velocity * Time.deltaTime;
 		}
 	}
@@ -106,8 +105,6 @@ namespace UnityEngine
 	public struct AnimatorStateInfo
 	{
 		public float normalizedTime { get; internal set; }
-		public int nameHash { get; internal set; }
-		public bool IsName(string name) { return nameHash == (name ?? "").GetHashCode(); }
 	}
 
 	/// <summary>Holds a controller and a state; the state's normalizedTime grows one unit a second.</summary>
@@ -115,7 +112,6 @@ namespace UnityEngine
 	{
 		RuntimeAnimatorController controller;
 		float time;
-		string state = "";
 		public float speed = 1f;
 		public RuntimeAnimatorController runtimeAnimatorController
 		{
@@ -124,10 +120,10 @@ namespace UnityEngine
 		}
 		public void Play(string stateName) { Play(stateName, -1, 0f); }
 		public void Play(string stateName, int layer) { Play(stateName, layer, 0f); }
-		public void Play(string stateName, int layer, float normalizedTime) { state = stateName; time = normalizedTime; }
+		public void Play(string stateName, int layer, float normalizedTime) { time = normalizedTime; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
 		{
-			return new AnimatorStateInfo { normalizedTime = time, nameHash = state.GetHashCode() };
+			return new AnimatorStateInfo { normalizedTime = time };
 		}
 		void OnEnable() { time = 0f; }
 		void Update() { time += Time.deltaTime * speed; }

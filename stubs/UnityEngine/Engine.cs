@@ -27,7 +27,7 @@ namespace UnityEngine
 		/// <summary>The data folder: Application.persistentDataPath, where PlayerPrefs are saved.</summary>
 		public static string DataPath { get; private set; } = System.IO.Path.GetTempPath();
 		/// <summary>Frames run since the reset.</summary>
-		public static int FrameCount { get; private set; }
+		static int FrameCount;
 		/// <summary>Errors thrown by the scripts' messages and coroutines (Unity logs them and goes on).</summary>
 		public static List<Exception> Errors = new List<Exception>();
 

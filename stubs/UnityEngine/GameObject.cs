@@ -166,7 +166,5 @@ namespace UnityEngine
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
 	}
 }

@@ -16,9 +16,8 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float realtimeSinceStartup { get { return time; } }
 		public static float fixedDeltaTime { get { return Engine.FrameTime; } }
-		public static float timeScale = 1f;
-		internal static void Reset() { time = 0f; deltaTime = 0f; timeScale = 1f; }
-		internal static void Advance(float dt) { deltaTime = dt * timeScale; time += dt; }
+		internal static void Reset() { time = 0f; deltaTime = 0f; }
+		internal static void Advance(float dt) { deltaTime = dt; time += dt; }
 	}
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
@@ -28,7 +27,6 @@ namespace UnityEngine
 	{
 		public Vector2 position { get; internal set; }
 		public TouchPhase phase { get; internal set; }
-		public int fingerId { get; internal set; }
 	}
 
 	/// <summary>The mouse (one finger) and keys, as the host sets them before a frame.</summary>

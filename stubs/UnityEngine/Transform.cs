@@ -35,14 +35,6 @@ namespace UnityEngine
 				if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
 			}
 		}
-		public void SetParent(Transform p) { parent = p; }
-		public void SetParent(Transform p, bool worldPositionStays)
-		{
-			if (worldPositionStays) { parent = p; return; }
-			bool was = gameObject.activeInHierarchy;
-			SetParentRaw(p);
-			if (was != gameObject.activeInHierarchy) Engine.ActiveChanged(gameObject, !was);
-		}
 		static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
 		internal void SetParentRaw(Transform p)
