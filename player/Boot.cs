@@ -84,9 +84,12 @@ namespace Player
 				.Set("initEffect", initIn.gameObject).Set("sceneEffect", effects);
 			sceneManager.gameObject.SetActive(true);
 
-			// The play timer and the lives-full notice live as long as the app.
+			// The play timer, the lives-full notice and the sound live as long as the app.
 			Make<LoginTimer>("LoginTimer", services);
 			Make<NotificationController>("NotificationController", services);
+			var sound = Object("SoundManager", services);
+			sound.AddComponent<AudioSource>();
+			sound.AddComponent<SoundManager>();
 
 			var main = Make<MainManager>("MainManager", null, false);
 			main.Set("mainDatabaseController", database).Set("initializeScene", Scene.Title);

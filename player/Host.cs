@@ -198,7 +198,7 @@ namespace Player
 		static readonly (string Kind, IList Records)[] recorded = {
 			("analytics", Device.Analytics), ("ad", Device.Ads), ("url scheme", Device.Opened), ("push", GrowthPush.Records),
 			("billing", GoogleIAB.Records), ("facebook", FB.Records), ("tapjoy", TapjoyPlugin.Records),
-			("play games", GooglePlayGames.PlayGamesPlatform.Records) };
+			("play games", GooglePlayGames.PlayGamesPlatform.Records), ("sound", AudioSource.Played) };
 
 		/// <summary>How many records of each kind are in device.log.</summary>
 		readonly Dictionary<string, int> writtenRecords = new Dictionary<string, int>();

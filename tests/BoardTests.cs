@@ -54,6 +54,8 @@ namespace Tests
 				game.Run("trace 0,6 1,6 2,6");
 				Assert.Equal(10 + 20 + 30, Score(board));
 				Assert.Equal(1, board.stageJudge.Moves.Count);
+				// The chain's sound rises with each block linked; the break sounds once.
+				Assert.Equal(new[] { "SeBlockChain 1.1", "SeBlockChain 1.2", "SeBlockBreak 1" }, AudioSource.Played);
 				string screen = game.Run("wait 3", "show");
 				Assert.Contains("Score \"60\"", screen);
 				Assert.Contains("Moves \"19\"", screen);

@@ -247,6 +247,11 @@ namespace Tests
 					second.OpenStageSelect();
 					Assert.True(SoundManager.Mute);
 					Assert.Contains("Sound Switch [bt_bgm_off]", second.Run("tap Option Button", "show"));
+					// With the sound off, a chain plays none.
+					second.Run("stage 7", "wait 3");
+					second.PlayAMove(TestGame.Board());
+					Assert.Equal(60, TestGame.Board().stageJudge.Score.Count);
+					Assert.Empty(AudioSource.Played);
 					Assert.Empty(Engine.Errors);
 				}
 			}

@@ -1,5 +1,6 @@
 // Stand-in for the Unity 4 engine (UnityEngine): the built-in components the scripts use (Camera, colliders,
-// Renderer, Rigidbody, Animator, TextMesh), Physics.Raycast against box colliders, and the assets.
+// Renderer, Rigidbody, Animator, TextMesh, AudioSource), Physics.Raycast against box colliders, and the assets.
+// No sound reaches a speaker: an AudioSource records each clip it plays, with its pitch.
 using System;
 using System.Collections.Generic;
 
@@ -171,6 +172,19 @@ namespace UnityEngine
 			width = data[16] << 24 | data[17] << 16 | data[18] << 8 | data[19];
 			height = data[20] << 24 | data[21] << 16 | data[22] << 8 | data[23];
 			return true;
+		}
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		/// <summary>What every source has played, one "clip pitch" a sound.</summary>
+		public static readonly List<string> Played = new List<string>();
+		public float pitch = 1f;
+		public void PlayOneShot(AudioClip clip)
+		{
+			if (clip != null) Played.Add(clip.name + " " + pitch.ToString(System.Globalization.CultureInfo.InvariantCulture));
 		}
 	}
 
