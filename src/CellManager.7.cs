@@ -467,8 +467,8 @@ public partial class CellManager : CellManagerBase
         }
         StageSelectManager.LastTimeResult = 1;
 
-        // 宇宙人の解放
-        List<int> alien = CharacterRelease.StartStageSelect(GameManager.StageId);
+        // 宇宙人の解放 (解放したステージに到達して仲間になる宇宙人)
+        List<int> alien = release.HasValue ? CharacterRelease.StartStageSelect(release.Value) : null;
         if (alien != null && alien.Count > 0)
         {
             this.alienGetDialog.gameObject.SetActive(true);

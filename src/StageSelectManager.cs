@@ -85,6 +85,14 @@ public class StageSelectManager : StageSelectManagerBase
 
         NewStageRelease();
 
+        // 到達したいちばん先のステージまでに仲間になる宇宙人を解放
+        int reachedStage = 0;
+        foreach( WorldName worldName in Enum.GetValues( typeof( WorldName ) ) )
+        {
+            reachedStage = Mathf.Max( reachedStage, MainDatabaseController.Stage.CheckReleaseStageIdFromWorldName( worldName ) );
+        }
+        CharacterRelease.StartStageSelect( reachedStage );
+
         if( startDialog != null )
         {
             startDialog.SwitchActive += ( active ) =>

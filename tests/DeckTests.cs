@@ -7,10 +7,23 @@ namespace Tests
 {
 	public class DeckTests
 	{
-		/// <summary>Boots, gives the player the aliens reached by stage `reached` and opens the stage select.</summary>
-		static void Open(TestGame game, int reached)
+		/// <summary>A player who has reached stage `reached`, whose stage select gave the aliens reached as it started, comes
+		/// back: the deck reads the owned aliens as the scene opens.</summary>
+		static TestGame Open(int reached)
 		{
-			game.OpenStageSelect(() => { if (reached > 0) CharacterRelease.StartStageSelect(reached); });
+			string dataFolder;
+			using (var first = new TestGame())
+			{
+				first.OpenStageSelect(() =>
+				{
+					TestGame.AddStage(reached);
+					MainDatabaseController.Stage.ReleaseStage(reached, reached);
+				});
+				dataFolder = first.DataFolder;
+			}
+			var game = new TestGame(dataFolder);
+			game.OpenStageSelect();
+			return game;
 		}
 
 		/// <summary>The master ids of the saved deck's slots 1..3 (0: empty).</summary>
@@ -23,9 +36,8 @@ namespace Tests
 		[Fact]
 		public void TheUfoOpensTheDeckWithTheOwnedAliensAndTheTutorialShowsOnlyTheFirstTime()
 		{
-			using (var game = new TestGame())
+			using (var game = Open(62))
 			{
-				Open(game, 62);
 				string screen = game.Run("tap UFO", "wait 2", "show");
 				Assert.Contains("Slot 2\n      Drag Alien [chara_icon_2]", screen);
 				Assert.Contains("Deck Alien(Clone) 4\n          Alien [chara_5]\n          Name \"ピコ\"\n"
@@ -45,7 +57,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game, 32);
+				game.OpenStageSelect();
 				string screen = game.Run("tap UFO", "wait 2", "show");
 				Assert.Contains("Not Deck Select Dialog", screen);
 				Assert.DoesNotContain("Slot 1", screen);
@@ -57,9 +69,8 @@ namespace Tests
 		[Fact]
 		public void DraggingAnAlienOntoASlotOrASlotOntoAnAlienPutsItInTheDeckAndTheUfo()
 		{
-			using (var game = new TestGame())
+			using (var game = Open(62))
 			{
-				Open(game, 62);
 				string screen = game.Run("tap UFO", "wait 1", "drag \"Deck Alien(Clone) 3/Drag Alien\" \"Slot 2\"", "show");
 				Assert.Equal(new[] { 1, 4, 3 }, SavedDeck());
 				Assert.Contains("UFO\n    Left [chara_icon_1]\n    Center [chara_icon_4]\n    Right [chara_icon_3]", screen);
@@ -73,9 +84,8 @@ namespace Tests
 		[Fact]
 		public void DraggingASlotOntoTheRemoveZoneEmptiesIt()
 		{
-			using (var game = new TestGame())
+			using (var game = Open(62))
 			{
-				Open(game, 62);
 				string screen = game.Run("tap UFO", "wait 1", "drag \"Slot 3/Drag Alien\" \"Remove Zone\"", "show");
 				Assert.Equal(new[] { 1, 2, 0 }, SavedDeck());
 				Assert.Contains("Right [chara_icon_empty]", screen);
@@ -86,9 +96,8 @@ namespace Tests
 		[Fact]
 		public void ClosingSendsTheDeckAndReturnsToTheStageSelectOrTheStartDialog()
 		{
-			using (var game = new TestGame())
+			using (var game = Open(62))
 			{
-				Open(game, 62);
 				game.Run("tap UFO", "wait 1", "drag \"Deck Alien(Clone) 3/Drag Alien\" \"Slot 2\"", "tap Back Filter/Close Button", "wait 2");
 				Assert.Contains(game.Host.Server.Log, l => l.Contains("/rest/user/updateInt01 ") && l.EndsWith(" int01=1"));
 				Assert.Contains(game.Host.Server.Log, l => l.Contains("/rest/user/updateInt02 ") && l.EndsWith(" int02=4"));

@@ -42,7 +42,8 @@ namespace Tests
 				Assert.Contains("Star2 [star_1]", screen);
 				Assert.Contains("Star3 [star_2]", screen);
 				Assert.Contains("Next Stage", screen);
-				Assert.Contains("Alien Get Dialog", screen);
+				// The stage select gave the first alien; stage 2 gives none.
+				Assert.DoesNotContain("Alien Get Dialog", screen);
 				Assert.Contains(MainDatabaseController.Character.Table, c => c.table != null && c.table.Id == (int)CharacterName.Takolien);
 				var stage = Saved(1);
 				Assert.Equal(new int?[] { 1060, 2, 1, 1 }, new[] { stage.ScoreMax, stage.StarCount, stage.ClearCount, stage.PlayCount });
@@ -58,6 +59,25 @@ namespace Tests
 			}
 		}
 	
+
+		[Fact]
+		public void AClearThatReleasesAnAliensStageShowsTheAlienGot()
+		{
+			using (var game = new TestGame())
+			{
+				game.OpenStageSelect(() =>
+				{
+					TestGame.AddStage(17);
+					MainDatabaseController.Stage.ReleaseStage(16, 16);
+				});
+				var board = Open(game, 16);
+				board.stageJudge.Score.Count = 3000;
+				PlayAMove(game, board);
+				Assert.Contains("Alien Get Dialog", game.Run("wait 3", "show"));
+				Assert.Contains(new CharacterDao(TestGame.Database).Load(), c => c.master.Id == (int)CharacterName.NingenModoki && c.table.Id != null);
+				Assert.Empty(Engine.Errors);
+			}
+		}
 
 		[Fact]
 		public void TheClearsNextStageButtonOpensTheReleasedStage()

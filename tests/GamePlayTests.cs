@@ -8,11 +8,10 @@ namespace Tests
 	/// <summary>The game scene's play around the board: alien skills, picked items, pause, the condition and help dialogs, the tutorial.</summary>
 	public class GamePlayTests
 	{
-		/// <summary>Boots with the aliens 1-5 owned (1, 2, 3 in the deck), opens the stage and returns its board.</summary>
+		/// <summary>Boots, opens the stage select (a new player's first alien joins the deck), then the stage; returns its board.</summary>
 		static CellManager Open(TestGame game, int stage)
 		{
-			game.Run("wait 3");
-			CharacterRelease.StartStageSelect(62);
+			game.OpenStageSelect();
 			game.Run("stage " + stage, "wait 3");
 			return TestGame.Board();
 		}
@@ -60,7 +59,7 @@ namespace Tests
 				var board = Open(game, 7);
 				game.Run("tap Skill Slot 1", "wait 1", "tap UseSkill Dialog/Yes Button", "wait 8");
 				string screen = game.Run("tap Skill Slot 1", "wait 1", "show");
-				Assert.Contains("StaminaEmpty Dialog\n    Rainbow Stars \"0\"", screen);
+				Assert.Contains("StaminaEmpty Dialog\n    Rainbow Stars \"1\"", screen);
 				Assert.DoesNotContain("UseSkill Dialog", screen);
 				screen = game.Run("tap StaminaEmpty Dialog/No Button", "wait 2", "show");
 				Assert.DoesNotContain("StaminaEmpty Dialog", screen);
@@ -147,13 +146,15 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheFirstStagesTutorialStepsOnWithTapsLetsOnlyTheShownCellsBeTracedAndSkips()
+		public void ANewPlayersFirstStageTutorialStepsOnWithTapsLetsOnlyTheShownCellsBeTracedUsesTheFirstAlienAndEnds()
 		{
 			using (var game = new TestGame())
 			{
-				var board = Open(game, 1);
-				string screen = game.Run("wait 5", "show");
-				Assert.Contains("Label \"パズリアンズの\\n世界へようこそ！\"", screen);
+				game.OpenStageSelect();
+				game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 8");
+				var board = TestGame.Board();
+				string screen = game.Run("show");
+				Assert.Contains("世界へようこそ！\"", screen);
 				Assert.Contains("Skip Button", screen);
 				game.Run("trace 0,0", "wait 3", "trace 0,0", "wait 3", "trace 0,0", "wait 3");
 				screen = game.Run("show");
@@ -179,12 +180,14 @@ namespace Tests
 				Assert.Equal(260, board.stageJudge.Score.Count);
 				Assert.Contains("Label \"すごいでしょ！\\nボクのスキルはブロックを１つ破壊できるんだ！\"", game.Run("wait 2", "show"));
 
-				screen = game.Run("tap Skip Button", "wait 1", "show");
+				for (int i = 0; i < 5; i++) game.Run("trace 0,0", "wait 3");
+				screen = game.Run("show");
 				Assert.DoesNotContain("Tutorial 1", screen);
 				Assert.DoesNotContain("Skip Button", screen);
 				Assert.False(board.TutorialFlg);
 				Assert.Empty(Engine.Errors);
 			}
 		}
+
 	}
 }

@@ -160,8 +160,6 @@ namespace Tests
 				game.OpenStageSelect(() =>
 				{
 					TestGame.Clear(1, 2);
-					MainDatabaseController.Character.ReleaseCharacter(1);
-					MainDatabaseController.Character.Load();
 					PlayerPrefs.SetInt("LoginSecondSave", 7200);
 				});
 				// The second tap, on the open dialog's button, does nothing.
@@ -300,11 +298,7 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				game.OpenStageSelect(() =>
-				{
-					MainDatabaseController.Character.ReleaseCharacter(1);
-					MainDatabaseController.Character.Load();
-				});
+				game.OpenStageSelect();
 				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Library Button", "wait 3", "show");
 				Assert.Equal(11, screen.Split('\n').Count(l => l.Contains("Alien(Clone)")));
 				Assert.Contains("Picture [chara_1]\n  Planet Picture [wakusei_1]\n  Number \"No.1\"\n  Name \"ポボ\"\n  Planet \"ウミ星\"\n"

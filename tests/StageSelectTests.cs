@@ -72,19 +72,13 @@ namespace Tests
 		{
 			using (var game = new TestGame())
 			{
-				Open(game, () =>
-				{
-					TestGame.Clear(1, 2);
-					MainDatabaseController.Character.ReleaseCharacter(3);
-					MainDatabaseController.Character.RegisterCharacterToDeck(2, 3);
-					MainDatabaseController.Character.Load();
-				});
+				Open(game, () => TestGame.Clear(1, 2));
 				string screen = game.Run("tap Stage 1", "wait 1", "show");
 				Assert.Equal(Host.Find("Stage 1").transform.localPosition + new Vector3(35f, 50f, 0f), Host.Find("User Machine").transform.localPosition);
 				Assert.Contains("  Start Dialog\n", screen);
 				Assert.Contains("Stage \"ステージ 1\"\n    Star 1 [star_1]\n    Star 2 [star_1]\n    Star 3 [star_2]\n"
 					+ "    Block 1 [chara1_1]\n    Block 2 [chara2_1]\n    Block 3 [chara3_1]\n    Close Button\n", screen);
-				Assert.Contains("UFO\n    Left [chara_icon_empty]\n    Center [chara_icon_3]\n    Right [chara_icon_empty]", screen);
+				Assert.Contains("UFO\n    Left [chara_icon_1]\n    Center [chara_icon_empty]\n    Right [chara_icon_empty]", screen);
 				Assert.Contains("Perfection Wall", screen);
 				Assert.DoesNotContain("Back Button", screen);
 

@@ -55,6 +55,12 @@ namespace Tests
 			MainDatabaseController.Stage.Update(stage);
 		}
 
+		/// <summary>Adds the master row of a stage past the shipped ones (they end at 16).</summary>
+		public static void AddStage(int stageId)
+		{
+			Database.Execute("insert into mst_stage (id, world, no) values (?, ?, ?)", stageId, (stageId - 1) / 15 + 1, stageId);
+		}
+
 		/// <summary>Runs commands, one a line; returns what they print.</summary>
 		public string Run(params string[] lines)
 		{
