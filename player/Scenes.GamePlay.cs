@@ -1,7 +1,7 @@
 // The game scene's play parts around the board: the skill dialogs (use, refill), the skill's cut-in, guards and
 // the eleven aliens' effects; the pause button with its dialog and the help dialog's three tabs; the condition
-// dialog that shows the stage's goals; the tutorial (its manager, skip button and the stage 1 prefab registered
-// as Resources "Tutorial/Tutorial 1"), as gameplay.md E lists them.
+// dialog that shows the stage's goals; the tutorial (its manager, skip button and a prefab registered as Resources
+// "Tutorial/Tutorial N" for each stage N that CellManager.TutorialStart has texts for), as gameplay.md E lists them.
 using System.Collections.Generic;
 using UnityEngine;
 using static Player.Build;
@@ -83,19 +83,20 @@ namespace Player
 			cellManager.Set("conditionDialog", condition.gameObject).Set("conditionLabel", Label("Condition", condition.gameObject))
 				.Set("conditionMovesLabel", Label("Condition Moves", condition.gameObject));
 
-			// The tutorial: its manager, the skip button and stage 1's prefab (its dialog with the talking alien, the fingers).
+			// The tutorial: its manager, the skip button and the prefabs (a dialog with the talking alien, the fingers).
 			var tutorialManager = Make<TutorialManager>("Tutorial", root);
 			var skip = Button("Skip Button", root, cellManager, "TutorialEnd");
 			skip.SetActive(false);
 			cellManager.Set("tutorialSkipButton", skip);
 			game.Set("tutorialManager", tutorialManager);
-			Engine.RegisterResource("Tutorial/Tutorial 1", TutorialPrefab(animations));
+			foreach (int stage in new[] { 1, 2, 4, 6, 9, 16, 31, 46, 54, 92, 93, 94 })
+				Engine.RegisterResource("Tutorial/Tutorial " + stage, TutorialPrefab(animations, stage));
 		}
 
-		/// <summary>A tutorial: the dialog whose label spells out the texts beside the talking alien, and three fingers.</summary>
-		static GameObject TutorialPrefab(GameObject parent)
+		/// <summary>A stage's tutorial: the dialog whose label spells out the texts beside the talking alien, and three fingers.</summary>
+		static GameObject TutorialPrefab(GameObject parent, int stage)
 		{
-			var tutorial = Make<Tutorial>("Tutorial 1", parent);
+			var tutorial = Make<Tutorial>("Tutorial " + stage, parent);
 			tutorial.tutorialDialog = Inactive("Tutorial Dialog", tutorial.gameObject);
 			var character = Make<TutorialCharacter>("Alien", tutorial.tutorialDialog).Set("sprite", Sprite("Alien Sprite", tutorial.tutorialDialog, "tutorial_1"));
 			tutorial.tutorialLabel = Make<TutorialLabel>("Text", tutorial.tutorialDialog).Set("label", Label("Label", tutorial.tutorialDialog))

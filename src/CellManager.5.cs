@@ -823,6 +823,8 @@ public partial class CellManager : CellManagerBase {
         
         tutorialCount = -1;
         tutorialSkipButton.SetActive(false);
+        //終わらせたタッチで前になぞったブロックを壊さない
+        holdCellList = null;
         
     }
 

@@ -17,6 +17,19 @@ public partial class CellManager : CellManagerBase
     /// チュートリアルで見せるセルを前に出す表示順
     /// </summary>
     private const int TutorialDepth = 10;
+    /// <summary>
+    /// チュートリアルでなぞる説明: ステージ、説明の番号 (tutorialCount)、なぞるセルの列と行を順に
+    /// ステージ1は3つと4つ、2は10個、4はパネルの上、6はジャマリアンの隣、9はシャボンの下
+    /// </summary>
+    private static readonly int[][] TutorialTraces =
+    {
+        new int[] { 1, 4, 2, 3, 3, 3, 4, 3 },
+        new int[] { 1, 5, 2, 4, 3, 4, 4, 4, 5, 4 },
+        new int[] { 2, 1, 0, 6, 1, 6, 2, 6, 3, 6, 4, 6, 4, 5, 3, 5, 2, 5, 1, 5, 0, 5 },
+        new int[] { 4, 2, 2, 2, 3, 2, 4, 2 },
+        new int[] { 6, 3, 1, 4, 1, 5, 1, 6 },
+        new int[] { 9, 3, 2, 1, 2, 2, 2, 3 },
+    };
 
     // Fields
 
@@ -1011,26 +1024,27 @@ public partial class CellManager : CellManagerBase
     {
         this.nextFlg = true;
         this.tutorialCellList = new List<Cell>();
-        if (GameManager.StageId != 1)
-        {
-            return;
-        }
 
-        // 「なぞって繋げて」は3つ、「４つ繋げて」は4つを同じ色にして前に出す
-        if (this.tutorialCount == 4 || this.tutorialCount == 5)
+        // なぞる説明はそのセルを同じ色にして前に出す
+        foreach (int[] trace in TutorialTraces)
         {
-            int y = this.tutorialCount - 1;
-            for (int x = 2; x < this.tutorialCount + 1; x++)
+            if (trace[0] != GameManager.StageId || trace[1] != this.tutorialCount)
             {
-                this.Map[y, x].BlockInitialize((int)this.stageJudge.UseColor[0], 1, Block.k.None);
-                this.Map[y, x].Block.sprite.depth += TutorialDepth;
-                this.tutorialCellList.Add(this.Map[y, x]);
+                continue;
+            }
+            for (int i = 2; i < trace.Length; i += 2)
+            {
+                Cell cell = this.Map[trace[i + 1], trace[i]];
+                cell.BlockInitialize((int)this.stageJudge.UseColor[0], 1, Block.k.None);
+                cell.Block.sprite.depth += TutorialDepth;
+                this.tutorialCellList.Add(cell);
             }
             this.TutorialFingerShow(this.tutorialCellList[0].gameObject);
             this.nextFlg = false;
         }
+
         // 「アイコンをタップしてみよう」はスキルだけ使える
-        else if (this.tutorialCount == 12)
+        if (GameManager.StageId == 1 && this.tutorialCount == 12)
         {
             this.TutorialFingerShow(this.skillManager.gameObject);
             // 説明をめくったタッチのまま前のつなぎを壊さない

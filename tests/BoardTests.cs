@@ -12,8 +12,8 @@ namespace Tests
 		internal static CellManager Open(TestGame game, int stage)
 		{
 			game.Run("wait 3", "stage " + stage, "wait 3");
-			// Stage 1 starts with its tutorial: skipped once the condition dialog is gone.
-			if (stage == 1) game.Run("wait 4", "tap Skip Button");
+			// A stage with a tutorial starts with it: skipped once the condition dialog is gone.
+			if (TestGame.Board().TutorialFlg) game.Run("wait 4", "tap Skip Button");
 			return TestGame.Board();
 		}
 

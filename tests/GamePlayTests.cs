@@ -189,5 +189,32 @@ namespace Tests
 			}
 		}
 
+		[Fact]
+		public void TheSecondStagesTutorialWaitsForAChainOfTenAndItsLastTapEndsItBreakingNothing()
+		{
+			using (var game = new TestGame())
+			{
+				var board = Open(game, 2);
+				string screen = game.Run("wait 5", "show");
+				Assert.Contains("Label \"今度はもっとたくさん繋いで消してみよう！\"", screen);
+				Assert.Contains("Finger 1 [finger]", screen);
+
+				// Nine of the ten shown cells break nothing; all ten break and step on.
+				game.Run("trace 0,6 1,6 2,6 3,6 4,6 4,5 3,5 2,5 1,5", "wait 3");
+				Assert.Equal(0, board.stageJudge.Moves.Count);
+				game.Run("trace 0,6 1,6 2,6 3,6 4,6 4,5 3,5 2,5 1,5 0,5", "wait 3");
+				Assert.Equal(1, board.stageJudge.Moves.Count);
+				int score = board.stageJudge.Score.Count;
+				screen = game.Run("show");
+				Assert.Contains("Label \"新しい特殊効果が現れたね！\"", screen);
+				Assert.DoesNotContain("Finger 1 [finger]", screen);
+
+				screen = game.Run("trace 0,0", "wait 3", "trace 0,0", "wait 3", "show");
+				Assert.DoesNotContain("Tutorial 2", screen);
+				Assert.False(board.TutorialFlg);
+				Assert.Equal(new[] { 1, score }, new[] { board.stageJudge.Moves.Count, board.stageJudge.Score.Count });
+				Assert.Empty(Engine.Errors);
+			}
+		}
 	}
 }
