@@ -1,5 +1,6 @@
 // The library scene ("library"): LibraryManager with the alien's picture, planet and seven status labels, the
-// strip of alien buttons it makes from its template, the English note, and the back button to the stage select.
+// strip of alien buttons it makes from its template, the English note, and the back button and key to the stage
+// select.
 using System.Linq;
 using UnityEngine;
 using static Player.Build;
@@ -23,6 +24,8 @@ namespace Player
 				.Set("englishText", Label("English Text", root, "English").gameObject);
 			Touchable(Make<SceneBackButton>("Back Button", root)).Set("out", SceneEffect.FadeOut).Set("in", SceneEffect.FadeIn)
 				.Set("sceneCache", SceneCache.CurrentDelete);
+			Make<AndroidBackButtonSceneTransition>("Back Key", root).Set("out", SceneEffect.FadeOut).Set("in", SceneEffect.FadeIn)
+				.Set("cache", SceneCache.CurrentDelete);
 			root.SetActive(true);
 		}
 	}

@@ -296,6 +296,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheBackKeyInTheLibraryGoesBackToTheStageSelect()
+		{
+			using (var game = new TestGame())
+			{
+				game.OpenStageSelect();
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Library Button", "wait 3", "key escape", "wait 3");
+				Assert.Null(Host.Find("Library"));
+				Assert.Equal(Scene.StageSelect, SceneManager.CurrentScene);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
 		public void TheLibraryListsTheAliensShowsAnOwnedOneWholeAndGoesBack()
 		{
 			using (var game = new TestGame())
