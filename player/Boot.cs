@@ -58,8 +58,9 @@ namespace Player
 			effects.Add(fadeOut);
 			var starIn = Make<SceneEffectSceneEffectShootingStarFadeIn>("ShootingStarFadeIn", effectPool, false);
 			var starOut = Make<SceneEffectSceneEffectShootingStarFadeOut>("ShootingStarFadeOut", effectPool, false);
-			var panel = Make<UIPanel>("Shooting Star Panel", starOut.gameObject);
-			var shootingStar = Make<SceneEffectShootingStar>("Shooting Stars", panel.gameObject);
+			// The panel both effects fade, apart from either; it shows while its stars play.
+			var shootingStar = Make<SceneEffectShootingStar>("Shooting Star Panel", ui, false);
+			var panel = shootingStar.gameObject.AddComponent<UIPanel>();
 			var starBase = Sprite("Star", shootingStar.gameObject, "star");
 			starBase.gameObject.SetActive(false);
 			var area = Object("Area", shootingStar.gameObject);
