@@ -102,13 +102,24 @@ namespace Player
 			roulette.rouletteButtonLabel = Label("Label", button);
 		}
 
-		/// <summary>The achievements: the button, and the dialog listing a row an achievement (made from its template).</summary>
+		/// <summary>
+		/// The achievements: the button, and the dialog listing a row an achievement (made from its template) on a
+		/// vertical scroll view, which a drag on a row or on the dialog scrolls (AchieveSort shows the rows in view).
+		/// </summary>
 		static void Achievements(GameObject root, GameObject animations)
 		{
 			var achievements = Make<AchievementManager>("Achievements", root);
 			var dialog = Dialog("Achieve Dialog", root);
-			ClickEvent.Add(CloseButton(dialog, animations).gameObject, achievements, "AchieveDialogClose");
-			var row = Make<Achieve>("Achieve", dialog.gameObject, false);
+			var close = CloseButton(dialog, animations);
+			close.transform.localPosition = new Vector3(200f, 420f, 0f);
+			ClickEvent.Add(close.gameObject, achievements, "AchieveDialogClose");
+			var list = Make<UIPanel>("Achieve List", dialog.gameObject);
+			list.clipping = UIDrawCall.Clipping.SoftClip;
+			var scrollView = list.gameObject.AddComponent<UIScrollView>();
+			scrollView.movement = UIScrollView.Movement.Vertical;
+			Touchable(dialog.gameObject.AddComponent<UIDragScrollView>()).scrollView = scrollView;
+			var row = Touchable(Make<Achieve>("Achieve", list.gameObject, false));
+			row.gameObject.AddComponent<UIDragScrollView>();
 			var clear = Sprite("Clear", row.gameObject, "clear");
 			row.Set("contentLabel", Label("Content", row.gameObject)).Set("presentNumLabel", Label("Present", row.gameObject))
 				.Set("currentLabel", Label("Current", row.gameObject)).Set("achieveSprite", Sprite("Present Icon", row.gameObject))

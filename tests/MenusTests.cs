@@ -138,7 +138,7 @@ namespace Tests
 				PlayerPrefs.SetInt("LoginSecondSave", 3600);
 				var before = SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
-				Assert.Contains("Achieve(Clone)\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"1/5\"\n      Present Icon [coin]\n", screen);
+				Assert.Contains("Achieve(Clone)\n        Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"1/5\"\n        Present Icon [coin]\n", screen);
 				var saved = new AchieveDao(TestGame.Database).Load();
 				Assert.Equal(new[] { 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
@@ -148,6 +148,23 @@ namespace Tests
 				game.Run("tap Achieve Dialog/Close Button", "wait 2", "tap Achieve Button", "wait 1");
 				Assert.Equal(before.Money + 2, SavedUser().Money);
 				Assert.Equal(before.Stamina + 1, SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ADragOnTheAchievementsBringsAReachedOneBelowTheFirstEightRowsIntoView()
+		{
+			using (var game = new TestGame())
+			{
+				game.OpenStageSelect();
+				// Ten clears: the thirteenth row is reached.
+				var stage = MainDatabaseController.Stage.LoadStageFromStageId(1);
+				stage.table.ClearCount = 10;
+				MainDatabaseController.Stage.Update(stage);
+				string reached = "Clear [clear]\n        Content \"クリア回数\"\n        Present \"x1\"\n        Current \"10/10\"\n";
+				Assert.DoesNotContain(reached, game.Run("tap Login Bonus Dialog/Close Button", "tap Achieve Button", "wait 1", "show"));
+				Assert.Contains(reached, game.Run("drag Achieve(Clone) \"Achieve Dialog/Close Button\"", "show"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
