@@ -1,4 +1,4 @@
-// The services' objects a scene holds: the screen view it sends, the banner ad, the shop's purchase buttons, the
+// The services' objects a scene holds: the banner ad, the shop's purchase buttons, the
 // social buttons (Facebook, tweet, LINE, share), the Play Games question and buttons, the offers button, and the
 // Android back and menu keys with the quit and review dialogs.
 using System;
@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using Cross;
 using Cross.Android;
 using Cross.Android.Ad;
-using Cross.Android.Analytics;
 using UnityEngine;
 using static Player.Build;
 using Button = Cross.Android.AlertDialog.Paramater.Button;
@@ -18,7 +17,6 @@ namespace Player
 		/// <summary>Adds the services' buttons and dialogs under a scene's root (built inactive, so they wake with it).</summary>
 		public static void Services(GameObject sceneRoot)
 		{
-			sceneRoot.AddComponent<AnalyticsPageView>().page = sceneRoot.GetComponent<SceneBase>().Scene.ToString();
 			Make<AdControllerCustom>("Banner", sceneRoot).Set("setting", AdSetting.BannerMediation);
 			ShopButtons(sceneRoot);
 			SocialButtons(sceneRoot);

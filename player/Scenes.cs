@@ -20,12 +20,16 @@ namespace Player
 			Engine.RegisterScene("game", Game);
 		}
 
-		/// <summary>The root of a scene: its SceneBase at the UI root's place, built inactive and then woken.</summary>
+		/// <summary>
+		/// The root of a scene: its SceneBase at the UI root's place with the screen view it sends, built inactive
+		/// and then woken.
+		/// </summary>
 		static T Root<T>(string name) where T : SceneBase
 		{
 			var root = Make<T>(name, null, false);
 			root.transform.position = host.UiRoot.transform.position;
 			root.transform.localScale = host.UiRoot.transform.localScale;
+			root.gameObject.AddComponent<Cross.Android.Analytics.AnalyticsPageView>().page = root.Scene.ToString();
 			return root;
 		}
 
