@@ -179,8 +179,8 @@ namespace Player
 		}
 
 		/// <summary>
-		/// The active objects as an indented tree with what each shows, then the open native dialogs, the opened
-		/// URLs and whether the app quit.
+		/// The active objects not scaled to zero as an indented tree with what each shows (an Animator: its
+		/// controller's name), then the open native dialogs, the opened URLs and whether the app quit.
 		/// </summary>
 		public string Show()
 		{
@@ -222,7 +222,7 @@ namespace Player
 
 		static void Show(GameObject go, int depth, StringBuilder text)
 		{
-			if (!go.activeInHierarchy) return;
+			if (!go.activeInHierarchy || go.transform.localScale == Vector3.zero) return;
 			text.Append(new string(' ', depth * 2)).Append(go.name);
 			var label = go.GetComponent<UILabel>();
 			if (label != null) text.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
@@ -232,6 +232,9 @@ namespace Player
 			if (sprite2D != null && sprite2D.sprite2D != null) text.Append(" [").Append(sprite2D.sprite2D.name).Append(']');
 			var mesh = go.GetComponent<TextMesh>();
 			if (mesh != null) text.Append(" \"").Append(mesh.text).Append('"');
+			var animator = go.GetComponent<Animator>();
+			if (animator != null && animator.runtimeAnimatorController != null)
+				text.Append(" <").Append(animator.runtimeAnimatorController.name).Append('>');
 			text.Append('\n');
 			foreach (Transform child in go.transform) Show(child.gameObject, depth + 1, text);
 		}

@@ -62,7 +62,7 @@ namespace Tests
 				Open(game, 62);
 				string screen = game.Run("tap UFO", "wait 1", "drag \"Deck Alien(Clone) 3/Drag Alien\" \"Slot 2\"", "show");
 				Assert.Equal(new[] { 1, 4, 3 }, SavedDeck());
-				Assert.Contains("UFO\n    Left [chara_icon_1]\n    Center [chara_icon_4]\n    Right [chara_icon_3]", screen);
+				Assert.Contains("UFO <Deck UFO Start>\n    Left [chara_icon_1]\n    Center [chara_icon_4]\n    Right [chara_icon_3]", screen);
 
 				game.Run("drag \"Slot 1/Drag Alien\" \"Deck Alien(Clone) 4\"");
 				Assert.Equal(new[] { 5, 4, 3 }, SavedDeck());
@@ -101,7 +101,7 @@ namespace Tests
 				string screen = game.Run("tap Stage 1", "wait 1", "tap Start Dialog/Deck Button", "wait 1", "show");
 				Assert.Contains("Slot 1\n", screen);
 				screen = game.Run("tap Back Filter/Close Button", "wait 2", "show");
-				Assert.Contains("  Start Dialog\n", screen);
+				Assert.Contains("  Start Dialog <Start Dialog Open>\n", screen);
 				Assert.DoesNotContain("Slot 1", screen);
 				Assert.Equal("Deck UFO End 2", Host.Find("UFO").GetComponent<Animator>().runtimeAnimatorController.name);
 				Assert.Empty(Engine.Errors);

@@ -34,7 +34,7 @@ namespace Tests
 				var board = Open(game, 7);
 				int score = board.stageJudge.Score.Count;
 				string screen = game.Run("tap Skill Slot 1", "wait 1", "show");
-				Assert.Contains("UseSkill Dialog\n    Alien [chara_1]\n    Skill Name \"スキル名・ポップ\"", screen);
+				Assert.Contains("UseSkill Dialog <Skill Dialog Open>\n    Alien [chara_1]\n    Skill Name \"スキル名・ポップ\"", screen);
 				screen = game.Run("tap UseSkill Dialog/Yes Button", "show");
 				Assert.Contains("Cut In [chara_1]", screen);
 				Assert.DoesNotContain("UseSkill Dialog", screen);
@@ -60,7 +60,7 @@ namespace Tests
 				var board = Open(game, 7);
 				game.Run("tap Skill Slot 1", "wait 1", "tap UseSkill Dialog/Yes Button", "wait 8");
 				string screen = game.Run("tap Skill Slot 1", "wait 1", "show");
-				Assert.Contains("StaminaEmpty Dialog\n    Rainbow Stars \"0\"", screen);
+				Assert.Contains("StaminaEmpty Dialog <Dialog Open>\n    Rainbow Stars \"0\"", screen);
 				Assert.DoesNotContain("UseSkill Dialog", screen);
 				screen = game.Run("tap StaminaEmpty Dialog/No Button", "wait 2", "show");
 				Assert.DoesNotContain("StaminaEmpty Dialog", screen);
@@ -140,7 +140,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				game.Run("wait 3", "stage 7", "wait 1");
-				Assert.Contains("Condition Dialog\n    Condition \"目標スコア 1200\"\n    Condition Moves \"残り手数 24\"", game.Run("show"));
+				Assert.Contains("Condition Dialog <Condition Dialog Open>\n    Condition \"目標スコア 1200\"\n    Condition Moves \"残り手数 24\"", game.Run("show"));
 				Assert.DoesNotContain("Condition Dialog", game.Run("wait 7", "show"));
 				Assert.Empty(Engine.Errors);
 			}

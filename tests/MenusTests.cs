@@ -183,7 +183,7 @@ namespace Tests
 				});
 				// The second tap, on the open dialog's button, does nothing.
 				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
-				Assert.Contains("Status Dialog\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
+				Assert.Contains("Status Dialog <Status Dialog Open>\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
 					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
 				Assert.Empty(Engine.Errors);
 			}
@@ -242,7 +242,7 @@ namespace Tests
 			{
 				game.OpenStageSelect();
 				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "show");
-				Assert.Contains("Sound Switch [bt_bgm]\n  Language Switch [bt_language]\n  Life Notice Switch [bt_life_notice]", screen);
+				Assert.Contains("Sound Switch [bt_bgm] <Sound Switch Open>\n  Language Switch [bt_language] <Language Switch Open>\n  Life Notice Switch [bt_life_notice]", screen);
 				game.Run("tap Sound Switch");
 				Assert.True(SoundManager.Mute);
 				Assert.Equal("サウンドを\nオフにしました", Text("Option Balloon/Label"));

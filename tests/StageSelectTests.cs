@@ -81,15 +81,15 @@ namespace Tests
 				});
 				string screen = game.Run("tap Stage 1", "wait 1", "show");
 				Assert.Equal(Host.Find("Stage 1").transform.localPosition + new Vector3(35f, 50f, 0f), Host.Find("User Machine").transform.localPosition);
-				Assert.Contains("  Start Dialog\n", screen);
+				Assert.Contains("  Start Dialog <Start Dialog Open>\n", screen);
 				Assert.Contains("Stage \"ステージ 1\"\n    Star 1 [star_1]\n    Star 2 [star_1]\n    Star 3 [star_2]\n"
 					+ "    Block 1 [chara1_1]\n    Block 2 [chara2_1]\n    Block 3 [chara3_1]\n    Close Button\n", screen);
-				Assert.Contains("UFO\n    Left [chara_icon_empty]\n    Center [chara_icon_3]\n    Right [chara_icon_empty]", screen);
+				Assert.Contains("UFO <UFO Start>\n    Left [chara_icon_empty]\n    Center [chara_icon_3]\n    Right [chara_icon_empty]", screen);
 				Assert.Contains("Perfection Wall", screen);
 				Assert.DoesNotContain("Back Button", screen);
 
 				screen = game.Run("tap Start Dialog/Close Button", "show");
-				Assert.Contains("  Start Dialog\n", screen);
+				Assert.Contains("  Start Dialog <Start Dialog Close>\n", screen);
 				Assert.Equal("UFO Start Back", Host.Find("UFO").GetComponent<Animator>().runtimeAnimatorController.name);
 				screen = game.Run("wait 1", "show");
 				Assert.DoesNotContain("Start Dialog", screen);
@@ -153,7 +153,7 @@ namespace Tests
 					MainDatabaseController.User.Update(0);
 				});
 				string screen = game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 2", "show");
-				Assert.Contains("Life Dialog\n    Buy Button\n    Close Button\n    Message \"ライフポイント回復\"", screen);
+				Assert.Contains("Life Dialog <Life Dialog Open>\n    Buy Button\n    Close Button\n    Message \"ライフポイント回復\"", screen);
 				Assert.Equal(0, SavedUser().Stamina);
 				Assert.Equal("stageselect", Application.loadedLevelName);
 				Assert.Empty(Engine.Errors);
@@ -247,7 +247,7 @@ namespace Tests
 				string screen = game.Run("tap Stage Button 2", "wait 1", "show");
 				Assert.Equal(-1f, Host.Find("Stage Button 2").transform.forward.z, 3);
 				Assert.Contains("Stage \"ステージ 2\"", screen);
-				Assert.Contains("Stage Icon 2\n        Cursor\n", screen);
+				Assert.Contains("Stage Icon 2\n        Cursor <Cursor>\n", screen);
 
 				screen = game.Run("tap Start Dialog/Close Button", "wait 1.5", "tap World Right", "wait 1", "show");
 				Assert.Contains("World Rainbow(Clone)\n      Planet [planet_rainbow]\n      Stage Button 16\n", screen);
