@@ -196,7 +196,8 @@ namespace Player
 
 		/// <summary>What the device and the SDK stand-ins record, by the kind device.log gives it.</summary>
 		static readonly (string Kind, IList Records)[] recorded = {
-			("analytics", Device.Analytics), ("ad", Device.Ads), ("url scheme", Device.Opened), ("push", GrowthPush.Records),
+			("analytics", Device.Analytics), ("ad", Device.Ads), ("url scheme", Device.Opened),
+			("notification", Device.NotificationCalls), ("push", GrowthPush.Records),
 			("billing", GoogleIAB.Records), ("facebook", FB.Records), ("tapjoy", TapjoyPlugin.Records),
 			("play games", GooglePlayGames.PlayGamesPlatform.Records) };
 

@@ -2,9 +2,9 @@
 // .ProgressDialog, .MenuActivity, .UrlScheme, com.<maker>.notification.Notification and
 // com.<maker>.analytics.AnalyticsManager, com.<maker>.ad.AdController) that the game reaches through
 // AndroidJavaObject. The host sets the device's data, sees the open native dialogs and answers them; scheduled
-// notifications, opened URLs, analytics and ad calls are kept in lists. Other apps are installed only as the host
-// says (by application name); an opened URL whose scheme names one of them is taken by that app, which calls
-// back; otherwise nothing takes it. No ad network is reached, so every ad load fails.
+// notifications, notification, analytics and ad calls and opened URLs are kept in lists. Other apps are installed
+// only as the host says (by application name); an opened URL whose scheme names one of them is taken by that app,
+// which calls back; otherwise nothing takes it. No ad network is reached, so every ad load fails.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,6 +34,8 @@ namespace UnityEngine
 		public static readonly List<Dialog> Dialogs = new List<Dialog>();
 		/// <summary> Scheduled notifications. </summary>
 		public static readonly List<Notification> Notifications = new List<Notification>();
+		/// <summary> Notification calls (schedules and cancels): the method name, then its arguments. </summary>
+		public static readonly List<string[]> NotificationCalls = new List<string[]>();
 		/// <summary> URLs opened through the URL scheme bridge (tweets, LINE messages). </summary>
 		public static readonly List<string> Opened = new List<string>();
 		/// <summary> Analytics calls: the method name, then its arguments. </summary>
@@ -77,6 +79,7 @@ namespace UnityEngine
 		{
 			Dialogs.Clear();
 			Notifications.Clear();
+			NotificationCalls.Clear();
 			Opened.Clear();
 			Analytics.Clear();
 			Ads.Clear();
@@ -230,6 +233,7 @@ namespace UnityEngine
 
 		static object NotificationManager(string method, object[] args)
 		{
+			NotificationCalls.Add(new[] { method }.Concat(args.Select(a => a.ToString())).ToArray());
 			switch (method)
 			{
 			case "setNotificationSchedule":
