@@ -144,8 +144,8 @@ namespace Tests
 				PlayerPrefs.SetInt("LoginSecondSave", 3600);
 				var before = TestGame.SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
-				Assert.Contains("Achieve(Clone)\n      Clear [clear]\n      Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"5/5\"\n", screen);
-				Assert.Contains("Content \"ステージ進行度\"\n      Present \"x1\"\n      Current \"6/10\"\n", screen);
+				Assert.Contains("Achieve(Clone)\n        Clear [clear]\n        Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"5/5\"\n", screen);
+				Assert.Contains("Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"6/10\"\n", screen);
 				var saved = new AchieveDao(TestGame.Database).Load();
 				Assert.Equal(new[] { 1, 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
@@ -155,6 +155,23 @@ namespace Tests
 				game.Run("tap Achieve Dialog/Close Button", "wait 2", "tap Achieve Button", "wait 1");
 				Assert.Equal(before.Money + 3, TestGame.SavedUser().Money);
 				Assert.Equal(before.Stamina + 1, TestGame.SavedUser().Stamina);
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void ADragOnTheAchievementsBringsAReachedOneBelowTheFirstEightRowsIntoView()
+		{
+			using (var game = new TestGame())
+			{
+				game.OpenStageSelect();
+				// Ten clears: the thirteenth row is reached.
+				var stage = MainDatabaseController.Stage.LoadStageFromStageId(1);
+				stage.table.ClearCount = 10;
+				MainDatabaseController.Stage.Update(stage);
+				string reached = "Clear [clear]\n        Content \"クリア回数\"\n        Present \"x1\"\n        Current \"10/10\"\n";
+				Assert.DoesNotContain(reached, game.Run("tap Login Bonus Dialog/Close Button", "tap Achieve Button", "wait 1", "show"));
+				Assert.Contains(reached, game.Run("drag Achieve(Clone) \"Achieve Dialog/Close Button\"", "show"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -171,7 +188,7 @@ namespace Tests
 				});
 				// The second tap, on the open dialog's button, does nothing.
 				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
-				Assert.Contains("Status Dialog\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
+				Assert.Contains("Status Dialog <Status Dialog Open>\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
 					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
 				Assert.Empty(Engine.Errors);
 			}
@@ -230,7 +247,7 @@ namespace Tests
 			{
 				game.OpenStageSelect();
 				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "show");
-				Assert.Contains("Sound Switch [bt_bgm]\n  Language Switch [bt_language]\n  Life Notice Switch [bt_life_notice]", screen);
+				Assert.Contains("Sound Switch [bt_bgm] <Sound Switch Open>\n  Language Switch [bt_language] <Language Switch Open>\n  Life Notice Switch [bt_life_notice]", screen);
 				game.Run("tap Sound Switch");
 				Assert.True(SoundManager.Mute);
 				Assert.Equal("サウンドを\nオフにしました", Text("Option Balloon/Label"));
@@ -301,6 +318,19 @@ namespace Tests
 				Assert.Empty(Device.Notifications);
 				game.Run("resume", "tap Life Notice Switch");
 				Assert.Equal("SetTag PushNotification ON", GrowthPush.Records.Last());
+				Assert.Empty(Engine.Errors);
+			}
+		}
+
+		[Fact]
+		public void TheBackKeyInTheLibraryGoesBackToTheStageSelect()
+		{
+			using (var game = new TestGame())
+			{
+				game.OpenStageSelect();
+				game.Run("tap Login Bonus Dialog/Close Button", "tap Library Button", "wait 3", "key escape", "wait 3");
+				Assert.Null(Host.Find("Library"));
+				Assert.Equal(Scene.StageSelect, SceneManager.CurrentScene);
 				Assert.Empty(Engine.Errors);
 			}
 		}
