@@ -148,7 +148,8 @@ namespace Tests
 		[Fact]
 		public void ANewPlayersFirstStageTutorialStepsOnWithTapsLetsOnlyTheShownCellsBeTracedUsesTheFirstAlienAndEnds()
 		{
-			using (var game = new TestGame())
+			// The alien's skill breaks a block drawn at random: a fixed seed draws the same one every run.
+			using (var game = new TestGame(null, o => o.Seed = 0))
 			{
 				game.OpenStageSelect();
 				game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 8");
