@@ -179,8 +179,8 @@ namespace Player
 		}
 
 		/// <summary>
-		/// The active objects not scaled to zero as an indented tree with what each shows (an Animator: its
-		/// controller's name), then the open native dialogs, the opened URLs and whether the app quit.
+		/// The active objects not scaled to zero (or driven by an enabled Animator, whose clip would scale them) as
+		/// an indented tree with what each shows (an Animator: its controller's name), then the open native dialogs, the opened URLs and whether the app quit.
 		/// </summary>
 		public string Show()
 		{
@@ -223,7 +223,8 @@ namespace Player
 
 		static void Show(GameObject go, int depth, StringBuilder text)
 		{
-			if (!go.activeInHierarchy || go.transform.localScale == Vector3.zero) return;
+			var animator = go.GetComponent<Animator>();
+			if (!go.activeInHierarchy || (go.transform.localScale == Vector3.zero && (animator == null || !animator.enabled))) return;
 			text.Append(new string(' ', depth * 2)).Append(go.name);
 			var label = go.GetComponent<UILabel>();
 			if (label != null) text.Append(" \"").Append((label.text ?? "").Replace("\n", "\\n")).Append('"');
@@ -233,7 +234,6 @@ namespace Player
 			if (sprite2D != null && sprite2D.sprite2D != null) text.Append(" [").Append(sprite2D.sprite2D.name).Append(']');
 			var mesh = go.GetComponent<TextMesh>();
 			if (mesh != null) text.Append(" \"").Append(mesh.text).Append('"');
-			var animator = go.GetComponent<Animator>();
 			if (animator != null && animator.runtimeAnimatorController != null)
 				text.Append(" <").Append(animator.runtimeAnimatorController.name).Append('>');
 			text.Append('\n');

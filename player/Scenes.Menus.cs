@@ -104,7 +104,8 @@ namespace Player
 
 		/// <summary>
 		/// The achievements: the button, and the dialog listing a row an achievement (made from its template) on a
-		/// vertical scroll view, which a drag on a row or on the dialog scrolls (AchieveSort shows the rows in view).
+		/// vertical scroll view, which a drag on a row or on the dialog scrolls (AchieveSort shows the rows in view)
+		/// within the first row and the last, eight rows high.
 		/// </summary>
 		static void Achievements(GameObject root, GameObject animations)
 		{
@@ -115,6 +116,7 @@ namespace Player
 			ClickEvent.Add(close.gameObject, achievements, "AchieveDialogClose");
 			var list = Make<UIPanel>("Achieve List", dialog.gameObject);
 			list.clipping = UIDrawCall.Clipping.SoftClip;
+			list.baseClipRegion = new Vector4(0f, -240f, 480f, 560f);
 			var scrollView = list.gameObject.AddComponent<UIScrollView>();
 			scrollView.movement = UIScrollView.Movement.Vertical;
 			Touchable(dialog.gameObject.AddComponent<UIDragScrollView>()).scrollView = scrollView;

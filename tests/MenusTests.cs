@@ -172,6 +172,9 @@ namespace Tests
 				string reached = "Clear [clear]\n        Content \"クリア回数\"\n        Present \"x1\"\n        Current \"10/10\"\n";
 				Assert.DoesNotContain(reached, game.Run("tap Login Bonus Dialog/Close Button", "tap Achieve Button", "wait 1", "show"));
 				Assert.Contains(reached, game.Run("drag Achieve(Clone) \"Achieve Dialog/Close Button\"", "show"));
+				// Dragging on past either end leaves that end's row in view.
+				Assert.Contains("Current \"0/20000\"", game.Run(Enumerable.Repeat("drag \"Achieve Dialog\" \"Achieve Dialog/Close Button\"", 10).Append("show").ToArray()));
+				Assert.Contains("Content \"ステージ進行度\"", game.Run(Enumerable.Repeat("drag Achieve(Clone) \"Achieve Dialog\"", 20).Append("show").ToArray()));
 				Assert.Empty(Engine.Errors);
 			}
 		}
@@ -248,6 +251,7 @@ namespace Tests
 				game.OpenStageSelect();
 				string screen = game.Run("tap Login Bonus Dialog/Close Button", "tap Option Button", "show");
 				Assert.Contains("Sound Switch [bt_bgm] <Sound Switch Open>\n  Language Switch [bt_language] <Language Switch Open>\n  Life Notice Switch [bt_life_notice]", screen);
+				Assert.DoesNotContain("Option Balloon", screen);
 				game.Run("tap Sound Switch");
 				Assert.True(SoundManager.Mute);
 				Assert.Equal("サウンドを\nオフにしました", Text("Option Balloon/Label"));
@@ -313,7 +317,7 @@ namespace Tests
 				game.Run("tap Option Button", "tap Life Notice Switch");
 				Assert.False(LifeSwitch.LifeNoticeSave);
 				Assert.Equal("SetTag PushNotification OFF", GrowthPush.Records.Last());
-				Assert.Equal("ライフ通知を\nオフにしました", Text("Option Balloon/Label"));
+				Assert.Contains("Option Balloon <Option Balloon>\n    Label \"ライフ通知を\\nオフにしました\"", game.Run("wait 0.5", "show"));
 				game.Run("pause");
 				Assert.Empty(Device.Notifications);
 				game.Run("resume", "tap Life Notice Switch");
