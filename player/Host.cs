@@ -180,7 +180,8 @@ namespace Player
 
 		/// <summary>
 		/// The active objects not scaled to zero (or driven by an enabled Animator, whose clip would scale them) as
-		/// an indented tree with what each shows (an Animator: its controller's name), then the open native dialogs, the opened URLs and whether the app quit.
+		/// an indented tree with what each shows (an Animator: its controller's name), then the open native
+		/// dialogs, the opened URLs and whether the app quit.
 		/// </summary>
 		public string Show()
 		{
