@@ -14,7 +14,7 @@ namespace Cross
         public static JsonOperation Login(string deviceId, string userFacebookId, Action<JsonOperation> success = null
             , Action<JsonOperation> failure = null, Action<JsonOperation> @finally = null)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/login"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/login"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId);
             o.Start();
@@ -28,7 +28,7 @@ namespace Cross
         public static JsonOperation Invite(string deviceId, string userFacebookId, int type, string receiveFacebookId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/invite"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/invite"
                 , success, failure, @finally
                 , "type", type.ToString(), "device_id", deviceId, "user_facebook_id", userFacebookId, "receive_facebook_id", receiveFacebookId);
             o.Start();
@@ -41,7 +41,7 @@ namespace Cross
         public static JsonOperation ReflectInviteReward(string deviceId, string userFacebookId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/reflectInviteReward"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/reflectInviteReward"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId);
             o.Start();
@@ -54,7 +54,7 @@ namespace Cross
         public static JsonOperation LoadUnreflectedInviteList(string deviceId, string userFacebookId, int type
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/loadUnreflectedInviteList"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/loadUnreflectedInviteList"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "type", type.ToString());
             o.Start();
@@ -84,7 +84,7 @@ namespace Cross
         {
             if (string.IsNullOrEmpty(deviceId) || string.IsNullOrEmpty(userFacebookId) || string.IsNullOrEmpty(rowId))
                 return null;//パラメータが足りないので中止
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/reflectInviteRewardOfRowId"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/reflectInviteRewardOfRowId"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "row_id", rowId);
             o.Start();
@@ -99,7 +99,7 @@ namespace Cross
         public static JsonOperation RegisterPresentRequest(string deviceId, string userFacebookId, int type, string receiveFacebookId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/registerPresentRequest"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/registerPresentRequest"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "type", type.ToString(), "receive_facebook_id", receiveFacebookId);
             o.Start();
@@ -112,7 +112,7 @@ namespace Cross
         public static JsonOperation GetRequestPresentList(string deviceId, string userFacebookId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/getRequestPresentList"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/getRequestPresentList"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId);
             o.Start();
@@ -125,7 +125,7 @@ namespace Cross
         public static JsonOperation AdmitPresentRequest(string deviceId, string userFacebookId, int rowId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/admitPresentRequest"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/admitPresentRequest"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "row_id", rowId.ToString());
             o.Start();
@@ -138,7 +138,7 @@ namespace Cross
         public static JsonOperation GetAdmitPresentList(string deviceId, string userFacebookId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/getAdmitPresentList"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/getAdmitPresentList"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId);
             o.Start();
@@ -151,7 +151,7 @@ namespace Cross
         public static JsonOperation ReleasePresent(string deviceId, string userFacebookId, int rowId
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/releasePresent"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/releasePresent"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "row_id", rowId.ToString());
             o.Start();
@@ -167,7 +167,7 @@ namespace Cross
         public static JsonOperation Feed(string deviceId, string userFacebookId, int type
             , Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            var o = JsonManager.Create("http://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/feed"
+            var o = JsonManager.Create("https://app.gameserver.example:8080/PuzzliensWeb/rest/facebook/feed"
                 , success, failure, @finally
                 , "device_id", deviceId, "user_facebook_id", userFacebookId, "type", type.ToString());
             o.Start();

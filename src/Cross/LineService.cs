@@ -14,7 +14,7 @@ namespace Cross
 		/// </summary>
 		public static JsonOperation SendMessage(string deviceId, int type, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 		{
-			var operation = JsonManager.Create("http://game-server.example:8080/PuzzliensWeb/rest/line/sendMessage",
+			var operation = JsonManager.Create("https://game-server.example:8080/PuzzliensWeb/rest/line/sendMessage",
 				success,
 				failure,
 				@finally,

@@ -20,7 +20,7 @@ namespace Cross
         public static JsonOperation Tweet(string deviceId, int type,
             Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
         {
-            JsonOperation operation = JsonManager.Create("http://game-server.example:8080/PuzzliensWeb/rest/twitter/tweet",
+            JsonOperation operation = JsonManager.Create("https://game-server.example:8080/PuzzliensWeb/rest/twitter/tweet",
                 success, failure, @finally, "device_id", deviceId, "type", type.ToString());
             operation.Start();
             return operation;

@@ -50,7 +50,7 @@ namespace Cross.WebService
 				}
 			}
 
-			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/main/loadMain";
+			string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/main/loadMain";
 			JsonOperation ret = JsonManager.Create (url, success, failure, @finally, Post.Id, idString);
 			ret.Start ();
 			return ret;
@@ -75,7 +75,7 @@ namespace Cross.WebService
 
 		public static JsonOperation UserRegister (string countryCode, string userName, int appVer, string model, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 		{
-			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/register";
+			string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/register";
 			JsonOperation ret = JsonManager.Create (url, success, failure, @finally, Post.CountryCode, countryCode, Post.UserName, userName, Post.AppVer, appVer.ToString (), Post.Model, model);
 			ret.Start ();
 			return ret;
@@ -119,7 +119,7 @@ namespace Cross.WebService
 					@finally (null);
 				}
 			} else {
-				string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/login";
+				string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/login";
 				ret = JsonManager.Create (url, success, failure, @finally, Post.GenerateId, generateId, Post.AppVer, appVer.ToString ());
 				ret.Start ();
 			}
@@ -154,7 +154,7 @@ namespace Cross.WebService
 					@finally (null);
 				}
 			} else {
-				string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateUserName";
+				string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateUserName";
 				ret = JsonManager.Create (url, success, failure, @finally, Post.GenerateId, generateId, Post.UserName, userName);
 				ret.Start ();
 			}
@@ -201,7 +201,7 @@ namespace Cross.WebService
 			Action<JsonOperation> @finally = null
 		)
 		{
-			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/insertCommonHistory";
+			string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/insertCommonHistory";
 			JsonOperation ret = JsonManager.Create (url, success, failure, @finally,
 				Post.Type, type,
 				Post.String01, string01,
@@ -257,7 +257,7 @@ namespace Cross.WebService
 			Action<JsonOperation> @finally
 		)
 		{
-			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/addStageHistoryPlay";
+			string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/addStageHistoryPlay";
 			JsonOperation ret = JsonManager.Create (url, success, failure, @finally,
 				Post.StageId, stageId,
 				Post.StageVer, stageVer,
@@ -275,7 +275,7 @@ namespace Cross.WebService
 
 		public static JsonOperation UpdateStageHistoryContinue (int stageId, int stageVer, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 		{
-			string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/updateStageHistoryContinue";
+			string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/updateStageHistoryContinue";
 			JsonOperation ret = JsonManager.Create (url, success, failure, @finally, Post.StageId, stageId.ToString (), Post.StageVer, stageVer.ToString ());
 			ret.Start ();
 			return ret;
@@ -297,7 +297,7 @@ namespace Cross.WebService
 					@finally (null);
 				}
 			} else {
-				string url = "http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/updateUserDailyHistory";
+				string url = "https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/history/updateUserDailyHistory";
 				ret = JsonManager.Create (url, success, failure, @finally, Post.GenerateId, generateId);
 				ret.Start ();
 			}
@@ -407,16 +407,16 @@ namespace Cross.WebService
 		public static JsonOperation UpdateInt (int index, string generateId, int value, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 		{
 			switch (index) {
-			case 1: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt01", Post.Int01, generateId, value, success, failure, @finally);
-			case 2: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt02", Post.Int02, generateId, value, success, failure, @finally);
-			case 3: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt03", Post.Int03, generateId, value, success, failure, @finally);
-			case 4: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt04", Post.Int04, generateId, value, success, failure, @finally);
-			case 5: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt05", Post.Int05, generateId, value, success, failure, @finally);
-			case 6: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt06", Post.Int06, generateId, value, success, failure, @finally);
-			case 7: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt07", Post.Int07, generateId, value, success, failure, @finally);
-			case 8: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt08", Post.Int08, generateId, value, success, failure, @finally);
-			case 9: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt09", Post.Int09, generateId, value, success, failure, @finally);
-			case 10: return UpdateInt ("http://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt10", Post.Int10, generateId, value, success, failure, @finally);
+			case 1: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt01", Post.Int01, generateId, value, success, failure, @finally);
+			case 2: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt02", Post.Int02, generateId, value, success, failure, @finally);
+			case 3: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt03", Post.Int03, generateId, value, success, failure, @finally);
+			case 4: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt04", Post.Int04, generateId, value, success, failure, @finally);
+			case 5: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt05", Post.Int05, generateId, value, success, failure, @finally);
+			case 6: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt06", Post.Int06, generateId, value, success, failure, @finally);
+			case 7: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt07", Post.Int07, generateId, value, success, failure, @finally);
+			case 8: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt08", Post.Int08, generateId, value, success, failure, @finally);
+			case 9: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt09", Post.Int09, generateId, value, success, failure, @finally);
+			case 10: return UpdateInt ("https://app5.puzzle-server.example:8080/PuzzliensWeb/rest/user/updateInt10", Post.Int10, generateId, value, success, failure, @finally);
 			}
 			return null;
 		}
