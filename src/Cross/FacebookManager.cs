@@ -179,9 +179,9 @@ namespace Cross
         {
             if (initialized || status == Status.Initialize)
             {
-                if (initialized && result != null)
+                if (result != null)
                 {
-                    result();
+                    InitCompleteExecuteAndRegister(result);
                 }
                 return;
             }
@@ -207,7 +207,7 @@ namespace Cross
                     }
                 }
 
-                if (FB.IsLoggedIn)
+                if (UseServer && FB.IsLoggedIn)
                 {
                     FacebookService.Login(DeviceId, FB.UserId);
                 }
@@ -688,9 +688,9 @@ namespace Cross
                             PlayerPrefs.SetString(userKey, userPrefs);
                         }
                     }
-                    if (result != null && result.Count > AppRequestLimit)
+                    if (result != null && result.Count > AppRequestLimit - current.Length)
                     {
-                        result.RemoveRange(AppRequestLimit, result.Count - AppRequestLimit);
+                        result.RemoveRange(AppRequestLimit - current.Length, result.Count - (AppRequestLimit - current.Length));
                     }
                     return result;
                 }
@@ -993,7 +993,7 @@ namespace Cross
                     pending = false;
                 };
                 GetPicture(facebookId[i], type, r);
-                while (pending)
+                while (pending && FB.IsLoggedIn)
                 {
                     yield return null;
                 }
