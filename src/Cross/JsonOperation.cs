@@ -346,7 +346,13 @@ namespace Cross
 				this.post.Remove(parameter[i]);
 			}
 
-			DictionaryToWWWForm(ref this.form, ref post, parameter);
+			// http作成
+			this.form = new WWWForm();
+
+			foreach (string param in post.Keys)
+			{
+				this.form.AddField(param, post[param].ToString());
+			}
 		}
 
 		/// <summary>
@@ -382,7 +388,7 @@ namespace Cross
 						continue;
 					}
 
-					post.Add(paramater[i].ToString(), paramater[i + 1]);
+					post[paramater[i].ToString()] = paramater[i + 1];
 				}
 
 				// http作成
@@ -567,6 +573,7 @@ namespace Cross
 						// 通信失敗
 						else
 						{
+							CurrentStatus = Status.DeficitJson;
 							CurrentMode = Mode.Failure;
 							Debug.Log("Jsonのデシリアライズに失敗しました・");
 							ActionListExecute(failure);
