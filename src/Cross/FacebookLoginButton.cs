@@ -42,7 +42,6 @@ namespace Cross
 			Switch();
 
 			if(!FB.IsLoggedIn) return;
-			if(loginActiveOffList == null || loginActiveOffList.Count <= 0) return;
 
 			if(callbackList != null && callbackList.Count > 0)
 			{
@@ -53,14 +52,16 @@ namespace Cross
 				
 				if(callbackList.Count > 0)
 				{
-					try
+					for(int i = 0, imax = callbackList.Count; i < imax; ++i)
 					{
-						for(int i = 0, imax = callbackList.Count; i < imax; ++i)
+						try
 						{
 							callbackList[i](result);
+						}catch(System.Exception e)
+						{
+							Debug.LogError(e);
 						}
-					}catch
-					{}
+					}
 				}
 			}
 		}

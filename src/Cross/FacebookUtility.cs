@@ -39,7 +39,7 @@ namespace Cross
             //=====================================
             // 一時的に記憶/取得
             //=====================================
-            if (FBResultTemporary == result)
+            if (FBResultTemporary == result && jsonTemporary == result.Text)
             {
                 return ResultTemporary;
             }
