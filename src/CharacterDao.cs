@@ -122,20 +122,21 @@ public class CharacterDao : DatabaseAccessObject<CharacterDto>
         if(id == null || id.Length <= 0 || table == null || table.Count <= 0 || table[0] == null || table[0].table == null || !table[0].table.Id.HasValue) return null;
 
         var rtn = new List<CharacterDto>();
+        var rest = new List<CharacterDto>(table);
 
         //idが一致するものを取ってくる（idはmaster_id）
         int lengthParameter = id.Length;
         for (int i = 0; i < lengthParameter; i++)
         {
-            int length = table.Count;
+            int length = rest.Count;
             for (int j = 0; j < length; j++)
             {
-                if(table[j] == null || table[j].master == null || !table[j].master.Id.HasValue) continue;
-                var tableCharacterId = table[j].master.Id.Value;
+                if(rest[j] == null || rest[j].master == null || !rest[j].master.Id.HasValue) continue;
+                var tableCharacterId = rest[j].master.Id.Value;
                 if(id[i] == tableCharacterId)
                 {
-                    rtn.Add(table[j]);
-                    table.RemoveAt(j);
+                    rtn.Add(rest[j]);
+                    rest.RemoveAt(j);
                     break;
                 }
             }
@@ -222,11 +223,11 @@ public class CharacterDao : DatabaseAccessObject<CharacterDto>
         int length = array.Length;
         for (int i = 0; i < length; i++)
         {
-            if(array[i] <= 0 || array[i] >= 4) continue;
+            if(array[i] <= 0) continue;
             sql += databaseController.ConvertSql(@" update tbl_character 
                         set deck = ? 
                         where id = ? 
-                        ; ", new object[]{array[i], i+1});
+                        ; ", new object[]{i+1, array[i]});
         }
 
         databaseController.Execute(sql, new object[0]);

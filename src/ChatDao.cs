@@ -25,7 +25,7 @@ public class ChatDao : DatabaseAccessObject<ChatDto>
 
         if(dto == null || dto.master == null) return;
         
-        sql = @" replace into tbl_stage(id, content, int01, int02, int03) 
+        sql = @" replace into mst_chat(id, content, int01, int02, int03) 
 				 values (?, ?, ?, ?, ?) 
 	             ; ";
 

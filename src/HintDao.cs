@@ -28,7 +28,7 @@ public class HintDao : DatabaseAccessObject<HintDto> {
         }
 
         // SQL実行用の文字列
-        sql = " replace into tbl_stage(id, description)" +
+        sql = " replace into mst_hint(id, description)" +
               "  values (?, ?)" +
               "  ; ";
         // Arguments bind in placeholder order, Id first and then Description.
