@@ -178,6 +178,7 @@ namespace Cross {
 					Close();
 					sqlite3 = this.Open(filePath);
 					if (sqlite3 == null) {
+						this.FinishInitialize();
 						return;
 					}
 					if (isDebubBuile) {
@@ -555,6 +556,7 @@ namespace Cross {
 			}
 
 			if (false == dc.Initialize(database, path, force)) {
+				GameObjectCustom.Destroy(obj);
 				return null;
 			}
 
