@@ -18,7 +18,7 @@ namespace Cross
 				{
 					GameObject gameObject = new GameObject("Coroutine");
 					GameObject.DontDestroyOnLoad(gameObject);
-					monoBehaviour = gameObject.AddComponent<MonoBehaviour>();
+					monoBehaviour = gameObject.AddComponent<MonoBehaviourCustom>();
 				}
 				return monoBehaviour;
 			}

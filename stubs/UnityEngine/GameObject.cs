@@ -55,6 +55,11 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 		public Component AddComponent(Type type)
 		{
+			if (type == typeof(MonoBehaviour))
+			{
+				Debug.LogError("AddComponent with MonoBehaviour is not allowed. Create a class that derives from MonoBehaviour and add it instead.");
+				return null;
+			}
 			var c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			if (activeInHierarchy) Engine.Wake(c);
