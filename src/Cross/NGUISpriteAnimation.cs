@@ -143,6 +143,11 @@ namespace Cross
 							}
 						}
 					}
+					else
+					{
+						// 最後のコマで止める
+						this.animationCount = this.currentPattern.animationCount - 1;
+					}
 				}
 
 				// animationCount is 0-based, hence the +1 in the name.

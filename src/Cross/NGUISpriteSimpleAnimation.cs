@@ -1,6 +1,7 @@
 /*
  * Shows a list of sprite names one after another, each for its own number of seconds, and can
- * loop. Init, run on Start and on each enable, moves to the first non-null Status and calls Reset.
+ * loop. Init, run on Start and on each enable, moves to the first non-null Status and, when there
+ * is one, calls Reset.
  * Reset restarts that entry's timer, assigns its sprite name and can then call MakePixelPerfect.
  * Update asks the current entry whether its time is up and, if so, moves to the next non-null
  * entry.
@@ -69,7 +70,7 @@ namespace Cross
 				break;
 			}
 			
-			Reset();
+			if(this.currentIndex < this.statusList.Count) Reset();
 		}
 		
 		private void Update()
