@@ -471,6 +471,7 @@ namespace Cross.Android.Ad
 			}
 			set
 			{
+				oldAdTable = null;
 				AdTable old = value;
 				if( old == null || old.list == null || old.list.Length <= 0 )
 				{
@@ -532,11 +533,11 @@ namespace Cross.Android.Ad
 					IsConnect = AdManager.AdTable != null;
 					try
 					{
-						OldAdTable = AdManager.AdTable;
+						if( IsConnect ){ OldAdTable = AdManager.AdTable; }
 					}
 					catch
 					{}
-					if( result != null )
+					if( ( result != null )&&( IsConnect ) )
 					{
 						result( AdManager.AdTable );
 					}
