@@ -26,7 +26,7 @@ namespace Cross
         {
             if (bytes == null || bytes.Length <= 0)
                 return null;
-            Texture2D tex = new Texture2D(1, 1, TextureFormat.ARGB32, false);
+            Texture2D tex = new Texture2D(1, 1, textureFormat, false);
             tex.LoadImage(bytes);
             tex.filterMode = filterMode;
 

@@ -22,9 +22,9 @@ namespace Cross
                 Debug.Log("Prefabが存在しないか、Pathが間違っています。\nPath : " + path);
                 return null;
             }
-            obj = UnityEngine.Object.Instantiate(obj) as UnityEngine.Object;
+            UnityEngine.Object clone = UnityEngine.Object.Instantiate(obj) as UnityEngine.Object;
 
-            GameObject gameObject = obj as GameObject;
+            GameObject gameObject = clone as GameObject;
             if (gameObject == null)
             {
                 Debug.Log("指定されたPrefabはGameObjectではありません。");

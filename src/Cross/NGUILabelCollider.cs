@@ -54,6 +54,7 @@ namespace Cross
 			temp.x = targetLabel.printedSize.x;
 			temp.y = targetLabel.printedSize.y;
 			targetCollider.size = temp;
+			temp = targetCollider.center;
 			
 			// ピボットからラベルの中心
 			switch(targetLabel.pivot)

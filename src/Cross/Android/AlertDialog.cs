@@ -108,9 +108,9 @@ namespace Cross.Android {
             var args = string.Empty;
             if (@params != null && @params.Length > 0) {
                 for (var i = 0; i < @params.Length; i++) {
-                    if (@params[i] == null) args += "_";
+                    if (@params[i] == null) args += (i == 0 ? string.Empty : "_");
                     else {
-                        if (string.IsNullOrEmpty(args)) args += @params[i].ToString();
+                        if (i == 0) args += @params[i].ToString();
                         else args += ("_" + @params[i].ToString());
                     }
                 }

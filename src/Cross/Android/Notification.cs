@@ -35,7 +35,7 @@ namespace Cross.Android {
                 else CancelNotification();
                 PlayerPrefs.SetInt(UseKey, value ? 1 : 0);
                 PlayerPrefs.Save();
-                Instance.use = value;
+                if (Instance != null) Instance.use = value;
             }
         }
         void Start() {

@@ -26,7 +26,7 @@ namespace Cross.Android {
 
             try {
                 CallStatic("open",
-                    url + Uri.EscapeUriString(add).Replace(" ", "%20").Replace("#", "%23"),
+                    url + Uri.EscapeDataString(add).Replace(" ", "%20").Replace("#", "%23"),
                     gameObject ? gameObject.name : string.Empty,
                     methodName
                 );
