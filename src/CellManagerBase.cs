@@ -465,9 +465,6 @@ public abstract class CellManagerBase : MonoBehaviourCustom
 		if (cell == null) return;
 		if (cell.Block == null) return;
 
-		this.blockFalseList.Add(cell.Block);
-		cell.BlockDestroy(this.blockPool);
-
 		// リスト登録判定
 		if (this.blockFalseList == null)
 		{
@@ -479,9 +476,13 @@ public abstract class CellManagerBase : MonoBehaviourCustom
 		{
 			if (this.blockFalseList[i] == cell.Block)
 			{
+				cell.BlockDestroy(this.blockPool);
 				return;
 			}
 		}
+
+		this.blockFalseList.Add(cell.Block);
+		cell.BlockDestroy(this.blockPool);
 	}
 
 	/// <summary>
