@@ -293,8 +293,7 @@ public partial class CellManager : CellManagerBase {
 		int num1 = 0;
 		int num2 = 0;
 		int MaxCircuitLimit = 0;
-		for(int j = 0; j < 100; j++){
-			MaxCircuitLimit++;
+		for(int j = 0; j < 100; j++, MaxCircuitLimit++){
 			num1 = Random.Range(0, 7);
 			num2 = Random.Range(0, 7);
 			
