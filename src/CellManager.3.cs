@@ -481,7 +481,7 @@ public partial class CellManager : CellManagerBase
 					{
 						for(int i=1;i<7;i++)
 						{
-							if(Map[(y+i),x].Panel.PanelType == Panel.Type.Empty)
+							if(Map[(y+i),x] == null || Map[(y+i),x].Panel == null || Map[(y+i),x].Panel.PanelType == Panel.Type.Empty)
 							{
 								if((y + i + 1) > 6)
 								{
@@ -652,7 +652,7 @@ public partial class CellManager : CellManagerBase
 					r = UnityEngine.Random.Range(0,7);
 					rn= UnityEngine.Random.Range(0,7);
 
-					if(Map[r,rn].Block == null)
+					if(Map[r,rn] == null || Map[r,rn].Block == null)
 						continue;
 				
 					if(Map[r,rn].Block.SpecialType != Block.k.None)

@@ -57,7 +57,7 @@ public partial class CellManager : CellManagerBase {
 						x = Random.Range(0, 7);
 						y = Random.Range(0, 7);
                     
-	                    if(Map[x, y].Block == null){
+	                    if(Map[x, y] == null || Map[x, y].Block == null){
 	                        continue;
 	                    }
 	                    if(Map[x, y].Block.SpecialType != Block.k.None){
@@ -139,7 +139,7 @@ public partial class CellManager : CellManagerBase {
 	}
 	private void IncreaseEnemy(int y, int x, List<Cell> cellList){
 		if(x < 0 || x >= 7 || y < 0 || y >= 7){return;}
-		if(Map[y, x].Block == null){return;}
+		if(Map[y, x] == null || Map[y, x].Block == null){return;}
 		if(false == Block.IsExistColor(Map[y, x].Block.BlockType)){return;}
 		if(Map[y, x].Block.SpecialType != Block.k.None){return;}
 		cellList.Add(Map[y, x]);

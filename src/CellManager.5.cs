@@ -330,7 +330,7 @@ public partial class CellManager : CellManagerBase {
     
     private bool CellDestroyCheck(int y, int x){
 
-        if(x < 0 || x >= width || y < 0 || y >= height){
+        if(x < 0 || x >= width || y < 0 || y >= height || Map[y,x] == null){
 
             return false;
         }
