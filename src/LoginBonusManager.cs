@@ -56,6 +56,7 @@ public class LoginBonusManager : MonoBehaviour {
     private int continiousKeep;
     private float timer;
     private UserDto user;
+    private GameObject effect; //表示中のエフェクト
     //**********
 
     //******************************
@@ -140,8 +141,8 @@ public class LoginBonusManager : MonoBehaviour {
 
 
         //何かのプレゼントボーナスに乗っかったらエフェクト表示
-        if(ContinuousLogin > 0 && LoginBonusDialog.activeSelf) {
-            GameObject effect = Instantiate(bonusEffect) as GameObject;
+        if(ContinuousLogin > 0 && LoginBonusDialog.activeSelf && effect == null) {
+            effect = Instantiate(bonusEffect) as GameObject;
             effect.transform.parent = bonusPresent[continiousKeep].transform;
             effect.transform.localScale = new Vector3(1, 1, 1);
             effect.transform.localPosition = Vector3.zero;

@@ -22,6 +22,8 @@ namespace Tests
 				Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
 				Assert.Contains("Stars \"レインボースターを1個ゲットしました！\"", screen);
 				Assert.Contains("Day 1 [frame_loginbonus_red]", screen);
+				// The open dialog shows one bonus effect at a time.
+				Assert.Single(Host.Find("Login Bonus").GetComponentsInChildren<Twinkle>());
 				Assert.Equal(1, TestGame.SavedUser().Money);
 				Assert.Equal(DateTime.Today, TestGame.SavedUser().BonusDatetime);
 				Assert.True(RouletteManager.RouletteBonusFlag);
