@@ -125,9 +125,8 @@ public class LifeManager : MonoBehaviour {
             time += OneRecoveryTime;
             user.Stamina++; //時間が0になったので体力を回復
             if(user.StaminaUseDatetime != null) {
-                user.StaminaUseDatetime = DateTime.Now; //回復したので再度記録し直す
+                user.StaminaUseDatetime = user.StaminaUseDatetime.AddSeconds(OneRecoveryTime); //回復したので再度記録し直す
             }
-            user.StaminaUseDatetime.AddMinutes(OneRecoveryTime);
             MainDatabaseController.User.Update(0);
         }
         time = OneRecoveryTime - RecoveryTime();

@@ -177,8 +177,9 @@ namespace Tests
 				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-65);
 				MainDatabaseController.User.Update(0);
 				Assert.Contains("Lives \"3\"\n    Life Time \"08:5", game.Run("wait 1", "show"));
-				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-601);
-				Assert.Contains("Lives \"4\"\n    Life Time \"10:00\"", game.Run("wait 1", "show"));
+				// A life came back 295 seconds ago: the next comes back 295 seconds sooner.
+				user.StaminaUseDatetime = DateTime.Now.AddSeconds(-895);
+				Assert.Contains("Lives \"4\"\n    Life Time \"05:0", game.Run("wait 1", "show"));
 				Assert.Equal(4, TestGame.SavedUser().Stamina);
 				Assert.Empty(Engine.Errors);
 			}
