@@ -89,7 +89,7 @@ public class AchievementManager : MonoBehaviour {
                 switch (achieveDtoList[i].master.Type) {
                     case 1:
                         title = "ステージ進行度";
-                        achieveDtoList[i].table.Current = StageProgress() + 1;
+                        achieveDtoList[i].table.Current = StageProgress();
                         break;
                     case 2:
                         title = "クリア回数";

@@ -147,7 +147,7 @@ namespace Tests
 				var before = TestGame.SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
 				Assert.Contains("Achieve(Clone)\n        Clear [clear]\n        Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"5/5\"\n", screen);
-				Assert.Contains("Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"6/10\"\n", screen);
+				Assert.Contains("Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"5/10\"\n", screen);
 				var saved = new AchieveDao(TestGame.Database).Load();
 				Assert.Equal(new[] { 1, 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
