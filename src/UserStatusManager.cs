@@ -32,6 +32,9 @@ public class UserStatusManager : MonoBehaviour
     private void OnEnable()
     {
         Initialize();
+        if( user == null ) {
+            return;
+        }
 
         for( int i = 0, imax = statusNumLabelList.Count; i < imax; i ++ ) {
             if( statusNumLabelList[i] == null ) {
@@ -168,7 +171,7 @@ public class UserStatusManager : MonoBehaviour
     {
         var character = MainDatabaseController.Character.Table;
 
-        var n = 0;
+        var n = character.Count; // 全て所持なら全数
 
         // 未所持character検索
         for( int i = 0, imax = character.Count ; i < imax; i ++ ) {

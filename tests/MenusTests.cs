@@ -195,6 +195,10 @@ namespace Tests
 				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
 				Assert.Contains("Status Dialog <Status Dialog Open>\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
 					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
+				// With every alien owned, all of them count.
+				for (int id = 2; id <= 11; id++) MainDatabaseController.Character.ReleaseCharacter(id);
+				MainDatabaseController.Character.Load();
+				Assert.Contains("Aliens \"11体\"", game.Run("tap Status Dialog/Close Button", "wait 2", "tap Status Button", "wait 1", "show"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
