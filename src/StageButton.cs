@@ -148,8 +148,8 @@ public class StageButton : Cross.MonoBehaviourCustom
 				if (this.stageButtonStar != null) {
 					this.stageButtonStar.gameObject.SetActive (true);
 				}
+				SoundManager.Play(Sound.SeStageRelease, SoundType.SE);
 				this.animation.Play(delegate(float value) {
-					SoundManager.Play(Sound.SeStageRelease, SoundType.SE);
 					this.transform.localScale = scale * value;
 				}, delegate(float value) {
 					this.transform.localScale = scale;

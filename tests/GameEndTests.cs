@@ -38,6 +38,8 @@ namespace Tests
 
 				screen = game.Run("tap Clear Dialog/Clear Buttons/To Stage Select", "wait 8", "show");
 				Assert.Matches(@"Stage 2\n\s+Icon \[bt_stage_new\]", screen);
+				// Stage 2's button comes with its release sound, once.
+				Assert.Single(AudioSource.Played, "SeStageRelease 1");
 				Assert.False(StageSelectManager.ReleaseFlg);
 				Assert.NotEqual(0, game.Requests("history/addStageHistoryPlay", "resultType=1"));
 				Assert.NotEqual(0, game.Requests("history/insertCommonHistory", "int03=1 int04=0 int05=0"));
