@@ -798,7 +798,7 @@ public class PivotMove : MonoBehaviour
             rotation
             (
                 (ci + 1 >= link.Length ? 0 : ci + 1),
-                (currentPage + 1 >= page ? 0 : currentPage + 1)
+                (currentPage + 1 > page ? 1 : currentPage + 1)
             );
 
             rotation

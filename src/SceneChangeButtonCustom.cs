@@ -17,7 +17,7 @@ public class SceneChangeButtonCustom : AndroidButton
 	#endregion
 
 	#region Properties
-	public virtual int? CurrentStage { get { return this.currentStage; } set { this.currentStage = value.Value; } }
+	public virtual int? CurrentStage { get { return this.currentStage; } set { this.currentStage = value.GetValueOrDefault(); } }
 	public virtual int? NextStage { get { return this.nextStage <= 0 ? (int?)null : this.nextStage; } set { this.nextStage = !value.HasValue || value.Value <= 0 ? 0 : value.Value; } }
 	#endregion
 

@@ -293,6 +293,7 @@ public partial class SceneManager : SingletonDontDestroy<SceneManager>
 		Instance.sceneHistory = new List<Scene>();
 		if(Instance.currentScene != null)
 		{
+			Instance.sceneList.Add(Instance.currentScene);
 			Instance.sceneHistory.Add(Instance.currentScene.Scene);
 		}
 	}

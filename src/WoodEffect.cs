@@ -15,7 +15,10 @@ public class WoodEffect : MonoBehaviour {
         gameObject.transform.localScale = new Vector3( s, s, s );
         rR = Random.Range(-360f, 360f);
         float t = Random.Range(0.3f, 0.6f);
-        Destroy(gameObject, t);
+        if (gameObject.tag != "Bom" || !expFlg)
+        {
+            Destroy(gameObject, t);
+        }
 
         if (gameObject.tag == "Bom")
         {
