@@ -49,7 +49,7 @@ public class AchievementManager : MonoBehaviour {
             for (int i = 0, n = achieveDtoList.Count; i < n; i++) {
                 if (achieveDtoList[i] == null) continue;
                 if (achieveDtoList[i].master == null) continue;
-                MainDatabaseController.Achieve.ReleaseAchieve(i + 1, i + 1, achieveDtoList[i].master.Type.Value);
+                MainDatabaseController.Achieve.ReleaseAchieve(i + 1, i + 1, achieveDtoList[i].master.PresentId.Value);
             }
         }
 
@@ -57,7 +57,7 @@ public class AchievementManager : MonoBehaviour {
             for (int i = 43, n = achieveDtoList.Count; i < n; i++) {
                 if (achieveDtoList[i] == null) continue;
                 if (achieveDtoList[i].master == null) continue;
-                MainDatabaseController.Achieve.ReleaseAchieve(i + 1, i + 1, achieveDtoList[i].master.Type.Value);
+                MainDatabaseController.Achieve.ReleaseAchieve(i + 1, i + 1, achieveDtoList[i].master.PresentId.Value);
             }
         }
     }

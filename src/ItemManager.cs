@@ -104,7 +104,7 @@ public class ItemManager : MonoBehaviour {
     //*購入終了のダイアログを開く
     //******************************
     private void OpenEndDialog() {
-        if(endDialog != null || dialogOpenAnim != null) {
+        if(endDialog != null && dialogOpenAnim != null) {
             endDialog.runtimeAnimatorController = null;
             endDialog.runtimeAnimatorController = dialogOpenAnim.runtimeAnimatorController;
             endDialog.gameObject.SetActive(true);

@@ -38,6 +38,9 @@ public class OpenDialog : MonoBehaviour
 
 	private void OnValidate()
 	{
-		anim = dialog.gameObject.GetComponent<Animator>();
+		if (dialog != null)
+		{
+			anim = dialog.gameObject.GetComponent<Animator>();
+		}
 	}
 }

@@ -68,6 +68,11 @@ public class PivotMovePoint : MonoBehaviour
         }
     }
 
+    private void OnDestroy()
+    {
+        selection -= Selection;
+    }
+
     private void Update()
     {
         if (Application.isPlaying)

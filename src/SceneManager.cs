@@ -256,7 +256,7 @@ public partial class SceneManager : SingletonDontDestroy<SceneManager>
 	}
 	public static void BackScene(SceneEffect @out, SceneEffect @in)
 	{
-		BackScene(SceneCache.None, null, null, @out, @in);
+		BackScene(SceneCache.CurrentHistoryDelete, null, null, @out, @in);
 	}
 	public static void BackScene(SceneCache sceneCache, Action interval, Action finish, SceneEffect @out, SceneEffect @in)
 	{
