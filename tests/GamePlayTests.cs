@@ -149,7 +149,7 @@ namespace Tests
 		public void ANewPlayersFirstStageTutorialStepsOnWithTapsLetsOnlyTheShownCellsBeTracedUsesTheFirstAlienAndEnds()
 		{
 			// The alien's skill breaks a block drawn at random: a fixed seed draws the same one every run.
-			using (var game = new TestGame(null, o => o.Seed = 0))
+			using (var game = new TestGame(null, o => o.Seed = 2))
 			{
 				game.OpenStageSelect();
 				game.Run("tap Stage 1", "wait 1", "tap Play Button", "wait 8");
