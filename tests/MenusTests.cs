@@ -22,6 +22,8 @@ namespace Tests
 				Assert.Contains("Continuous \"連続ログイン1日目\"", screen);
 				Assert.Contains("Stars \"レインボースターを1個ゲットしました！\"", screen);
 				Assert.Contains("Day 1 [frame_loginbonus_red]", screen);
+				// The open dialog shows one bonus effect at a time.
+				Assert.Single(Host.Find("Login Bonus").GetComponentsInChildren<Twinkle>());
 				Assert.Equal(1, TestGame.SavedUser().Money);
 				Assert.Equal(DateTime.Today, TestGame.SavedUser().BonusDatetime);
 				Assert.True(RouletteManager.RouletteBonusFlag);
@@ -145,7 +147,7 @@ namespace Tests
 				var before = TestGame.SavedUser();
 				string screen = game.Run("tap Achieve Button", "wait 1", "show");
 				Assert.Contains("Achieve(Clone)\n        Clear [clear]\n        Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"5/5\"\n", screen);
-				Assert.Contains("Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"6/10\"\n", screen);
+				Assert.Contains("Content \"ステージ進行度\"\n        Present \"x1\"\n        Current \"5/10\"\n", screen);
 				var saved = new AchieveDao(TestGame.Database).Load();
 				Assert.Equal(new[] { 1, 30, 35 }, saved.Where(a => a.table.Clear == 1).Select(a => a.master.Id.Value));
 				Assert.Equal(3, saved.Single(a => a.master.Id == 35).table.Current);
@@ -193,6 +195,10 @@ namespace Tests
 				string screen = game.Run("tap Status Button", "tap Status Button", "wait 1", "show");
 				Assert.Contains("Status Dialog <Status Dialog Open>\n    Close Button\n    Level \"1\"\n    Stars \"2個\"\n    Fragments \"0個\"\n    Aliens \"1体\"\n"
 					+ "    Clears \"1回\"\n    Game Overs \"0回\"\n    Play Time \"2時間\"\n", screen);
+				// With every alien owned, all of them count.
+				for (int id = 2; id <= 11; id++) MainDatabaseController.Character.ReleaseCharacter(id);
+				MainDatabaseController.Character.Load();
+				Assert.Contains("Aliens \"11体\"", game.Run("tap Status Dialog/Close Button", "wait 2", "tap Status Button", "wait 1", "show"));
 				Assert.Empty(Engine.Errors);
 			}
 		}
