@@ -439,9 +439,9 @@ namespace Cross {
 		#region　ユーティリティ
 		protected virtual void FileCopy(string path, byte[] bytes) {
 			try {
-				var directroy = System.IO.Path.GetDirectoryName(path);
-				if (false == System.IO.Directory.Exists(directroy)) {
-					System.IO.Directory.CreateDirectory(directroy);
+				var directory = System.IO.Path.GetDirectoryName(path);
+				if (false == System.IO.Directory.Exists(directory)) {
+					System.IO.Directory.CreateDirectory(directory);
 				}
 
 				var stream = new System.IO.FileStream(path, System.IO.FileMode.Create, System.IO.FileAccess.Write);
@@ -465,7 +465,7 @@ namespace Cross {
 		#region データベース更新
 		private void UpdateDatabaseStart() {
 
-			var dc = this.CreateDatabaseController(this.database, "origin", true); ;
+			var dc = this.CreateDatabaseController(this.database, "origin", true);
 			if (dc == null) {
 				return;
 			}
@@ -502,8 +502,8 @@ namespace Cross {
 				return null;
 			}
 			List<Dto> table = new List<Dto>();
-			DataTransferObject<Dto> dl = new Dto() as DataTransferObject<Dto>;
-			if (dl == null) {
+			DataTransferObject<Dto> transferObject = new Dto() as DataTransferObject<Dto>;
+			if (transferObject == null) {
 				return null;
 			}
 
@@ -516,7 +516,7 @@ namespace Cross {
 					if (string.IsNullOrEmpty(values[i])) continue;
 
 					try {
-						dl.Transfer(record, columns[i], values[i]);
+						transferObject.Transfer(record, columns[i], values[i]);
 					} catch {
 						Debug.Log("Parse failured. column : " + (string.IsNullOrEmpty(columns[i]) ? "null" : columns[i]) + " value : " + (string.IsNullOrEmpty(values[i]) ? "null" : values[i]));
 					}
