@@ -15,7 +15,7 @@ namespace Cross.SQLite {
     public class SingleDatabaseSQLiteManager : MonoBehaviour {
 
         /// <summary> DBファイル名のサフィックス </summary>
-        public const string DatabeseFileUnit = ".db";
+        public const string DatabaseFileUnit = ".db";
 
         /// <summary> データベースファイル </summary>
         public UnityEngine.Object databaseFile = null;
@@ -56,8 +56,8 @@ namespace Cross.SQLite {
                 return;
             }
 
-            var inDatabasePath = Application.streamingAssetsPath + "/" + databaseFile.name + DatabeseFileUnit;
-            var outDatabasePath = Application.persistentDataPath + "/" + databaseFile.name + DatabeseFileUnit;
+            var inDatabasePath = Application.streamingAssetsPath + "/" + databaseFile.name + DatabaseFileUnit;
+            var outDatabasePath = Application.persistentDataPath + "/" + databaseFile.name + DatabaseFileUnit;
 
             var fileExists = File.Exists(outDatabasePath);
 
