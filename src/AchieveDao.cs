@@ -69,7 +69,7 @@ public class AchieveDao : DatabaseAccessObject<AchieveDto>
         string sql = @" replace into tbl_achievement(id, achievement_id, current, clear, clear_datetime, present_id, update_datetime, insert_datetime) 
 				 values (?, ?, ?, ?, ?, ?, ?, ?) 
 	             ; ";
-        int length = databaseController.Execute(sql, new object[]{id, achievementId, 0, 0, DateTime.Now, presentId, DateTime.Now, DateTime.Now});
+        databaseController.Execute(sql, new object[]{id, achievementId, 0, 0, DateTime.Now, presentId, DateTime.Now, DateTime.Now});
         Load();
     }
 }

@@ -49,12 +49,12 @@ public class CollectionDao : DatabaseAccessObject<CollectionDto>
                 dto.table.InsertDatetime};
     }
 
-    public void ReleaseCollection(int id, int collecitonId)
+    public void ReleaseCollection(int id, int collectionId)
     {
         string sql = @" replace into tbl_collection(id, collection_id, clear, now, update_datetime, insert_datetime) 
 				 values (?, ?, ?, ?, ?, ?) 
 	             ; ";
-        int length = databaseController.Execute(sql, new object[]{id, collecitonId, 0, 0, DateTime.Now, DateTime.Now});
+        databaseController.Execute(sql, new object[]{id, collectionId, 0, 0, DateTime.Now, DateTime.Now});
         Load();
     }
 }
