@@ -97,8 +97,8 @@ public class CharacterDao : DatabaseAccessObject<CharacterDto>
             //該当キャラクターのステータスを取得しておく
             if(table[i] != null && table[i].master != null && table[i].master.Id.HasValue && table[i].master.Stamina.HasValue)
             {
-                var tableCharacterId = table[i].master.Id.Value;
-                if(characterId == tableCharacterId)
+                var masterCharacterId = table[i].master.Id.Value;
+                if(characterId == masterCharacterId)
                 {
                     stamina = table[i].master.Stamina.Value;
                     break;
@@ -132,8 +132,8 @@ public class CharacterDao : DatabaseAccessObject<CharacterDto>
             for (int j = 0; j < length; j++)
             {
                 if(rest[j] == null || rest[j].master == null || !rest[j].master.Id.HasValue) continue;
-                var tableCharacterId = rest[j].master.Id.Value;
-                if(id[i] == tableCharacterId)
+                var masterCharacterId = rest[j].master.Id.Value;
+                if(id[i] == masterCharacterId)
                 {
                     rtn.Add(rest[j]);
                     rest.RemoveAt(j);
@@ -219,15 +219,15 @@ public class CharacterDao : DatabaseAccessObject<CharacterDto>
                         set deck = null 
                         ; ", new object[]{});
 
-        var array = new int[]{tableCharacterId1, tableCharacterId2, tableCharacterId3};
-        int length = array.Length;
+        var tableCharacterIds = new int[]{tableCharacterId1, tableCharacterId2, tableCharacterId3};
+        int length = tableCharacterIds.Length;
         for (int i = 0; i < length; i++)
         {
-            if(array[i] <= 0) continue;
+            if(tableCharacterIds[i] <= 0) continue;
             sql += databaseController.ConvertSql(@" update tbl_character 
                         set deck = ? 
                         where id = ? 
-                        ; ", new object[]{i+1, array[i]});
+                        ; ", new object[]{i+1, tableCharacterIds[i]});
         }
 
         databaseController.Execute(sql, new object[0]);
