@@ -121,13 +121,13 @@ public class MainDatabaseController : DatabaseController {
             return;
         }
 
-        var database_ = this.databasePool.GetDatabase(Utility.CountryCode);
+        var countryDatabase = this.databasePool.GetDatabase(Utility.CountryCode);
 
-        if (database_ == null) {
+        if (countryDatabase == null) {
             return;
         }
 
-        base.Initialize(database_, finish);
+        base.Initialize(countryDatabase, finish);
     }
 
     /// <summary>
@@ -206,18 +206,18 @@ public class MainDatabaseController : DatabaseController {
 			}
 		}
 
-        var bonus = string.Empty;
+        var bonusColumn = string.Empty;
         // CurrentDatabaseVersion gates one-time migrations: below 8 the user table gains
         // bonus_datetime, and below 11 mst_hint is created. Otherwise the strings stay empty and
         // the loop below skips them.
         if (CurrentDatabaseVersion < 8) {
-            bonus =
+            bonusColumn =
                 "ALTER TABLE tbl_user ADD COLUMN bonus_datetime[DATETIME];";
         }
 
-        var hintDialog = string.Empty;
+        var hintTable = string.Empty;
         if (CurrentDatabaseVersion < 11) {
-            hintDialog =
+            hintTable =
                 " CREATE TABLE [mst_hint] ( " +
                 " [id] INTEGER PRIMARY KEY AUTOINCREMENT, " +
                 " [description] TEXT " +
@@ -257,34 +257,34 @@ public class MainDatabaseController : DatabaseController {
             " [version] INTEGER, " +
             " [map] TEXT " +
             " ); ",
-            bonus,
-            hintDialog,
+            bonusColumn,
+            hintTable,
         };
 
         // This is the total passed to the progress handler: stage rows, character rows, skills,
         // achievement, hint, chat, collection and level rows, and one per schema statement.
-        var all_0 = this.stage.Table.Count + this.character.Table.Count + skill.Count + remake.Length
+        var total = this.stage.Table.Count + this.character.Table.Count + skill.Count + remake.Length
             + this.achieve.Table.Count + this.hint.Table.Count + this.chat.Table.Count + this.collection.Table.Count + this.level.Table.Count;
 		var spanCount = 0;
 		var updateCount = 0;
 
         // Counts calls; once UpdateSpan is reached it resets, reports the running count against
-        // all_0 and returns true so the caller yields a frame.
+        // total and returns true so the caller yields a frame.
         Func<bool> span = () => {
             spanCount += 1;
 
-            var r_ = spanCount >= UpdateSpan;
+            var reached = spanCount >= UpdateSpan;
 
-            if (r_) {
+            if (reached) {
                 spanCount = 0;
 
                 if (this.updateDatabase != null) {
                     updateCount += 1;
-                    this.updateDatabase(updateCount, all_0);
+                    this.updateDatabase(updateCount, total);
                 }
             }
 
-            return r_;
+            return reached;
         };
 
         yield return null;
