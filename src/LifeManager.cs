@@ -121,7 +121,7 @@ public class LifeManager : MonoBehaviour {
         RecoveryTimerRealTime = time;
 
 
-        while(time <= 0 && user.Stamina < 5) {
+        while(time <= 0 && user.Stamina < LifeMax) {
             time += OneRecoveryTime;
             user.Stamina++; //時間が0になったので体力を回復
             if(user.StaminaUseDatetime != null) {
@@ -130,7 +130,7 @@ public class LifeManager : MonoBehaviour {
             MainDatabaseController.User.Update(0);
         }
         time = OneRecoveryTime - RecoveryTime();
-        if(user.Stamina >= 5) {
+        if(user.Stamina >= LifeMax) {
             lifeTimeLabel.text = "FULL";
         } else {
             //文字表示
@@ -204,7 +204,7 @@ public class LifeManager : MonoBehaviour {
                 user.StaminaPlus--;
             }
         } else {
-            if(user.Stamina == 5) {
+            if(user.Stamina == LifeMax) {
                 SaveUseLife();
             }
 

@@ -30,11 +30,11 @@ public class NotificationController : MonoBehaviour {
 		//最初から体力が満タンならば登録しない
 		if (LifeManager.RecoveryTimerRealTime == 0.0f) return;
 
-		if (param != null && LifeSwitch.LifeNoticeSave && LifeManager.LifeNumRealTime < 5)
+		if (param != null && LifeSwitch.LifeNoticeSave && LifeManager.LifeNumRealTime < LifeManager.LifeMax)
 		{
 			//ライフ全部が回復する時間
-			float time = 5 - LifeManager.LifeNumRealTime - 1;
-			time *= 600.0f;
+			float time = LifeManager.LifeMax - LifeManager.LifeNumRealTime - 1;
+			time *= LifeManager.OneRecoveryTime;
 			time += LifeManager.RecoveryTimerRealTime;
 			//ミリ秒単位に変換
 			long timeLong = (long)(time * 1000);

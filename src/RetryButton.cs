@@ -42,7 +42,7 @@ public class RetryButton : SceneChangeButtonCustom {
 		// ライフを-1する処理 (24h)
 		if(user.Stamina > 0) {
 			
-			if(user.Stamina == 5) {
+			if(user.Stamina == LifeManager.LifeMax) {
 				user.StaminaUseDatetime = System.DateTime.Now;
 			}
 

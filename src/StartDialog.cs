@@ -203,7 +203,7 @@ public class StartDialog : AndroidButton
                 lifeManager.OpenLifeDialogButton();
                 return true;
             } else if( lifeManager.user.Stamina > 0 ) {
-                if( lifeManager.user.Stamina == 5  ) {
+                if( lifeManager.user.Stamina == LifeManager.LifeMax  ) {
                     lifeManager.user.StaminaUseDatetime = DateTime.Now;
                 }
                 lifeManager.user.Stamina--;
