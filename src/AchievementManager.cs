@@ -79,7 +79,7 @@ public class AchievementManager : MonoBehaviour {
             newAchieve.transform.localPosition = new Vector3(0, achieve.transform.localPosition.y + (range * i) + 40, 0);
 
             string title = null;
-            int num = 1;
+            int presentNum = 1;
 
             string current = null;
             string giftIcon = null;
@@ -113,7 +113,7 @@ public class AchievementManager : MonoBehaviour {
                         break;
                     case 7:
                         title = "エンドレス スコア";
-                        achieveDtoList[i].table.Current = this.EndressStageScore();
+                        achieveDtoList[i].table.Current = this.EndlessStageScore();
                         break;
                 }
             }
@@ -145,13 +145,13 @@ public class AchievementManager : MonoBehaviour {
                         break;
                     case 7:
                         title = "Endless Score";
-                        achieveDtoList[i].table.Current = this.EndressStageScore();
+                        achieveDtoList[i].table.Current = this.EndlessStageScore();
                         break;
                 }
             }
 
             if (achieveDtoList[i].master.Type == 6) {
-                num = 2;
+                presentNum = 2;
             }
 
             int currentAchieveNum = achieveDtoList[i].table.Current.Value;
@@ -167,7 +167,7 @@ public class AchievementManager : MonoBehaviour {
                     if (achieveDtoList[i].table.Current >= achieveDtoList[i].master.Value) {
                         if (achieveDtoList[i].table.Clear == 0) {
                             UserDto user = MainDatabaseController.User.Table[0];
-                            user.Money = user.Money + num;
+                            user.Money = user.Money + presentNum;
                             MainDatabaseController.User.Update(0);
 
                             achieveDtoList[i].table.Clear = 1;
@@ -181,7 +181,7 @@ public class AchievementManager : MonoBehaviour {
                     if (achieveDtoList[i].table.Current >= achieveDtoList[i].master.Value) {
                         if (achieveDtoList[i].table.Clear == 0) {
                             UserDto user = MainDatabaseController.User.Table[0];
-                            user.Stamina += num;
+                            user.Stamina += presentNum;
                             MainDatabaseController.User.Update(0);
 
                             achieveDtoList[i].table.Clear = 1;
@@ -196,7 +196,7 @@ public class AchievementManager : MonoBehaviour {
                 getFlg = true;
             }
 
-            newAchieve.Initialize(title,"x"+num, current, giftIcon,getFlg);
+            newAchieve.Initialize(title,"x"+presentNum, current, giftIcon,getFlg);
 
             newAchieve.gameObject.SetActive(true);
 
@@ -279,7 +279,7 @@ public class AchievementManager : MonoBehaviour {
         return LoginBonusManager.TotalLogin;
     }
 
-    int EndressStageScore() {
+    int EndlessStageScore() {
         StageDto endlessStage = MainDatabaseController.Stage.LoadStageFromStageId(-1);
         if (endlessStage.table.ScoreMax != null) {
             return endlessStage.table.ScoreMax.Value;

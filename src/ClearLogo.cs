@@ -51,11 +51,11 @@ public class ClearLogo : MonoBehaviour
 	{
 		for(int i=0;i<20;i++)
 		{
-			var obj=Instantiate(effect) as GameObject;
-			obj.transform.parent=effect.transform.parent;
-			obj.transform.localScale=new Vector3(1,1,1);
-			obj.transform.localPosition = new Vector3(generateCount * GenerateRange, 0, 0);
-			obj.gameObject.SetActive(true);
+			var star=Instantiate(effect) as GameObject;
+			star.transform.parent=effect.transform.parent;
+			star.transform.localScale=new Vector3(1,1,1);
+			star.transform.localPosition = new Vector3(generateCount * GenerateRange, 0, 0);
+			star.gameObject.SetActive(true);
 		}
 
 		generateCount++;

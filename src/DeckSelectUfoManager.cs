@@ -182,14 +182,14 @@ public class DeckSelectUfoManager : MonoBehaviour
 				continue;
 			}
 
-			SetCharactorDataForDatabase(number, i);
+			SetCharacterDataForDatabase(number, i);
 		}
 	}
 
-	void SetCharactorDataForDatabase(int num, int data)
+	void SetCharacterDataForDatabase(int num, int data)
 	{
-		CharaStatus ddata = (CharaStatus)data;
-		switch (ddata)
+		CharaStatus status = (CharaStatus)data;
+		switch (status)
 		{
 			case CharaStatus.Name:
 				if (charaDataList[num].table != null)
@@ -288,21 +288,21 @@ public class DeckSelectUfoManager : MonoBehaviour
 			instance.transform.localScale = new Vector3(1, 1, 1);
 			instance.transform.localPosition = new Vector3(-150f + transform.localPosition.x + i * NextWidth, deckButton.transform.localPosition.y - 500, transform.localPosition.z);
 
-			bool hyoji = false;
+			bool owned = false;
 			if (charaDataList[i].table != null)
 			{
 				if (charaDataList[i].table.CharacterId.HasValue)
 				{
-					hyoji = true;
+					owned = true;
 				}
 				else
 				{
-					hyoji = false;
+					owned = false;
 				}
 			}
 			else
 			{
-				hyoji = false;
+				owned = false;
 			}
 
 			string name = charaDataList[i].master.Name;
@@ -353,7 +353,7 @@ public class DeckSelectUfoManager : MonoBehaviour
 
 			Sprite sprite = ResourceLoad("chara_" + (i + 1));
 
-			instance.Initialize(sprite, i, name, skill, hyoji);
+			instance.Initialize(sprite, i, name, skill, owned);
 
 			deckButtonList.Add(instance);
 			instance.gameObject.SetActive(true);

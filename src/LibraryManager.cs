@@ -71,12 +71,12 @@ public class LibraryManager : LibraryManagerBase
             {
                 continue;
             }
-            SetCharactorDataForDatabase(number, i);
+            SetCharacterDataForDatabase(number, i);
         }
     }
 
     //キャラクター・ステータスの設定をデータベースから取得して行う
-    private void SetCharactorDataForDatabase(int num, int data)
+    private void SetCharacterDataForDatabase(int num, int data)
     {
         CharaStatus status = (CharaStatus)data;
         
@@ -209,33 +209,33 @@ public class LibraryManager : LibraryManagerBase
             iconInstance.transform.parent = libraryButtonScroll.transform;
             iconInstance.transform.localScale = new Vector3(1f, 1f, 1f);
             iconInstance.transform.localPosition = new Vector3(transform.localPosition.x + i * NextWidth, Height, transform.localPosition.z);
-            bool tmp = false;
+            bool owned = false;
             if (charaDataList[i].table != null && charaDataList[i].table.CharacterId.HasValue)
             {
-                tmp = true;
+                owned = true;
             }
             else
             {
-                tmp = false;
+                owned = false;
             }
-            iconInstance.Initialize(ResourceLoad("chara_" + (i + 1)), i ,tmp);
+            iconInstance.Initialize(ResourceLoad("chara_" + (i + 1)), i ,owned);
             libraryButtonList.Add(iconInstance);
             iconInstance.gameObject.SetActive(true);
         }
     }
 
     //ステージアイコンのソート　無限スクロール
-    private void LibraryButtonSort(List<LibraryButton> stageIconList)
+    private void LibraryButtonSort(List<LibraryButton> buttonList)
     {
-        if (stageIconList == null)
+        if (buttonList == null)
         {
             return;
         }
-        for (int i = 0, size = stageIconList.Count; i < size; i++)
+        for (int i = 0, size = buttonList.Count; i < size; i++)
         {
-            for (int j = 0, size1 = stageIconList.Count; j < size1; j++)
+            for (int j = 0, size1 = buttonList.Count; j < size1; j++)
             {
-                if (stageIconList[j] == null)
+                if (buttonList[j] == null)
                 {
                     continue;
                 }
@@ -243,42 +243,42 @@ public class LibraryManager : LibraryManagerBase
                 //中心となるアイコンのスケール調整
                 if(j == selectNumber)
                 {
-                    if(stageIconList[j].transform.localScale != new Vector3(1.05f,1.05f,1.05f))
+                    if(buttonList[j].transform.localScale != new Vector3(1.05f,1.05f,1.05f))
                     {
-                        stageIconList[j].transform.localScale = new Vector3(1.05f, 1.05f, 1.05f);
+                        buttonList[j].transform.localScale = new Vector3(1.05f, 1.05f, 1.05f);
                     }
                 }
                 else
                 {
-                    if (stageIconList[j].transform.localScale != new Vector3(1f, 1f, 1f))
+                    if (buttonList[j].transform.localScale != new Vector3(1f, 1f, 1f))
                     {
-                        stageIconList[j].transform.localScale = new Vector3(1f, 1f, 1f);
+                        buttonList[j].transform.localScale = new Vector3(1f, 1f, 1f);
                     }
                 }
 
                 //右端に行ったら左に飛ばす
-                if (stageIconList[j].transform.position.x > RightLimit)
+                if (buttonList[j].transform.position.x > RightLimit)
                 {
                     if (j < size1 - 1)
                     {
-                        stageIconList[j].transform.position = stageIconList[j + 1].transform.position + Vector3.right * -Width;
+                        buttonList[j].transform.position = buttonList[j + 1].transform.position + Vector3.right * -Width;
                     }
                     else
                     {
-                        stageIconList[j].transform.position = stageIconList[0].transform.position + Vector3.right * -Width;
+                        buttonList[j].transform.position = buttonList[0].transform.position + Vector3.right * -Width;
                     }
                 }
 
                 //左端に行ったら右に飛ばす
-                if (stageIconList[j].transform.position.x < LeftLimit)
+                if (buttonList[j].transform.position.x < LeftLimit)
                 {
                     if (j > 0)
                     {
-                        stageIconList[j].transform.position = stageIconList[j - 1].transform.position + Vector3.right * Width;
+                        buttonList[j].transform.position = buttonList[j - 1].transform.position + Vector3.right * Width;
                     }
                     else
                     {
-                        stageIconList[j].transform.position = stageIconList[size1 - 1].transform.position + Vector3.right * Width;
+                        buttonList[j].transform.position = buttonList[size1 - 1].transform.position + Vector3.right * Width;
                     }
                 }
             }

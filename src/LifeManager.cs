@@ -102,9 +102,9 @@ public class LifeManager : MonoBehaviour {
         if(user == null) { Initialize(); return 0; }
 
         if(user.StaminaUseDatetime == null) { user.StaminaUseDatetime = DateTime.Now; }
-        TimeSpan nowTime = DateTime.Now - user.StaminaUseDatetime;
+        TimeSpan elapsedTime = DateTime.Now - user.StaminaUseDatetime;
 
-        return (int)nowTime.TotalSeconds; //体力を使った時から今の時間を差し引いて、今の時間が最後に体力を使った時間からどれくらいの時間が経ったかを計る
+        return (int)elapsedTime.TotalSeconds; //体力を使った時から今の時間を差し引いて、今の時間が最後に体力を使った時間からどれくらいの時間が経ったかを計る
     }
     //**********
 
@@ -136,11 +136,11 @@ public class LifeManager : MonoBehaviour {
             //文字表示
             string minutes = string.Empty;
             string seconds = string.Empty;
-            var num1 = time / 60;
-            var num2 = time - (num1 * 60);
+            var min = time / 60;
+            var sec = time - (min * 60);
             if(time >= 0) {
-                if(num1.ToString().Length == 1) { minutes = "0" + num1; } else { minutes = string.Empty + num1; }
-                if(num2.ToString().Length == 1) { seconds = "0" + num2; } else { seconds = string.Empty + num2; }
+                if(min.ToString().Length == 1) { minutes = "0" + min; } else { minutes = string.Empty + min; }
+                if(sec.ToString().Length == 1) { seconds = "0" + sec; } else { seconds = string.Empty + sec; }
                 lifeTimeLabel.text = minutes + ":" + seconds;
             }
         }

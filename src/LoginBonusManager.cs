@@ -53,7 +53,7 @@ public class LoginBonusManager : MonoBehaviour {
     private int Year = 2014; //最初にゲームプレイした時に保存する
     private int Month = 1;
     private int Day = 1;
-    private int continiousKeep;
+    private int presentIndex;
     private float timer;
     private UserDto user;
     private GameObject effect; //表示中のエフェクト
@@ -113,13 +113,13 @@ public class LoginBonusManager : MonoBehaviour {
 
         //7で割って余りが０ならば6、余りが１～６なら余りの数－1が代入される
         if(ContinuousLogin % 7 == 0) {
-            continiousKeep = 6;
+            presentIndex = 6;
         } else {
-            continiousKeep = (ContinuousLogin % 7) - 1;
+            presentIndex = (ContinuousLogin % 7) - 1;
         }
 
         //7日ごとに画像の色を赤に変更、ボーナスアイコンの処理
-        bonusPresent[continiousKeep].GetComponent<UISprite>().spriteName = "frame_loginbonus_red";
+        bonusPresent[presentIndex].GetComponent<UISprite>().spriteName = "frame_loginbonus_red";
         
 
         // ユーザーデータのボーナス最終ログイン日を今にする
@@ -143,7 +143,7 @@ public class LoginBonusManager : MonoBehaviour {
         //何かのプレゼントボーナスに乗っかったらエフェクト表示
         if(ContinuousLogin > 0 && LoginBonusDialog.activeSelf && effect == null) {
             effect = Instantiate(bonusEffect) as GameObject;
-            effect.transform.parent = bonusPresent[continiousKeep].transform;
+            effect.transform.parent = bonusPresent[presentIndex].transform;
             effect.transform.localScale = new Vector3(1, 1, 1);
             effect.transform.localPosition = Vector3.zero;
             effect.transform.parent = this.transform;

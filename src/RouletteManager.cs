@@ -607,17 +607,17 @@ public class RouletteManager : MonoBehaviour
     {
         if(presentId == 1)
         {
-            List<UserDto> money = MainDatabaseController.User.Table;
-			money[0].Money += num;
+            List<UserDto> users = MainDatabaseController.User.Table;
+			users[0].Money += num;
             MainDatabaseController.User.Update(0);
-            return money[0].Money.Value;
+            return users[0].Money.Value;
         }
         else
         {
-            List<UserDto> stamina = MainDatabaseController.User.Table;
-            stamina[0].Stamina += num;
+            List<UserDto> users = MainDatabaseController.User.Table;
+            users[0].Stamina += num;
 			MainDatabaseController.User.Update(0);
-            return stamina[0].Stamina;
+            return users[0].Stamina;
         }
     }
 

@@ -63,9 +63,9 @@ public class TalkManager : MonoBehaviour
                         chatLabel.text = "Welcome back!\nStage " + ( AchievementManager.StageProgress() + 1 ) + " is next!";
                     }
                 } else {
-                    int n1 = Random.Range( 0, 15 );
+                    int chatIndex = Random.Range( 0, 15 );
                     Initialize();
-                    chatLabel.text = chat[n1].master.Content;
+                    chatLabel.text = chat[chatIndex].master.Content;
 
                 }
                 break;
