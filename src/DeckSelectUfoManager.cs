@@ -257,11 +257,9 @@ public class DeckSelectUfoManager : MonoBehaviour
 
 	Sprite ResourceLoad(string alienName)
 	{
-		string prefabsPushDataPath = "Character/" + alienName;
+		string path = "Character/" + alienName;
 
-		Sprite loadData = Resources.Load<Sprite>(prefabsPushDataPath);
-
-		return loadData;
+		return Resources.Load<Sprite>(path);
 	}
 
 	void CreateDeckButtonList()
@@ -580,9 +578,7 @@ public class DeckSelectUfoManager : MonoBehaviour
 			return;
 		}
 
-		int recordedNum = deckData.Length;
-
-		if(recordedNum >= 1)
+		if(deckData.Length >= 1)
 		{
 			MainDatabaseController.Character.RegisterCharacterToDeck(iconNumber, buttonNumber);
 		}

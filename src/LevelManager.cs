@@ -64,8 +64,7 @@ public class LevelManager : MonoBehaviour {
             for(int i = 0, j = levelDtoList.Count; i < j; i++) {
                 if(levelDtoList[i] == null) { continue; }
                 if(levelDtoList[i].master == null) { continue; }
-                var db = MainDatabaseController.Level;
-                db.ReleaseLevel(i + 1);
+                MainDatabaseController.Level.ReleaseLevel(i + 1);
             }
         }
     }

@@ -191,8 +191,7 @@ public class LibraryManager : LibraryManagerBase
     private Sprite ResourceLoad(string alienName)
     {
         string path = "Character/" + alienName;
-        Sprite tmpSprite = Resources.Load<Sprite>(path);
-        return tmpSprite;
+        return Resources.Load<Sprite>(path);
     }
 
     private void CreateLibraryButtonList()

@@ -258,7 +258,7 @@ public class RouletteManager : MonoBehaviour
         if(DispPercentageEqualFlag
           &&categoryList != null && categoryList.Count >0)
         {
-            tmp /= (float)categoryList.Count;
+            tmp /= categoryList.Count;
         }
 
         return tmp;

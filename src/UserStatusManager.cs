@@ -192,8 +192,7 @@ public class UserStatusManager : MonoBehaviour
 
     private int PlayTimeCount()
     {
-        var n = LoginTimer.LoginSecond / 60 / 60;
-        return n;
+        return LoginTimer.LoginSecond / 60 / 60;
     }
 
     private int PlayDayCount()
