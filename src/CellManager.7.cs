@@ -126,7 +126,7 @@ public partial class CellManager : CellManagerBase
 
                 map[y, x] = this.CreateCell(baseCell, x, y);
                 map[y, x].PanelInitialize(panel[0], panel[1], (Panel.ab)panel[2]);
-                map[y, x].Cover.Initialize(cover[0], cover[1], Cover.l.None);
+                map[y, x].Cover.Initialize(cover[0], cover[1], Cover.Special.None);
 
                 if (panel[0] == (int)Panel.Type.Panel)
                 {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class Cover : CellElement<Cover.l>
+public class Cover : CellElement<Cover.Special>
 {
-	public enum l
+	public enum Special
 	{
 		None,																								// なし
 	}
@@ -31,13 +31,12 @@ public class Cover : CellElement<Cover.l>
 	/// <summary>
 	/// 初期化
 	/// </summary>
-	public override void Initialize(int type, int value, l special)
+	public override void Initialize(int type, int value, Special special)
 	{
 		base.Initialize(value, special);
-		var BarType = (Type)type;
 		CoverType = (Type)type;
 
-		switch (BarType)
+		switch (CoverType)
 		{
 			// なし
 			case Type.None:
