@@ -23,8 +23,8 @@ public class NewStageButtonController : MonoBehaviour
 	public int bgCount;
 
 	private float time;
-	private Vector3 target;
-	private Vector3 target2;
+	private Vector3 moveFrom;
+	private Vector3 moveTo;
 	private bool moveFlg;
 	private bool firstFlg;
 	#endregion
@@ -81,7 +81,7 @@ public class NewStageButtonController : MonoBehaviour
 	private bool releaseEffectFlg;
 	private bool releaseEffectStartFlg;
 	private Color releaseColor;
-	private float aSpeed = 2.5f;
+	private float moveSpeed = 2.5f;
 	private int stageNumber = 1;
 	private float releaseTimer = 0.5f;
 	private int releaseStage = 1;
@@ -180,7 +180,7 @@ public class NewStageButtonController : MonoBehaviour
 
 	private void OnValidate()
 	{
-		CreateOneWolrdStage();
+		CreateOneWorldStage();
 		CreateBackGround();
 	}
 
@@ -190,20 +190,20 @@ public class NewStageButtonController : MonoBehaviour
 		if (create)
 		{
 			count++;
-			NewStageButton boj = (NewStageButton)Instantiate(originalNewStageButton);
-			boj.transform.parent = originalNewStageButton.transform.parent;
-			boj.transform.localScale = new Vector3(1, 1, 1);
-			boj.transform.localPosition = Vector3.zero;
-			boj.stageNumber = count;
-			boj.gameObject.name = originalNewStageButton.gameObject.name + " " + count;
-			boj.label.text = count.ToString();
-			newStageButtonList.Add(boj);
-			boj.gameObject.SetActive(true);
+			NewStageButton button = (NewStageButton)Instantiate(originalNewStageButton);
+			button.transform.parent = originalNewStageButton.transform.parent;
+			button.transform.localScale = new Vector3(1, 1, 1);
+			button.transform.localPosition = Vector3.zero;
+			button.stageNumber = count;
+			button.gameObject.name = originalNewStageButton.gameObject.name + " " + count;
+			button.label.text = count.ToString();
+			newStageButtonList.Add(button);
+			button.gameObject.SetActive(true);
 			create = false;
 		}
 	}
 
-	private void CreateOneWolrdStage()
+	private void CreateOneWorldStage()
 	{
 		if (create2)
 		{
@@ -213,16 +213,16 @@ public class NewStageButtonController : MonoBehaviour
 			{
 				if (this.first15List[i] == null) continue;
 
-				NewStageButton boj = (NewStageButton)Instantiate(this.first15List[i]);
-				boj.transform.parent = this.originalNewStageButton.transform.parent;
-				boj.transform.localScale = new Vector3(1, 1, 1);
-				boj.transform.localPosition = new Vector3(this.first15List[i].transform.localPosition.x, this.first15List[i].transform.localPosition.y + 980.3f * this.count2, this.first15List[i].transform.localPosition.z);
+				NewStageButton button = (NewStageButton)Instantiate(this.first15List[i]);
+				button.transform.parent = this.originalNewStageButton.transform.parent;
+				button.transform.localScale = new Vector3(1, 1, 1);
+				button.transform.localPosition = new Vector3(this.first15List[i].transform.localPosition.x, this.first15List[i].transform.localPosition.y + 980.3f * this.count2, this.first15List[i].transform.localPosition.z);
 
-				boj.stageNumber = this.first15List[i].stageNumber + 15 * this.count2;
-				boj.gameObject.name = this.originalNewStageButton.gameObject.name + " " + (this.first15List[i].stageNumber + 15 * this.count2);
-				boj.label.text = (this.first15List[i].stageNumber + 15 * this.count2).ToString();
-				this.newStageButtonList.Add(boj);
-				boj.gameObject.SetActive(true);
+				button.stageNumber = this.first15List[i].stageNumber + 15 * this.count2;
+				button.gameObject.name = this.originalNewStageButton.gameObject.name + " " + (this.first15List[i].stageNumber + 15 * this.count2);
+				button.label.text = (this.first15List[i].stageNumber + 15 * this.count2).ToString();
+				this.newStageButtonList.Add(button);
+				button.gameObject.SetActive(true);
 			}
 
 			this.create2 = false;
@@ -234,14 +234,14 @@ public class NewStageButtonController : MonoBehaviour
 		if (this.bgCreate)
 		{
 			this.bgCount++;
-			GameObject boj = (GameObject)Instantiate(this.originalBackGround);
-			boj.transform.parent = this.originalBackGround.transform.parent;
-			boj.transform.localScale = new Vector3(1, 1, 1);
-			boj.transform.localPosition = new Vector3(this.originalBackGround.transform.localPosition.x, this.originalBackGround.transform.localPosition.y + 798.0f * (this.bgCount - 1), this.originalBackGround.transform.localPosition.z);
-			boj.gameObject.name = this.originalBackGround.gameObject.name + " " + this.bgCount;
-			boj.GetComponent<UI2DSprite>().depth = boj.GetComponent<UI2DSprite>().depth - this.bgCount;
-			this.backGroundList.Add(boj);
-			boj.gameObject.SetActive(true);
+			GameObject background = (GameObject)Instantiate(this.originalBackGround);
+			background.transform.parent = this.originalBackGround.transform.parent;
+			background.transform.localScale = new Vector3(1, 1, 1);
+			background.transform.localPosition = new Vector3(this.originalBackGround.transform.localPosition.x, this.originalBackGround.transform.localPosition.y + 798.0f * (this.bgCount - 1), this.originalBackGround.transform.localPosition.z);
+			background.gameObject.name = this.originalBackGround.gameObject.name + " " + this.bgCount;
+			background.GetComponent<UI2DSprite>().depth = background.GetComponent<UI2DSprite>().depth - this.bgCount;
+			this.backGroundList.Add(background);
+			background.gameObject.SetActive(true);
 			this.bgCreate = false;
 		}
 	}
@@ -327,40 +327,40 @@ public class NewStageButtonController : MonoBehaviour
 
 	public void EffectCreate()
 	{
-		GameObject boj = (GameObject)Instantiate(this.bonusEffect);
-		boj.transform.parent = this.newStageButtonList[this.releaseStage].transform;
-		boj.transform.localScale = new Vector3(1, 1, 1);
-		boj.transform.localPosition = Vector3.zero;
-		boj.transform.parent = this.transform;
-		boj.gameObject.SetActive(true);
+		GameObject effect = (GameObject)Instantiate(this.bonusEffect);
+		effect.transform.parent = this.newStageButtonList[this.releaseStage].transform;
+		effect.transform.localScale = new Vector3(1, 1, 1);
+		effect.transform.localPosition = Vector3.zero;
+		effect.transform.parent = this.transform;
+		effect.gameObject.SetActive(true);
 	}
 
 	public void UserMachineMove()
 	{
-		if (!this.moveFlg || this.target == Vector3.zero || this.target2 == Vector3.zero) return;
+		if (!this.moveFlg || this.moveFrom == Vector3.zero || this.moveTo == Vector3.zero) return;
 
-		this.time += Time.deltaTime * this.aSpeed;
-		this.userMachine.transform.localPosition = Vector3.Lerp(target, target2, time);
+		this.time += Time.deltaTime * this.moveSpeed;
+		this.userMachine.transform.localPosition = Vector3.Lerp(moveFrom, moveTo, time);
 
-		if (this.time > 1.0f || this.target == this.target2)
+		if (this.time > 1.0f || this.moveFrom == this.moveTo)
 		{
 			this.time = 1.0f;
 			this.moveFlg = false;
-			this.target = Vector3.zero;
-			this.target2 = Vector3.zero;
+			this.moveFrom = Vector3.zero;
+			this.moveTo = Vector3.zero;
 			this.ssm.OnClickStageIcon(this.stageNumber);
 			MachineMoveFlg = false;
 		}
 	}
 
-	public void UserMachineMoveStart(int t)
+	public void UserMachineMoveStart(int stageNumber)
 	{
 		MachineMoveFlg = true;
-		this.stageNumber = t;
+		this.stageNumber = stageNumber;
 		this.time = 0.0f;
-		this.target = this.userMachine.transform.localPosition;
-		Vector3 posVec = newStageButtonList[t - 1].transform.localPosition;
-		this.target2 = new Vector3(posVec.x + 35.0f, posVec.y + 50.0f, posVec.z);
+		this.moveFrom = this.userMachine.transform.localPosition;
+		Vector3 posVec = newStageButtonList[stageNumber - 1].transform.localPosition;
+		this.moveTo = new Vector3(posVec.x + 35.0f, posVec.y + 50.0f, posVec.z);
 		this.moveFlg = true;
 	}
 
