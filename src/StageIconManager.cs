@@ -20,10 +20,10 @@ public class StageIconManager : StageIconManagerBase
     [SerializeField]
     private List<StageIcon>     sibList = null;
 
-    protected override List<StageIcon> CreatStageIconList( List<StageDto> stageData, StageIcon stageIcon )
+    protected override List<StageIcon> CreateStageIconList( List<StageDto> stageData, StageIcon stageIcon )
     {
         sibList      = new List< StageIcon >();
-        int        tmpStageId       = 0;
+        int        previousStageId  = 0;
 
         for( int i = 0, max = stageData.Count; i < max; i++ )
         {
@@ -33,18 +33,18 @@ public class StageIconManager : StageIconManagerBase
             }
 
             StageDto  dto     = stageData[ i ];
-            StageIcon tmp   = Cross.GameObjectCustom.Clone( stageIcon.gameObject ).GetComponent< StageIcon >();
-            int stageId  = dto.table.StageId == null ? tmpStageId + 1 : dto.table.StageId.Value;
-            tmp.gameObject.name += " " + stageId;
+            StageIcon icon  = Cross.GameObjectCustom.Clone( stageIcon.gameObject ).GetComponent< StageIcon >();
+            int stageId  = dto.table.StageId == null ? previousStageId + 1 : dto.table.StageId.Value;
+            icon.gameObject.name += " " + stageId;
 
-            Cross.TransformCustom.AddPositionX( tmp.transform, -i * NextWidth );
+            Cross.TransformCustom.AddPositionX( icon.transform, -i * NextWidth );
             int world       = dto.master == null || dto.master.World == null ?       0 : dto.master.World.Value;
             int star        = dto.table == null || dto.table.StarCount == null ? 0 : dto.table.StarCount.Value;
-            tmp.Initialize(world, stageId, star, dto.table.PlayCount == null ? false : true, new Action<int>(OnClick));
+            icon.Initialize(world, stageId, star, dto.table.PlayCount != null, OnClick);
 
-            sibList.Add( tmp );
+            sibList.Add( icon );
 
-            tmpStageId  = stageId;
+            previousStageId = stageId;
         }
 
         return sibList;
@@ -67,9 +67,9 @@ public class StageIconManager : StageIconManagerBase
             return;
         }
 
-        int onStage  = ( stageId - 1 ) % sibList.Count;
+        int centerIndex = ( stageId - 1 ) % sibList.Count;
         
-        IconSortFromCenter( sibList, onStage );
+        IconSortFromCenter( sibList, centerIndex );
     }
 
     private void IconSortFromCenter( List<StageIcon> stageIconList, int center )
@@ -79,14 +79,14 @@ public class StageIconManager : StageIconManagerBase
             return;
         }
 
-        Transform   parnetParent  = stageIconList[ center ].transform.transform;
-        Transform   parent        = stageIconList[ center ].transform.transform.parent;
+        Transform   centerIcon    = stageIconList[ center ].transform;
+        Transform   parent        = stageIconList[ center ].transform.parent;
 
-        parnetParent.parent       = parent == null ? null : parent.parent;
-        Cross.TransformCustom.SetLocalPositionX( parnetParent, 0.0f   );
-        parnetParent.parent       = parent;
+        centerIcon.parent         = parent == null ? null : parent.parent;
+        Cross.TransformCustom.SetLocalPositionX( centerIcon, 0.0f   );
+        centerIcon.parent         = parent;
 
-        var nextPosUp   = stageIconList[ center ].transform.transform.position;
+        var nextPosition = stageIconList[ center ].transform.position;
 
         for( int i = center + 1, max = stageIconList.Count; i < max; i++ )
         {
@@ -95,9 +95,9 @@ public class StageIconManager : StageIconManagerBase
                 continue;
             }
 
-            nextPosUp           += Vector3.right * Width;
+            nextPosition        += Vector3.right * Width;
 
-            stageIconList[ i ].transform.position = nextPosUp;
+            stageIconList[ i ].transform.position = nextPosition;
         }
 
         for( int i = 0, max = center; i < max; i++ )
@@ -107,9 +107,9 @@ public class StageIconManager : StageIconManagerBase
                 continue;
             }
 
-            nextPosUp           += Vector3.right * Width;
+            nextPosition        += Vector3.right * Width;
             
-            stageIconList[ i ].transform.position = nextPosUp;
+            stageIconList[ i ].transform.position = nextPosition;
         }
 
         IconSort( stageIconList );

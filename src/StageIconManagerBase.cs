@@ -49,7 +49,7 @@ public abstract class StageIconManagerBase : MonoBehaviour
             }
         }
 
-        StageIconList   = CreatStageIconList( MainDatabaseController.Stage.LoadWorldFromWorldName( worldName ), stageIcon );
+        StageIconList   = CreateStageIconList( MainDatabaseController.Stage.LoadWorldFromWorldName( worldName ), stageIcon );
     }
 
     protected void OnClick( int index )
@@ -68,7 +68,7 @@ public abstract class StageIconManagerBase : MonoBehaviour
         }
     }
 
-    protected abstract List< StageIcon > CreatStageIconList( List< StageDto > stageData, StageIcon stageIcon );
+    protected abstract List< StageIcon > CreateStageIconList( List< StageDto > stageData, StageIcon stageIcon );
 
     protected abstract void ChangeStageIcon();
 
