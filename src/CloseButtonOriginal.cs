@@ -73,7 +73,7 @@ public class CloseButtonOriginal : MonoBehaviour {
 		{
 			if(dialog.name=="Start Dialog")
 			{
-				ssm.UforStartBack();
+				ssm.UfoStartBack();
 			}
 			anim.runtimeAnimatorController=secondAnim.runtimeAnimatorController;
 			closeFlg = true;

@@ -281,12 +281,12 @@ public class StageSelectManager : StageSelectManagerBase
         }
 
         // Ufoのアニメーション(出現)
-        UforStart();
+        UfoStart();
 
 
     }
 
-    private void UforStart()
+    private void UfoStart()
     {
 
         // stage_start
@@ -297,7 +297,7 @@ public class StageSelectManager : StageSelectManagerBase
     }
 
 
-    public void UforStartBack()
+    public void UfoStartBack()
     {
         // 全てのステージ選択画面からのキャンセル処理
         perfectionWall.SetActive (false);
