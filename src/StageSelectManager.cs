@@ -323,7 +323,7 @@ public class StageSelectManager : StageSelectManagerBase
         WorldId     = ( int )worldName + 1;
     }
 
-    private void PlanetLabelSet( int num )
+    private void PlanetLabelSet( int characterIndex )
     {
         CharacterDto        characterDto    = null;
 
@@ -332,12 +332,12 @@ public class StageSelectManager : StageSelectManagerBase
             return;
         }
 
-        if( MainDatabaseController.Character.Table[ num ] == null )
+        if( MainDatabaseController.Character.Table[ characterIndex ] == null )
         {
             return;
         }
 
-        characterDto = MainDatabaseController.Character.Table[ num ];
+        characterDto = MainDatabaseController.Character.Table[ characterIndex ];
 
         planetLabel.label.text   = characterDto.master.Planet;
 
@@ -386,7 +386,7 @@ public class StageSelectManager : StageSelectManagerBase
             LastPlayStage = NextStage.Value;
         }
 
-        Action  local       = () =>
+        Action  onSceneChanged = () =>
         {
 			if( finish != null )
             {
@@ -399,7 +399,7 @@ public class StageSelectManager : StageSelectManagerBase
             }
         };
 
-        SceneManager.ChangeScene( sceneCache, interval, local, @out, @in, new Scene[]{ scene } );
+        SceneManager.ChangeScene( sceneCache, interval, onSceneChanged, @out, @in, new Scene[]{ scene } );
     }
 
     private void NewStageRelease()
