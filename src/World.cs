@@ -109,8 +109,8 @@ public class World : WorldBase
             inertia *= 0.97f;
             if (inertia > 0.005f)
             {
-                var vector1 = new Vector3(-this.delta.y * inertia, this.delta.x * inertia, 0);
-                this.target.Rotate(vector1, Space.World);
+                var vector = new Vector3(-this.delta.y * inertia, this.delta.x * inertia, 0);
+                this.target.Rotate(vector, Space.World);
             }
             else
             {
