@@ -17,7 +17,7 @@ public class ShootingStarChild : MonoBehaviour
 
     private int count;
 
-    private float destime = 3.0f;
+    private float destroyTime = 3.0f;
 
     void Start()
     {
@@ -31,8 +31,8 @@ public class ShootingStarChild : MonoBehaviour
         Vector3 dir = new Vector3(Mathf.Cos(rad), Mathf.Sin(rad), 0);
         transform.position += dir * speed * Time.deltaTime;
 
-        destime -= Time.deltaTime;
-        if (destime < 0.0f)
+        destroyTime -= Time.deltaTime;
+        if (destroyTime < 0.0f)
         {
             Destroy(gameObject);
         }
