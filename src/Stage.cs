@@ -6,7 +6,7 @@ using UnityEngine;
 public class Stage
 {
 
-	#region Proeprty
+	#region Property
 
 	/// <summary>
 	/// 小品のインデックスを取得します。

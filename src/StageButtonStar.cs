@@ -22,7 +22,7 @@ public class StageButtonStar : MonoBehaviour
         Count = count;
 
         Star[] stars = new Star[] { left, center, right };
-        for (int i = 0, stateCount = stars.Length; i < stateCount; i++)
+        for (int i = 0, max = stars.Length; i < max; i++)
         {
             if (stars[i] == null)
             {
