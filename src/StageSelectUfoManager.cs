@@ -22,19 +22,19 @@ public class StageSelectUfoManager : MonoBehaviour
             return;
         }
 
-        var UIArray = new UI2DSprite[] { left, center, right };
+        var sprites = new UI2DSprite[] { left, center, right };
 
         for( int i = 0 , imax = Deck.Length; i < imax ; i ++ ) {
-            if( UIArray[i] == null ) {
+            if( sprites[i] == null ) {
                 continue;
             }
 
             if( Deck[i] == null || Deck[i].master == null || Deck[i].master.Id.HasValue == false ) {
                 var path = "Character/chara_icon_empty";
-                UIArray[i].sprite2D = Resources.Load<Sprite>( path );
+                sprites[i].sprite2D = Resources.Load<Sprite>( path );
             } else {
                 var path = "Character/chara_icon_" + Deck[i].master.Id;
-                UIArray[i].sprite2D = Resources.Load<Sprite>( path );
+                sprites[i].sprite2D = Resources.Load<Sprite>( path );
             }
         }
     }
