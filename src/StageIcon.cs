@@ -112,26 +112,26 @@ public class StageIcon : StageIconBase
 
     public void CenterScroll()
     {
-        UICenterOnChild onlyCenter = NGUITools.FindInParents<UICenterOnChild>(gameObject) ;
-        UIPanel ScrollView = NGUITools.FindInParents<UIPanel>(gameObject);
+        UICenterOnChild center = NGUITools.FindInParents<UICenterOnChild>(gameObject) ;
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
 
-        if (onlyCenter != null)
+        if (center != null)
         {
-            if (onlyCenter.enabled)
+            if (center.enabled)
             {
-                onlyCenter.CenterOn(transform);
+                center.CenterOn(transform);
             }
         }
-        else if (ScrollView != null && ScrollView.clipping != UIDrawCall.Clipping.None)
+        else if (panel != null && panel.clipping != UIDrawCall.Clipping.None)
         {
             // Figure out the difference between the panel's position and the position of this object
-            UIScrollView sv    = ScrollView.GetComponent<UIScrollView>();
-            Vector3 pickPos    = -ScrollView.cachedTransform.InverseTransformPoint(transform.position);
+            UIScrollView sv    = panel.GetComponent<UIScrollView>();
+            Vector3 pickPos    = -panel.cachedTransform.InverseTransformPoint(transform.position);
 
-            if (!sv.canMoveHorizontally) pickPos.x = ScrollView.cachedTransform.localPosition.x;
-            if (!sv.canMoveVertically) pickPos.y = ScrollView.cachedTransform.localPosition.y;
+            if (!sv.canMoveHorizontally) pickPos.x = panel.cachedTransform.localPosition.x;
+            if (!sv.canMoveVertically) pickPos.y = panel.cachedTransform.localPosition.y;
 
-            SpringPanel.Begin(ScrollView.cachedGameObject, pickPos, 10.0f);
+            SpringPanel.Begin(panel.cachedGameObject, pickPos, 10.0f);
         }
 
     }
