@@ -145,7 +145,7 @@ public partial class SceneManager : SingletonDontDestroy<SceneManager>
 		Instance.@in = @in;
 		Action outAction = () => {
 			if(Instance == null){return;}
-			Action __outAction = () => {
+			Action change = () => {
 				if(Instance == null){return;}
 				Action destroy = () => {
 					if(Instance.sceneList != null && Instance.sceneList.Count > 0)
@@ -204,12 +204,12 @@ public partial class SceneManager : SingletonDontDestroy<SceneManager>
 			};
 			if(Instance.currentScene == null)
 			{
-				__outAction();
+				change();
 			}
 			else
 			{
 				Instance.currentScene.Finish();
-				__outAction();
+				change();
 			}
 		};
 		bool playSceneEffect = false;
@@ -247,11 +247,11 @@ public partial class SceneManager : SingletonDontDestroy<SceneManager>
 			yield break;
 		}
 		Instance.mode = SceneManager.Mode.Loading;
-		AsyncOperation ao = Application.LoadLevelAdditiveAsync(CurrentScene.ToString().ToLower().Replace(" ", string.Empty).Replace("　", string.Empty));
+		AsyncOperation operation = Application.LoadLevelAdditiveAsync(CurrentScene.ToString().ToLower().Replace(" ", string.Empty).Replace("　", string.Empty));
 		while(true)
 		{
 			yield return null;
-			if(ao.isDone){break;}
+			if(operation.isDone){break;}
 		}
 	}
 	public static void BackScene(SceneEffect @out, SceneEffect @in)
