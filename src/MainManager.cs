@@ -85,15 +85,15 @@ public class MainManager : MainManagerBase
 		Action register = null, login = null;
 
 		register = () => {
-			Cross.WebService.Service.UserRegister(u1 => {
-				if (u1 == null || string.IsNullOrEmpty(u1.generateId))
+			Cross.WebService.Service.UserRegister(user => {
+				if (user == null || string.IsNullOrEmpty(user.generateId))
 					return;
 
 				if (string.IsNullOrEmpty(Utility.GenerateId))
 					InitializeRegister();
 
-				if (Utility.GenerateId != u1.generateId)
-					Utility.GenerateId = u1.generateId;
+				if (Utility.GenerateId != user.generateId)
+					Utility.GenerateId = user.generateId;
 
 				login();
 			});
@@ -101,15 +101,15 @@ public class MainManager : MainManagerBase
 
 		login = () => {
 
-			Cross.WebService.Service.UserLogin(u1 => {
-					if (u1 == null || string.IsNullOrEmpty(u1.generateId))
+			Cross.WebService.Service.UserLogin(user => {
+					if (user == null || string.IsNullOrEmpty(user.generateId))
 					{
 						register();
 					}
 					else
 					{ 
-						if (u1.userId > 0)
-							OnRegisterFinish(u1.userId);
+						if (user.userId > 0)
+							OnRegisterFinish(user.userId);
 					Cross.WebService.Service.UpdateUserDailyHistory();
 					}
 		});
