@@ -710,7 +710,7 @@ public class PivotMove : MonoBehaviour
     /// </summary>
     private void RotationIndex()
     {
-        if (link == null || link.Length <= 0 || link == null || link.Length <= 0 || oldIndex == CurrentIndex)
+        if (link == null || link.Length <= 0 || oldIndex == CurrentIndex)
         {
             return;
         }
