@@ -74,7 +74,7 @@ public class StageButton : Cross.MonoBehaviourCustom
 	/// 初期化.
 	/// </summary>
 	/// <param name="index">クエストのインデックス</param>
-	/// <param name="active">Whether the button is enabled on this stone.</param>
+	/// <param name="active">Whether the button is shown.</param>
 	/// <param name="star">Star.</param>
 	/// <param name="onClick">ボタンが押された時に反応</param>
 	public virtual void Initialize(int index, bool active, int star, System.Action<int> onClick)
