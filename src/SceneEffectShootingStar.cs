@@ -14,7 +14,7 @@ public class SceneEffectShootingStar : MonoBehaviourCustom
 	[SerializeField] protected UILabel label;
 	[SerializeField] protected float labelSpeed;
 	[SerializeField] protected List<string> labelList;
-	protected float _labelSpeed;
+	protected float _labelTime;
 	protected int _labelCount;
 	public void Play()
 	{
@@ -34,7 +34,7 @@ public class SceneEffectShootingStar : MonoBehaviourCustom
 			}
 			gameObject.SetActive(true);
 		}
-		_labelSpeed = labelSpeed;
+		_labelTime = labelSpeed;
 	}
 	protected void Update()
 	{
@@ -48,10 +48,10 @@ public class SceneEffectShootingStar : MonoBehaviourCustom
 		}
 		if(label != null && labelList != null && labelList.Count > 0)
 		{
-			_labelSpeed += Time.deltaTime;
-			if(labelSpeed <= _labelSpeed)
+			_labelTime += Time.deltaTime;
+			if(labelSpeed <= _labelTime)
 			{
-				_labelSpeed = 0f;
+				_labelTime = 0f;
 				_labelCount++;
 				if(labelList.Count <= _labelCount){_labelCount = 0;}
 				label.text = labelList[_labelCount];
