@@ -8,7 +8,7 @@ using Cross.Android;
 using Cross.Android.Ad;
 using UnityEngine;
 using static Player.Build;
-using Button = Cross.Android.AlertDialog.Paramater.Button;
+using Button = Cross.Android.AlertDialog.Parameter.Button;
 
 namespace Player
 {
@@ -34,9 +34,9 @@ namespace Player
 		}
 
 		/// <summary>A native dialog's texts with its buttons calling Positive, Neutral and Negative on target (null text: no button).</summary>
-		static AlertDialog.Paramater NativeQuestion(GameObject target, string title, string message, string positive, string neutral, string negative)
+		static AlertDialog.Parameter NativeQuestion(GameObject target, string title, string message, string positive, string neutral, string negative)
 		{
-			return new AlertDialog.Paramater(R.drawable.ic_dialog_alert, title, message,
+			return new AlertDialog.Parameter(R.drawable.ic_dialog_alert, title, message,
 				new Button(positive, target, "Positive", string.Empty),
 				neutral == null ? null : new Button(neutral, target, "Neutral", string.Empty),
 				negative == null ? null : new Button(negative, target, "Negative", string.Empty));
@@ -93,12 +93,12 @@ namespace Player
 			tweet.jpText = "いっしょにあそびませんか？";
 			tweet.usText = "Do you play with me?";
 			tweet.Set("type", 1).Set("target", tweet.gameObject).Set("method", "Result")
-				.Set("jpDialog", new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "Twitterがインストールされていません。", string.Empty, new Button("OK")))
-				.Set("usDialog", new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "Twitter is not installed.", string.Empty, new Button("OK")));
+				.Set("jpDialog", new AlertDialog.Parameter(R.drawable.ic_dialog_alert, "Twitterがインストールされていません。", string.Empty, new Button("OK")))
+				.Set("usDialog", new AlertDialog.Parameter(R.drawable.ic_dialog_alert, "Twitter is not installed.", string.Empty, new Button("OK")));
 			var line = Touchable(Make<LineSendMessageButton>("LINE Button", social));
 			line.text = "いっしょにあそびませんか？";
 			line.Set("type", 1).Set("target", line.gameObject).Set("method", "Result")
-				.Set("dialog", new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "Lineがインストールされていません。", string.Empty, new Button("OK", null, string.Empty, string.Empty), null, null));
+				.Set("dialog", new AlertDialog.Parameter(R.drawable.ic_dialog_alert, "Lineがインストールされていません。", string.Empty, new Button("OK", null, string.Empty, string.Empty), null, null));
 
 			var error = MessageDialog("Share Error Dialog", social, "");
 			var share = Touchable(Make<NormalTweetButton>("Share Button", social));

@@ -3,8 +3,8 @@ using Cross;
 
 public class GooglePlayGamesLoginDialog : MonoBehaviour
 {
-	[SerializeField] private Cross.Android.AlertDialog.Paramater googlePlayGameLoginDialogJp = null;
-	[SerializeField] private Cross.Android.AlertDialog.Paramater googlePlayGameLoginDialogUs = null;
+	[SerializeField] private Cross.Android.AlertDialog.Parameter googlePlayGameLoginDialogJp = null;
+	[SerializeField] private Cross.Android.AlertDialog.Parameter googlePlayGameLoginDialogUs = null;
 
 	private static bool init = true;
 	private void Start()

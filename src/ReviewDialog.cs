@@ -2,16 +2,16 @@ using UnityEngine;
 using Cross.Android;
 
 public class ReviewDialog : MonoBehaviour {
-	[SerializeField] private AlertDialog.Paramater japanese;
-	[SerializeField] private AlertDialog.Paramater english;
+	[SerializeField] private AlertDialog.Parameter japanese;
+	[SerializeField] private AlertDialog.Parameter english;
 	#pragma warning disable
 	[SerializeField] private bool reset;
 	#pragma warning restore
 	private void OnValidate() {
 		if(reset) {
 			reset = false;
-			japanese = new AlertDialog.Paramater(R.drawable.none, japanese.Title, japanese.Message, new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Positive", string.Empty), new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Neutral", string.Empty), new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Negative", string.Empty));
-			english = new AlertDialog.Paramater(R.drawable.none, english.Title, english.Message, new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Positive", string.Empty), new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Neutral", string.Empty), new AlertDialog.Paramater.Button(string.Empty, this.gameObject, "Negative", string.Empty));
+			japanese = new AlertDialog.Parameter(R.drawable.none, japanese.Title, japanese.Message, new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Positive", string.Empty), new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Neutral", string.Empty), new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Negative", string.Empty));
+			english = new AlertDialog.Parameter(R.drawable.none, english.Title, english.Message, new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Positive", string.Empty), new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Neutral", string.Empty), new AlertDialog.Parameter.Button(string.Empty, this.gameObject, "Negative", string.Empty));
 		}
 	}
 

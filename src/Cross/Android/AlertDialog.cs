@@ -10,13 +10,13 @@ namespace Cross.Android {
         /// <summary>
         /// ネイティブダイアログを表示します。
         /// </summary>
-        /// <param name="paramater"> ダイアログのパラメータ </param>
+        /// <param name="parameter"> ダイアログのパラメータ </param>
         /// <returns> なし </returns>
-        public static void Show(Paramater paramater) {
+        public static void Show(Parameter parameter) {
 
             #region 【エラー処理】
 
-            if (paramater == null) return;
+            if (parameter == null) return;
 
             #endregion
 
@@ -32,24 +32,24 @@ namespace Cross.Android {
             var positiveValue = string.Empty;
             var neutralValue = string.Empty;
             var negativeValue = string.Empty;
-            Paramater.Button button = null;
+            Parameter.Button button = null;
 
             // ボタンの取得
-            button = paramater.PositiveButton;
+            button = parameter.PositiveButton;
             if (button != null) {
                 positiveText = button.Text;
                 positiveGameObject = button.GameObject;
                 positiveMethod = button.Method;
                 positiveValue = button.Value;
             }
-            button = paramater.NeutralButton;
+            button = parameter.NeutralButton;
             if (button != null) {
                 neutralText = button.Text;
                 neutralGameObject = button.GameObject;
                 neutralMethod = button.Method;
                 neutralValue = button.Value;
             }
-            button = paramater.NegativeButton;
+            button = parameter.NegativeButton;
             if (button != null) {
                 negativeText = button.Text;
                 negativeGameObject = button.GameObject;
@@ -59,13 +59,13 @@ namespace Cross.Android {
 
             // ダイアログの呼び出し
             Show(
-                (int)paramater.Icon,
-                paramater.Title,
-                paramater.Message,
+                (int)parameter.Icon,
+                parameter.Title,
+                parameter.Message,
                 positiveText, positiveGameObject, positiveMethod, positiveValue,
                 neutralText, neutralGameObject, neutralMethod, neutralValue,
                 negativeText, negativeGameObject, negativeMethod, negativeValue,
-                paramater.Params
+                parameter.Params
             );
         }
 
@@ -130,7 +130,7 @@ namespace Cross.Android {
 
         /// <summary> ダイアログ制御クラス </summary>
         [Serializable]
-        public class Paramater {
+        public class Parameter {
 
             /// <summary> ダイアログのアイコン </summary>
             [SerializeField] R.drawable icon = R.drawable.ic_dialog_alert;
@@ -153,10 +153,10 @@ namespace Cross.Android {
             /// <summary> 追加要素 </summary>
             object[] @params;
 
-            public Paramater() {
+            public Parameter() {
             }
 
-            public Paramater(R.drawable icon, string title, string message, Button positiveButton, Button neutralButton = null, Button negativeButton = null, params object[] @params) {
+            public Parameter(R.drawable icon, string title, string message, Button positiveButton, Button neutralButton = null, Button negativeButton = null, params object[] @params) {
                 this.icon = icon;
                 this.title = title;
                 this.message = message;

@@ -9,25 +9,25 @@ namespace Cross.Android {
     [ExecuteInEditMode]
     public class AndroidButtonDialogQuit : AndroidButton {
 
-        [SerializeField] AlertDialog.Paramater jp = null,us = null;
+        [SerializeField] AlertDialog.Parameter jp = null,us = null;
 
         void Start() {
 
             // 再生中は処理しない
             if (Application.isPlaying) return;
 
-            this.jp = new AlertDialog.Paramater(
+            this.jp = new AlertDialog.Parameter(
                 R.drawable.ic_dialog_alert, "確認", "アプリを終了しますか？",
-                new AlertDialog.Paramater.Button("はい", this.gameObject, "Positive", string.Empty),
+                new AlertDialog.Parameter.Button("はい", this.gameObject, "Positive", string.Empty),
                 null,
-                new AlertDialog.Paramater.Button("いいえ", this.gameObject, "Negative", string.Empty)
+                new AlertDialog.Parameter.Button("いいえ", this.gameObject, "Negative", string.Empty)
             );
 
-            this.us = new AlertDialog.Paramater(
+            this.us = new AlertDialog.Parameter(
                 R.drawable.ic_dialog_alert, "Check", "App Exit?",
-                new AlertDialog.Paramater.Button("Yes", this.gameObject, "Positive", string.Empty),
+                new AlertDialog.Parameter.Button("Yes", this.gameObject, "Positive", string.Empty),
                 null,
-                new AlertDialog.Paramater.Button("No", this.gameObject, "Negative", string.Empty)
+                new AlertDialog.Parameter.Button("No", this.gameObject, "Negative", string.Empty)
             );
         }
 

@@ -36,7 +36,7 @@ namespace Cross.Android
 		/// アプリ未インストールならダイアログを出す
 		/// </summary>
 		[SerializeField]
-		protected AlertDialog.Paramater dialog = null;
+		protected AlertDialog.Parameter dialog = null;
 
 		/// <summary>
 		/// デフォルトで作られたか
@@ -91,7 +91,7 @@ namespace Cross.Android
 			// エディタ
 			else
 			{
-				this.dialog = new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "Lineがインストールされていません。", string.Empty, new AlertDialog.Paramater.Button("OK", null, string.Empty, string.Empty), null, null);
+				this.dialog = new AlertDialog.Parameter(R.drawable.ic_dialog_alert, "Lineがインストールされていません。", string.Empty, new AlertDialog.Parameter.Button("OK", null, string.Empty, string.Empty), null, null);
 			}
 		}
 

@@ -12,9 +12,9 @@ namespace Cross.Android
 		[SerializeField]
 		protected GameObject target;
 		[SerializeField]
-		protected AlertDialog.Paramater jpDialog;
+		protected AlertDialog.Parameter jpDialog;
 		[SerializeField]
-		protected AlertDialog.Paramater usDialog;
+		protected AlertDialog.Parameter usDialog;
 		[SerializeField]
 		protected bool @default = false;
 		[SerializeField]
@@ -57,10 +57,10 @@ namespace Cross.Android
 			}
 			else
 			{
-				jpDialog = new AlertDialog.Paramater(R.drawable.ic_dialog_alert,
-				                                     "Twitterがインストールされていません。", string.Empty, new AlertDialog.Paramater.Button("OK"));
-                usDialog = new AlertDialog.Paramater(R.drawable.ic_dialog_alert,
-                                                     "Twitter is not installed.", string.Empty, new AlertDialog.Paramater.Button("OK"));
+				jpDialog = new AlertDialog.Parameter(R.drawable.ic_dialog_alert,
+				                                     "Twitterがインストールされていません。", string.Empty, new AlertDialog.Parameter.Button("OK"));
+                usDialog = new AlertDialog.Parameter(R.drawable.ic_dialog_alert,
+                                                     "Twitter is not installed.", string.Empty, new AlertDialog.Parameter.Button("OK"));
 			}
 		}
 
