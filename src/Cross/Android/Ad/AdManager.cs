@@ -12,7 +12,7 @@ namespace Cross.Android.Ad
 		/// The ad information.
 		/// </summary>
 		[System.Serializable]
-		public class AdInfomation
+		public class AdInformation
 		{
 			public Mediation mediation = new Mediation();
 			public AdMob adMob = new AdMob();
@@ -76,7 +76,7 @@ namespace Cross.Android.Ad
 					Banner,
 					MediumRectangle,
 					FullBanner,
-					Leaderboad,
+					Leaderboard,
 					SmartBanner
 				}
 
@@ -241,7 +241,7 @@ namespace Cross.Android.Ad
             }
 		}
 		[SerializeField]
-		private AdInfomation adInfomation;
+		private AdInformation adInfomation;
 		/// <summary>
 		/// Gets the AdTable.
 		/// </summary>
@@ -251,7 +251,7 @@ namespace Cross.Android.Ad
 		/// Gets the ad information.
 		/// </summary>
 		/// <value>The ad information.</value>
-		public static AdInfomation AdInfomationData
+		public static AdInformation AdInformationData
 		{
 			get
 			{
@@ -350,19 +350,19 @@ namespace Cross.Android.Ad
 			{
 				if( oldAdTable == null )
 				{
-					string adTableJson = PlayerPrefs.GetString( OldAdTableKey, string.Empty );
-					if( string.IsNullOrEmpty( adTableJson ) )
+					string adTableCsv = PlayerPrefs.GetString( OldAdTableKey, string.Empty );
+					if( string.IsNullOrEmpty( adTableCsv ) )
 					{
 						return null;
 					}
-					string[] adTableJsons = adTableJson.Split( new string[]{","}, System.StringSplitOptions.None );
-					if( adTableJsons == null || adTableJsons.Length <= 0 )
+					string[] adTableValues = adTableCsv.Split( new string[]{","}, System.StringSplitOptions.None );
+					if( adTableValues == null || adTableValues.Length <= 0 )
 					{
 						return null;
 					}
 					AdTable data = new AdTable();
-					data.list = new AdTable.Status[adTableJsons.Length/12];
-					int jsonIndex = 0;
+					data.list = new AdTable.Status[adTableValues.Length/12];
+					int valueIndex = 0;
 					for( int i = 0, length = data.list.Length; i < length; i ++ )
 					{
 						int id = 0;
@@ -377,78 +377,78 @@ namespace Cross.Android.Ad
 						string str03 = string.Empty;
 						string str04 = string.Empty;
 						string str05 = string.Empty;
-                        if (adTableJsons.Length <= jsonIndex)
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out id );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out id );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out active );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out active );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out state01 );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out state01 );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out state02 );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out state02 );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out state03 );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out state03 );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out state04 );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out state04 );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						int.TryParse( adTableJsons[jsonIndex], out state05 );
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						int.TryParse( adTableValues[valueIndex], out state05 );
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-						str01 = adTableJsons[jsonIndex];
-						jsonIndex ++;
-                        if (adTableJsons.Length <= jsonIndex)
+						str01 = adTableValues[valueIndex];
+						valueIndex ++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-                        str02 = adTableJsons[jsonIndex];
-                        jsonIndex++;
-                        if (adTableJsons.Length <= jsonIndex)
+                        str02 = adTableValues[valueIndex];
+                        valueIndex++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-                        str03 = adTableJsons[jsonIndex];
-                        jsonIndex++;
-                        if (adTableJsons.Length <= jsonIndex)
+                        str03 = adTableValues[valueIndex];
+                        valueIndex++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-                        str04 = adTableJsons[jsonIndex];
-                        jsonIndex++;
-                        if (adTableJsons.Length <= jsonIndex)
+                        str04 = adTableValues[valueIndex];
+                        valueIndex++;
+                        if (adTableValues.Length <= valueIndex)
                         {
                             break;
                         }
-                        str05 = adTableJsons[jsonIndex];
-                        jsonIndex++;
+                        str05 = adTableValues[valueIndex];
+                        valueIndex++;
 						data.list[i] = new AdTable.Status
 						(
 							id,
@@ -479,25 +479,25 @@ namespace Cross.Android.Ad
 					PlayerPrefs.Save();
 					return;
 				}
-				string adTableJson = string.Empty;
+				string adTableCsv = string.Empty;
 				for( int i = 0, length = old.list.Length; i < length; i ++ )
 				{
 					if( old.list[i] == null ){ continue; }
-					adTableJson += old.list[i].id.ToString() + ",";
-					adTableJson += old.list[i].active.ToString() + ",";
-					adTableJson += old.list[i].state01.ToString() + ",";
-					adTableJson += old.list[i].state02.ToString() + ",";
-					adTableJson += old.list[i].state03.ToString() + ",";
-					adTableJson += old.list[i].state04.ToString() + ",";
-					adTableJson += old.list[i].state05.ToString() + ",";
-					adTableJson += old.list[i].string01 + ",";
-					adTableJson += old.list[i].string02 + ",";
-					adTableJson += old.list[i].string03 + ",";
-					adTableJson += old.list[i].string04 + ",";
-					adTableJson += old.list[i].string05 + ",";
+					adTableCsv += old.list[i].id.ToString() + ",";
+					adTableCsv += old.list[i].active.ToString() + ",";
+					adTableCsv += old.list[i].state01.ToString() + ",";
+					adTableCsv += old.list[i].state02.ToString() + ",";
+					adTableCsv += old.list[i].state03.ToString() + ",";
+					adTableCsv += old.list[i].state04.ToString() + ",";
+					adTableCsv += old.list[i].state05.ToString() + ",";
+					adTableCsv += old.list[i].string01 + ",";
+					adTableCsv += old.list[i].string02 + ",";
+					adTableCsv += old.list[i].string03 + ",";
+					adTableCsv += old.list[i].string04 + ",";
+					adTableCsv += old.list[i].string05 + ",";
 				}
-				adTableJson = adTableJson.Remove( adTableJson.Length-1, 1 );
-				PlayerPrefs.SetString( OldAdTableKey, adTableJson );
+				adTableCsv = adTableCsv.Remove( adTableCsv.Length-1, 1 );
+				PlayerPrefs.SetString( OldAdTableKey, adTableCsv );
 				PlayerPrefs.Save();
 			}
 		}
@@ -635,13 +635,12 @@ namespace Cross.Android.Ad
 		/// <param name="result">Result.</param>
 		public static void Judge( int setting, System.Action<int,AdTable.Status> result )
 		{
-			int id = (int)setting;
 			if( ( AdTable == null )||( AdTable.list == null ) )
 			{
 				result( 0, null );
 				return;
 			}
-			AdTable.Status adStatus = FindStatus( id );
+			AdTable.Status adStatus = FindStatus( setting );
 			if( adStatus == null )
 			{
 				result( 0, null );
@@ -652,125 +651,125 @@ namespace Cross.Android.Ad
 				result( 0, adStatus );
 				return;
 			}
-			int num = 100;
+			int remaining = 100;
 			if( adStatus.state01 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state01 )
+				if( Random.Range(0,remaining) < adStatus.state01 )
 				{
 					result( 1, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state01;
+					remaining -= adStatus.state01;
 				}
 			}
 			if( adStatus.state02 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state02 )
+				if( Random.Range(0,remaining) < adStatus.state02 )
 				{
 					result( 2, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state02;
+					remaining -= adStatus.state02;
 				}
 			}
 			if( adStatus.state03 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state03 )
+				if( Random.Range(0,remaining) < adStatus.state03 )
 				{
 					result( 3, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state03;
+					remaining -= adStatus.state03;
 				}
 			}
 			if( adStatus.state04 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state04 )
+				if( Random.Range(0,remaining) < adStatus.state04 )
 				{
 					result( 4, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state04;
+					remaining -= adStatus.state04;
 				}
 			}
 			if( adStatus.state05 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state05 )
+				if( Random.Range(0,remaining) < adStatus.state05 )
 				{
 					result( 5, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state05;
+					remaining -= adStatus.state05;
 				}
 			}
 			if( adStatus.state06 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state06 )
+				if( Random.Range(0,remaining) < adStatus.state06 )
 				{
 					result( 6, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state06;
+					remaining -= adStatus.state06;
 				}
 			}
 			if( adStatus.state07 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state07 )
+				if( Random.Range(0,remaining) < adStatus.state07 )
 				{
 					result( 7, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state07;
+					remaining -= adStatus.state07;
 				}
 			}
 			if( adStatus.state08 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state08 )
+				if( Random.Range(0,remaining) < adStatus.state08 )
 				{
 					result( 8, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state08;
+					remaining -= adStatus.state08;
 				}
 			}
 			if( adStatus.state09 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state09 )
+				if( Random.Range(0,remaining) < adStatus.state09 )
 				{
 					result( 9, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state09;
+					remaining -= adStatus.state09;
 				}
 			}
 			if( adStatus.state10 > 0 )
 			{
-				if( Random.Range(0,num) < adStatus.state10 )
+				if( Random.Range(0,remaining) < adStatus.state10 )
 				{
 					result( 10, adStatus );
 					return ;
 				}
 				else
 				{
-					num -= adStatus.state10;
+					remaining -= adStatus.state10;
 				}
 			}
 			result( 0, adStatus );
@@ -779,7 +778,7 @@ namespace Cross.Android.Ad
 		/// <summary>
 		/// AdControllerのリスト.
 		/// </summary>
-		private static List<AdController> adController = new List<AdController>();
+		private static List<AdController> adControllers = new List<AdController>();
 		/// <summary>
 		/// AdControllerを登録する.
 		/// </summary>
@@ -787,11 +786,11 @@ namespace Cross.Android.Ad
 		public static void RegisterAdController( AdController adController )
 		{
 			if( adController == null ){ return ; }
-			if( AdManager.adController == null )
+			if( AdManager.adControllers == null )
 			{
-				AdManager.adController = new List<AdController>();
+				AdManager.adControllers = new List<AdController>();
 			}
-			List<AdController> list = AdManager.adController;
+			List<AdController> list = AdManager.adControllers;
 			for( int i = list.Count-1; i >= 0; i -- )
 			{
 				if( list[i] == null )
@@ -810,11 +809,11 @@ namespace Cross.Android.Ad
 		/// </summary>
 		public static void CloseAll()
 		{
-			if( AdManager.adController == null || AdManager.adController.Count <= 0 ){ return; }
-			for( int i = 0, length = AdManager.adController.Count; i < length; i ++ )
+			if( AdManager.adControllers == null || AdManager.adControllers.Count <= 0 ){ return; }
+			for( int i = 0, length = AdManager.adControllers.Count; i < length; i ++ )
 			{
-				if( AdManager.adController[i] == null ){ continue ; }
-				AdManager.adController[i].Close();
+				if( AdManager.adControllers[i] == null ){ continue ; }
+				AdManager.adControllers[i].Close();
 			}
 		}
 		/// <summary>
@@ -939,13 +938,13 @@ namespace Cross.Android.Ad
 		}
 		protected AdController GetAdController( string id )
 		{
-			if( AdManager.adController == null ){ return null; }
-			for( int i = 0, length = AdManager.adController.Count; i < length; i ++ )
+			if( AdManager.adControllers == null ){ return null; }
+			for( int i = 0, length = AdManager.adControllers.Count; i < length; i ++ )
 			{
-				if( AdManager.adController[i] == null ){ continue ; }
-				if( AdManager.adController[i].Id == id )
+				if( AdManager.adControllers[i] == null ){ continue ; }
+				if( AdManager.adControllers[i].Id == id )
 				{
-					return AdManager.adController[i];
+					return AdManager.adControllers[i];
 				}
 			}
 			return null;
