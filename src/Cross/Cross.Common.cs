@@ -22,7 +22,7 @@ namespace Cross
         /// <summary>プランBらぶらいざーダイアログ</summary>
         InitializeInterstitial,
         /// <summary>インタースティシャル リザルト画面</summary>
-        ReslutInterstitial,
+        ResultInterstitial,
         /// <summary>インタースティシャル プレイOver-Ride/ExitDialog/汎用キャンセルダイアログ</summary>
         ExitDialog,
 
