@@ -98,7 +98,7 @@ namespace Cross
                 Debug.Log("cameraが設定されていません。");
                 return;
             }
-            Adjust(camera, 9f, Height);
+            Adjust(camera, Width, Height);
         }
 
         /// <summary>
@@ -119,7 +119,7 @@ namespace Cross
                 Debug.Log("gameObjectにCameraのComponentが付いていません。");
                 return;
             }
-            Adjust(camera, 9f, Height);
+            Adjust(camera, Width, Height);
         }
 
         /// <summary>
