@@ -16,8 +16,8 @@ namespace Cross
             public const float Width = 9f;
             public const float Height = 16f;
 
-            public static float LoacalWidth { get { return LoacalHeight / Height * Width; } }
-            public static float LoacalHeight { get { return 800; } }
+            public static float LocalWidth { get { return LocalHeight / Height * Width; } }
+            public static float LocalHeight { get { return 800; } }
 
             /// <summary>
             /// ゲームのアスペクト比を変更
@@ -91,8 +91,8 @@ namespace Cross
                     Debug.Log("cameraが設定されていません。");
                     return;
                 }
-                var c = camera.GetComponent<Camera>();
-                if (c == null)
+                var cameraComponent = camera.GetComponent<Camera>();
+                if (cameraComponent == null)
                 {
                     Debug.Log("gameObjectにCameraのComponentが付いていません。");
                     return;
