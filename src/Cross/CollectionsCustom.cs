@@ -56,11 +56,9 @@ namespace Cross
 
         public static List<Type> ToList<Type>(params Type[] type)
         {
-            List<Type> list = null;
             if (IsNullOrEmpty<Type>(type))
                 return null;
-            list = new List<Type>(type);
-            return list;
+            return new List<Type>(type);
         }
 
         /// <summary>

@@ -22,7 +22,7 @@ namespace Cross
                 Debug.Log("Prefabが存在しないか、Pathが間違っています。\nPath : " + path);
                 return null;
             }
-            UnityEngine.Object clone = UnityEngine.Object.Instantiate(obj) as UnityEngine.Object;
+            UnityEngine.Object clone = UnityEngine.Object.Instantiate(obj);
 
             GameObject gameObject = clone as GameObject;
             if (gameObject == null)
@@ -102,25 +102,25 @@ namespace Cross
                 return null;
             }
 
-            GameObject g = GameObject.Instantiate(gameObject) as GameObject;
+            GameObject clone = GameObject.Instantiate(gameObject) as GameObject;
 
             // 名前統一
-            g.name = gameObject.name;
+            clone.name = gameObject.name;
 
             // 親オブジェクトに引っ付ける
             if (parent == null)
             {
-                g.transform.parent = gameObject.transform.parent;
+                clone.transform.parent = gameObject.transform.parent;
             }
             else
             {
-                g.transform.parent = parent.transform;
+                clone.transform.parent = parent.transform;
             }
 
             // スケールと座標をプレハブの持つ値に書き換える
-            g.transform.localScale = gameObject.transform.localScale;
-            g.transform.localPosition = gameObject.transform.localPosition;
-            return g;
+            clone.transform.localScale = gameObject.transform.localScale;
+            clone.transform.localPosition = gameObject.transform.localPosition;
+            return clone;
         }
     }
 }

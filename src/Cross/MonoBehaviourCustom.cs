@@ -17,7 +17,7 @@ namespace Cross
         {
             get
             {
-                if (!(bool)this)
+                if (!this)
                     return null;
                 if (_gameObject == null)
                     _gameObject = base.gameObject;
@@ -29,7 +29,7 @@ namespace Cross
         {
             get
             {
-                if (!(bool)this)
+                if (!this)
                     return null;
                 if (_transform == null)
                     _transform = base.transform;
@@ -41,7 +41,7 @@ namespace Cross
         {
             get
             {
-                if (!(bool)this)
+                if (!this)
                     return null;
                 if (_collider == null)
                     _collider = base.collider;
@@ -53,7 +53,7 @@ namespace Cross
         {
             get
             {
-                if (!(bool)this)
+                if (!this)
                     return null;
                 if (_renderer == null)
                     _renderer = base.renderer;

@@ -48,8 +48,6 @@ namespace Cross
 			oldText = targetLabel.text;
 			oldPivot = targetLabel.pivot;
 
-			temp = targetCollider.center;
-			
 			temp = targetCollider.size;
 			temp.x = targetLabel.printedSize.x;
 			temp.y = targetLabel.printedSize.y;
