@@ -5,7 +5,7 @@ namespace Cross
 {
     /// <summary>
     /// AnimationCurveをGCせずに対応
-    /// Vector2で終了値を调整可能
+    /// Vector2で終了値を調整可能
     /// </summary>
 	public class AnimationCurveCustom : MonoBehaviour
     {

@@ -8,7 +8,7 @@ namespace Cross
     public static class ByteCustom
     {
         /// <summary>
-        /// byte[] 到 Texture2D
+        /// byte[] から Texture2D
         /// </summary>
         /// <param name="bytes">bytes</param>
         /// <returns>Texture2D</returns>
@@ -18,7 +18,7 @@ namespace Cross
         }
 
         /// <summary>
-        /// byte[] 到 Texture2D
+        /// byte[] から Texture2D
         /// </summary>
         /// <param name="bytes">bytes</param>
         /// <returns>Texture2D</returns>

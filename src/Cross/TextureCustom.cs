@@ -8,7 +8,7 @@ namespace Cross
     public static class TextureCustom
     {
         /// <summary>
-        /// TextAsset 到 Texture2D
+        /// TextAsset から Texture2D
         /// </summary>
         /// <param name="asset">画像のbytesを格納したTextAsset</param>
         /// <param name="filterMode">filterMode</param>
