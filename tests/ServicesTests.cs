@@ -113,7 +113,7 @@ namespace Tests
 				Assert.DoesNotContain("Facebook Filter", game.Run("show"));
 				game.Run("tap Facebook Feed Button", "wait 1", "tap Facebook Invite Button", "wait 1", "tap Facebook Logout Button", "wait 1");
 				Assert.Equal(new[] { "Login", "Login", "Feed", "Login", "AppRequest", "Login" }, FB.Records.Where(r => r != "Init"));
-				Assert.Equal(FacebookManager.Status.None, FacebookManager.CurrntStatus);
+				Assert.Equal(FacebookManager.Status.None, FacebookManager.CurrentStatus);
 				Assert.Contains("Label \"Facebook Login\"", game.Run("show"));
 				Assert.Empty(Engine.Errors);
 			}

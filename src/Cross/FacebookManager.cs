@@ -86,7 +86,7 @@ namespace Cross
             large,
         }
 
-        public const float LogoutTimout = 10;
+        public const float LogoutTimeout = 10;
 
         public string appUrl;
         public int appRequestLimit;
@@ -108,7 +108,7 @@ namespace Cross
         private static int AppRequestLimit { get { return Singleton<FacebookManager>.Instance == null ? 0 : Singleton<FacebookManager>.Instance.appRequestLimit; } }
         private static bool UseServer { get { return Singleton<FacebookManager>.Instance == null ? false : Singleton<FacebookManager>.Instance.useServer; } }
         public static bool Initialized { get { return initialized; } }
-        public static Status CurrntStatus { get { return status; } }
+        public static Status CurrentStatus { get { return status; } }
         private static Status status;
 
         public enum Status
@@ -422,7 +422,7 @@ namespace Cross
 
             while (FB.IsLoggedIn)
             {
-                if (time >= LogoutTimout)
+                if (time >= LogoutTimeout)
                 {
                     Debug.LogError("Logout failured");
                     break;
@@ -590,7 +590,7 @@ namespace Cross
 
                 PlayerPrefs.SetString(dateKey, DateTime.Today.ToString("yyyy/MM/dd"));
 
-                string[] splitStrin = new string[] { "," };
+                string[] separator = new string[] { "," };
                 string[] current = null;
 
                 string userPrefs = PlayerPrefs.GetString(userKey, string.Empty);
@@ -623,22 +623,22 @@ namespace Cross
                     }
                     if (r.to.Length > AppRequestLimit)
                     {
-                        List<string> t = new List<string>();
+                        List<string> limitedUsers = new List<string>();
                         for (int i = 0, iMax = r.to.Length; i < iMax && i < AppRequestLimit; i++)
                         {
                             if (string.IsNullOrEmpty(r.to[i]))
                             {
                                 continue;
                             }
-                            t.Add(r.to[i]);
+                            limitedUsers.Add(r.to[i]);
                         }
-                        return t;
+                        return limitedUsers;
                     }
                     return new List<string>(r.to);
                 }
                 else
                 {
-                    current = userPrefs.Split(splitStrin, StringSplitOptions.None);
+                    current = userPrefs.Split(separator, StringSplitOptions.None);
                     if (current != null && current.Length >= AppRequestLimit)
                     {
                         return null;

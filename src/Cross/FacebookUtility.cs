@@ -18,7 +18,7 @@ namespace Cross
             set;
         }
 
-        private static string jsonTemporary
+        private static string JsonTemporary
         {
             get;
             set;
@@ -39,7 +39,7 @@ namespace Cross
             //=====================================
             // 一時的に記憶/取得
             //=====================================
-            if (FBResultTemporary == result && jsonTemporary == result.Text)
+            if (FBResultTemporary == result && JsonTemporary == result.Text)
             {
                 return ResultTemporary;
             }
@@ -62,13 +62,13 @@ namespace Cross
             //=====================================
             // 一時的に記憶/取得
             //=====================================
-            if (jsonTemporary == json)
+            if (JsonTemporary == json)
             {
                 return ResultTemporary;
             }
             else
             {
-                jsonTemporary = json;
+                JsonTemporary = json;
 
                 try
                 {
