@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Cross
 {
-	public class FacebookRecceiver : CommonJsonObject
+	public class FacebookReceiver : CommonJsonObject
 	{
 		#region FacebookInviteRewardList
 		[Serializable]
