@@ -23,7 +23,7 @@ namespace Cross
 		/// <param name="success"></param>
 		/// <param name="failure"></param>
 		/// <param name="finally"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public static JsonOperation Create(string url, float? timeLimit, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params object[] parameter)
 		{
@@ -43,7 +43,7 @@ namespace Cross
 		/// <param name="success"></param>
 		/// <param name="failure"></param>
 		/// <param name="finally"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public static JsonOperation Create(string url, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params object[] parameter)
 		{
@@ -66,7 +66,7 @@ namespace Cross
 		/// json生成
 		/// </summary>
 		/// <param name="url"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public static JsonOperation Create(string url, params string[] parameter)
 		{
@@ -87,7 +87,7 @@ namespace Cross
 		/// <param name="success"></param>
 		/// <param name="failure"></param>
 		/// <param name="finally"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public JsonOperation Connect(string url, float? timeLimit, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params object[] parameter)
 		{
@@ -107,7 +107,7 @@ namespace Cross
 		/// <param name="success"></param>
 		/// <param name="failure"></param>
 		/// <param name="finally"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public JsonOperation Connect(string url, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params object[] parameter)
 		{
@@ -130,7 +130,7 @@ namespace Cross
 		/// json生成
 		/// </summary>
 		/// <param name="url"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		/// <returns></returns>
 		public JsonOperation Connect(string url, params string[] parameter)
 		{

@@ -161,7 +161,7 @@ namespace Cross
 		/// <param name="success"></param>
 		/// <param name="failure"></param>
 		/// <param name="finally"></param>
-		/// <param name="paramater"></param>
+		/// <param name="parameter"></param>
 		public JsonOperation(JsonManager manager, string url, float? timeLimit, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally, params object[] parameter)
 		{
 			if (manager == null)
@@ -360,10 +360,10 @@ namespace Cross
 		/// </summary>
 		/// <param name="form"></param>
 		/// <param name="post"></param>
-		/// <param name="paramater"></param>
-		private void DictionaryToWWWForm(ref WWWForm form, ref Dictionary<string, object> post, params object[] paramater)
+		/// <param name="parameter"></param>
+		private void DictionaryToWWWForm(ref WWWForm form, ref Dictionary<string, object> post, params object[] parameter)
 		{
-			if (paramater == null || paramater.Length <= 0)
+			if (parameter == null || parameter.Length <= 0)
 			{
 				Debug.Log("formが設定されていません。");
 				return;
@@ -374,21 +374,21 @@ namespace Cross
 				post = new Dictionary<string, object>();
 			}
 
-			if (paramater.Length % 2 != 0)
+			if (parameter.Length % 2 != 0)
 			{
 				Debug.LogError("Hash requires an even number of arguments!");
 			}
 			else
 			{
 				// 追加
-				for (int i = 0; i < paramater.Length - 1; i += 2)
+				for (int i = 0; i < parameter.Length - 1; i += 2)
 				{
-					if (paramater[i + 1] == null)
+					if (parameter[i + 1] == null)
 					{
 						continue;
 					}
 
-					post[paramater[i].ToString()] = paramater[i + 1];
+					post[parameter[i].ToString()] = parameter[i + 1];
 				}
 
 				// http作成
@@ -411,7 +411,7 @@ namespace Cross
 		/// jsonか
 		/// </summary>
 		/// <returns></returns>
-		public bool IsJason()
+		public bool IsJson()
 		{
 			if (www == null)
 			{
@@ -451,7 +451,7 @@ namespace Cross
 			{
 				return default(T);
 			}
-			else if (!IsJason())
+			else if (!IsJson())
 			{
 				return default(T);
 			}
@@ -547,7 +547,7 @@ namespace Cross
 						if (addJudge != null && addJudge(this))
 						{
 							// エラーまたはjson形式なら失敗扱い
-							if (!string.IsNullOrEmpty(www.error) || IsJason())
+							if (!string.IsNullOrEmpty(www.error) || IsJson())
 							{
 								CurrentMode = Mode.Failure;
 								ActionListExecute(failure);
@@ -564,7 +564,7 @@ namespace Cross
 							break;
 						}
 						// Json
-						else if (IsJason())
+						else if (IsJson())
 						{
 							CurrentMode = Mode.Success;
 							ActionListExecute(success);
