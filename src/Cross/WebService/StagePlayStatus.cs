@@ -377,12 +377,12 @@ namespace Cross.WebService
 
 			int dailyStageClearCount = 0;
 			int dailyStageFailureCount = 0;
-			int dailyStageInterrruptionCount = 0;
+			int dailyStageInterruptionCount = 0;
 			int dailyStagePlayTime = (int)time;
 
 			int dailyStageClearTime = 0;
 			int dailyStageFailureTime = 0;
-			int dailyStageInterrruptionTime = 0;
+			int dailyStageInterruptionTime = 0;
 
 			switch (resultType) {
 			case Service.StageResultType.None:
@@ -396,12 +396,12 @@ namespace Cross.WebService
 				dailyStageFailureTime = dailyStagePlayTime;
 				break;
 			case Service.StageResultType.Interruption:
-				dailyStageInterrruptionCount = 1;
-				dailyStageInterrruptionTime = dailyStagePlayTime;
+				dailyStageInterruptionCount = 1;
+				dailyStageInterruptionTime = dailyStagePlayTime;
 				break;
 			}
 
-			base.Finish (resultType, string02, string03, dailyStageClearCount, dailyStageFailureCount, dailyStageInterrruptionCount, dailyStagePlayTime, dailyStageClearTime, dailyStageFailureTime, dailyStageInterrruptionTime, score, stageAchievement1, stageAchievement2, stageAchievement3, retry, usableMove, usedMove, int08, int09, int10, int11, int12, int13, int14, int15, int16, int26, int27, int28, int29, int30, success, failure, @finally);
+			base.Finish (resultType, string02, string03, dailyStageClearCount, dailyStageFailureCount, dailyStageInterruptionCount, dailyStagePlayTime, dailyStageClearTime, dailyStageFailureTime, dailyStageInterruptionTime, score, stageAchievement1, stageAchievement2, stageAchievement3, retry, usableMove, usedMove, int08, int09, int10, int11, int12, int13, int14, int15, int16, int26, int27, int28, int29, int30, success, failure, @finally);
 		}
 
 		protected override void FinishExecute (
