@@ -5,14 +5,14 @@ public class TapJoyDialog : MonoBehaviour {
     public UILabel rainbowStarGetLabel;
 
     public void TapJoyRainbowStarGet( int getNum, GameObject go ) {
-        string w_Text = "レインボースターを\n" + getNum + "個入手しました";
-        rainbowStarGetLabel.text = w_Text;
+        string message = "レインボースターを\n" + getNum + "個入手しました";
+        rainbowStarGetLabel.text = message;
 
         GameObject copy = Instantiate( this.gameObject ) as GameObject;
         copy.transform.parent = go.transform.parent;
         copy.transform.localScale = new Vector3( 1f, 1f, 1f );
         copy.transform.localPosition = new Vector3( 0f, 0f, 0f );
-        copy.GetComponent<TapJoyDialog>().rainbowStarGetLabel.text = w_Text;
+        copy.GetComponent<TapJoyDialog>().rainbowStarGetLabel.text = message;
         copy.gameObject.SetActive( true );
     }
 }

@@ -16,7 +16,7 @@ public class TapjoyCustom : MonoBehaviour, ITapjoyEvent {
 	GameObject Panel;
 
 
-	private TapjoyEvent diectPlayEvent;
+	private TapjoyEvent directPlayEvent;
 	private TapjoyEvent sampleEvent;
 	
 	private bool autoRefresh = false;
@@ -159,9 +159,9 @@ public class TapjoyCustom : MonoBehaviour, ITapjoyEvent {
 	{
 		Debug.Log("C#: HandleTapjoyConnectSuccess");
 		
-		diectPlayEvent = new TapjoyEvent("video_unit", this);
-		diectPlayEvent.EnablePreload(true);
-		diectPlayEvent.Send();
+		directPlayEvent = new TapjoyEvent("video_unit", this);
+		directPlayEvent.EnablePreload(true);
+		directPlayEvent.Send();
 		
 	}
 	
@@ -286,7 +286,7 @@ public class TapjoyCustom : MonoBehaviour, ITapjoyEvent {
 	public void SendEventSucceeded(TapjoyEvent tapjoyEvent, bool contentIsAvailable)
 	{
 		Debug.Log("C#: SendEventSucceeded, contentIsAvailable: " + contentIsAvailable + " for event: " + tapjoyEvent.GetName());
-		if (tapjoyEvent.GetName() == diectPlayEvent.GetName())
+		if (tapjoyEvent.GetName() == directPlayEvent.GetName())
 		{
 			directPlayContent = contentIsAvailable;
 		}
@@ -313,12 +313,12 @@ public class TapjoyCustom : MonoBehaviour, ITapjoyEvent {
 	public void ContentDidDisappear(TapjoyEvent tapjoyEvent)
 	{
 		Debug.Log("C#: ContentDidDisappear for event: " + tapjoyEvent.GetName());
-		if (tapjoyEvent.GetName() == diectPlayEvent.GetName())
+		if (tapjoyEvent.GetName() == directPlayEvent.GetName())
 		{
 			
-			diectPlayEvent = new TapjoyEvent("video_unit", this);
-			diectPlayEvent.EnablePreload(true);
-			diectPlayEvent.Send();
+			directPlayEvent = new TapjoyEvent("video_unit", this);
+			directPlayEvent.EnablePreload(true);
+			directPlayEvent.Send();
 			
 			tapPointsLabel = "Loading next direct play event.";
 		}
