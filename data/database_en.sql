@@ -15,11 +15,11 @@
 -- Even columns sit half a cell lower than odd ones (hex grid).
 --   panel: type = Panel.Type (0 None, 1 Empty = a hole without block, 2 Hall = black hole, 3 Panel,
 --          4..6 Through), value = the layers of a Panel (3_2 = two layers) or, for other types, 1 = the well
---          turns each move, special = Panel.ab well (1 links only vertically, 2 only along the right-up axis,
+--          turns each move, special = Panel.Special well (1 links only vertically, 2 only along the right-up axis,
 --          3 only along the left-up axis): 0_1_1 = a turning vertical well.
 --   block: type = Block.Type (0 = a random colour among the stage's color1..color4, 1..5 a colour, 8 Satelite,
 --          9 Bomb, 10 Increase (mould), 11 Rock (lava), 13 Oct, 14 MosBomb, 15 Invince), value = a satellite's
---          hit points or a bomb's turns (8_2, 9_5), special = Block.k (1 Flag, 2 Rocket): 0_0_1 = a flag.
+--          hit points or a bomb's turns (8_2, 9_5), special = Block.Special (1 Flag, 2 Rocket): 0_0_1 = a flag.
 --   cover: type = Cover.Type (0 None, 1 Rainbow: the block re-colours every other move).
 -- The column ufo is the number of UFOs (each takes a block every second move).
 -- Stage 1 and the endless stage -1 are plain boards (0:0:0); stages 2..15 add holes, bombs, panels, through

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class Block : CellElement<Block.k>
+public class Block : CellElement<Block.Special>
 {
-	public enum k
+	public enum Special
 	{
 		None,				//なし
 		Flag,				//旗
@@ -100,7 +100,7 @@ public class Block : CellElement<Block.k>
 	/// <summary>
 	/// 初期化
 	/// </summary>
-	public override void Initialize(int type, int value, k special)
+	public override void Initialize(int type, int value, Special special)
 	{
 		base.Initialize(value, special);
 		this.BlockType = (Type)type;
@@ -130,11 +130,11 @@ public class Block : CellElement<Block.k>
 			case Type.Invince:	this.sprite.spriteName = "invince";			break;
 			// 色
 			default:
-				if (special == k.Flag)
+				if (special == Special.Flag)
 				{
 					this.sprite.spriteName = "flag_" + this.ColorNum;
 				}
-				else if (special == k.Rocket)
+				else if (special == Special.Rocket)
 				{
 					this.sprite.spriteName = "rocket_" + this.ColorNum;
 				}

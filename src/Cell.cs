@@ -40,7 +40,7 @@ public class Cell : MonoBehaviour
 	/// <summary>
 	/// パネルの初期化
 	/// </summary>
-	public void PanelInitialize(int type, int value, Panel.ab special)
+	public void PanelInitialize(int type, int value, Panel.Special special)
 	{
 		this.panel.Initialize(type, value, special);
 	}
@@ -48,7 +48,7 @@ public class Cell : MonoBehaviour
 	/// <summary>
 	/// ブロックの初期化
 	/// </summary>
-	public void BlockInitialize(int type, int value, Block.k special)
+	public void BlockInitialize(int type, int value, Block.Special special)
 	{
 		if (this.block == null)
 		{

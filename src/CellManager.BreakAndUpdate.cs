@@ -56,7 +56,7 @@ public partial class CellManager : CellManagerBase
 				if(Map[y,x].Block == null)
 					continue;
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 					continue;
 				
 				if(!Block.IsExistColor(Map[y,x].Block.BlockType))
@@ -151,7 +151,7 @@ public partial class CellManager : CellManagerBase
 					continue;
 				}
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 				{
 					if(x%2 == 1){y--;}
 					x++;
@@ -254,7 +254,7 @@ public partial class CellManager : CellManagerBase
 					continue;
 				}
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 				{
 					if(x%2 == 0){y++;}
 					x++;
@@ -327,7 +327,7 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Block.BlockType != blockType)
 						continue;
 					
-					if(Map[y,x].Block.SpecialType != Block.k.None)
+					if(Map[y,x].Block.SpecialType != Block.Special.None)
 						continue;
 					
 					if(Map[y,x].Panel != null && Map[y,x].Panel.PanelType == Panel.Type.Panel)
@@ -584,7 +584,7 @@ public partial class CellManager : CellManagerBase
 					
 				}
 				DummyInstantiate(sateliteWing,Map[y,x]);
-				Map[y,x].BlockInitialize(8,Map[y,x].Block.hitPoint,Block.k.None);
+				Map[y,x].BlockInitialize(8,Map[y,x].Block.hitPoint,Block.Special.None);
 			}
 		}
 		else if(Map[y,x].Block.BlockType == Block.Type.Bomb)
@@ -607,7 +607,7 @@ public partial class CellManager : CellManagerBase
 				angle += 72;
 			}
 			Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
-			Map[y,x].BlockInitialize(6,1,Block.k.None);
+			Map[y,x].BlockInitialize(6,1,Block.Special.None);
 			increaseFlg = false;
 
 		}
@@ -637,7 +637,7 @@ public partial class CellManager : CellManagerBase
 				
 				DummyInstantiate(dummyRockClose,Map[y,x]);	
 				
-				Map[y,x].BlockInitialize(12,1,Block.k.None);
+				Map[y,x].BlockInitialize(12,1,Block.Special.None);
 				
 				if(Map[y,x].Block.slashObject != null)
 				{
@@ -655,7 +655,7 @@ public partial class CellManager : CellManagerBase
 					if(Map[r,rn] == null || Map[r,rn].Block == null)
 						continue;
 				
-					if(Map[r,rn].Block.SpecialType != Block.k.None)
+					if(Map[r,rn].Block.SpecialType != Block.Special.None)
 						continue;
 					
 					if(Block.IsExistColor(Map[r,rn].Block.BlockType))
@@ -673,7 +673,7 @@ public partial class CellManager : CellManagerBase
 
 				Map[r,rn].Block.firstFlg = false;
 				
-				Map[r,rn].BlockInitialize(11,1,Block.k.None);
+				Map[r,rn].BlockInitialize(11,1,Block.Special.None);
 				
 				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = null;
 				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
@@ -710,7 +710,7 @@ public partial class CellManager : CellManagerBase
 				Map[y,x].Block.hitPoint--;
 				
 				if(Map[y,x].Block.hitPoint <= 0)
-					Map[y,x].BlockInitialize(6,1,Block.k.None);
+					Map[y,x].BlockInitialize(6,1,Block.Special.None);
 			}
 		}
 	}
@@ -757,8 +757,8 @@ public partial class CellManager : CellManagerBase
 					{
 						if(Map[y,x].Block == null ||					//ブロックが空
 						   !Block.IsExistColor(Map[y,x].Block.BlockType) ||	//特殊なブロックが入ってる
-						   Map[y,x].Block.SpecialType == Block.k.Flag ||	//Flagの場合
-						   Map[y,x].Block.SpecialType == Block.k.Rocket)	//Rocketの場合
+						   Map[y,x].Block.SpecialType == Block.Special.Flag ||	//Flagの場合
+						   Map[y,x].Block.SpecialType == Block.Special.Rocket)	//Rocketの場合
 						{
 							Map[y,x].Cover.rainbowAnim.gameObject.GetComponent<UISprite>().color = new Color(1,1,1,0.5f);
 						}
@@ -816,7 +816,7 @@ public partial class CellManager : CellManagerBase
 						if(!Block.IsExistColor(Map[y,x].Block.BlockType))
 							continue;
 						
-						if(Map[y,x].Block.SpecialType == Block.k.Flag || Map[y,x].Block.SpecialType == Block.k.Rocket)
+						if(Map[y,x].Block.SpecialType == Block.Special.Flag || Map[y,x].Block.SpecialType == Block.Special.Rocket)
 							continue;
 						
 						if(rainbowCount == 1)
@@ -832,7 +832,7 @@ public partial class CellManager : CellManagerBase
 							rainbowOriginalAnim.enabled = true;
 							
 							Map[y,x].Block.blockOldColor = Map[y,x].Block.sprite.spriteName;
-							Map[y,x].BlockInitialize(6,1,Block.k.None);
+							Map[y,x].BlockInitialize(6,1,Block.Special.None);
 							Map[y,x].Block.blockNewColor = Map[y,x].Block.sprite.spriteName;
 							Map[y,x].Block.sprite.spriteName = Map[y,x].Block.blockOldColor;
 							Map[y,x].Block.colorChangeFlg = true;
@@ -846,12 +846,12 @@ public partial class CellManager : CellManagerBase
 					{
 						Map[y,x].Panel.rotetaQuarter++;
 						
-						if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict1){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict3;
-						}else if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict2){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict1;
-						}else if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict3){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict2;
+						if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict1){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict3;
+						}else if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict2){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict1;
+						}else if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict3){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict2;
 						}
 					}
 				}
@@ -882,7 +882,7 @@ public partial class CellManager : CellManagerBase
 							if(!Block.IsExistColor(Map[y,x].Block.BlockType))
 								continue;
 							
-							if(Map[y,x].Block.SpecialType == Block.k.Flag || Map[y,x].Block.SpecialType == Block.k.Rocket)
+							if(Map[y,x].Block.SpecialType == Block.Special.Flag || Map[y,x].Block.SpecialType == Block.Special.Rocket)
 								continue;
 							
 							Map[y,x].Cover.rainbowChild.gameObject.SetActive(set);

@@ -134,94 +134,94 @@ public partial class CellManager : CellManagerBase {
 	
 	bool RestrictCheck(Cell cell, Cell cellNext) {
 		
-		if (cell.Panel.SpecialType != Panel.ab.Restrict1 && cell.Panel.SpecialType != Panel.ab.Restrict2 && cell.Panel.SpecialType != Panel.ab.Restrict3 && cellNext.Panel.SpecialType != Panel.ab.Restrict1 && cellNext.Panel.SpecialType != Panel.ab.Restrict2 && cellNext.Panel.SpecialType != Panel.ab.Restrict3) {
+		if (cell.Panel.SpecialType != Panel.Special.Restrict1 && cell.Panel.SpecialType != Panel.Special.Restrict2 && cell.Panel.SpecialType != Panel.Special.Restrict3 && cellNext.Panel.SpecialType != Panel.Special.Restrict1 && cellNext.Panel.SpecialType != Panel.Special.Restrict2 && cellNext.Panel.SpecialType != Panel.Special.Restrict3) {
 			return true;
 		}
 
 		//横チェイン
 		if (cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
 				return true;
 			}else if(cellNext.Index.x % 2 == 0) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
 				return true;
 			}
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
 				return true;
 			}else if(cellNext.Index.x % 2 == 0) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
 				return true;
 			}
 			//縦チェイン
 		}else if (cell.Index.y == cellNext.Index.y + 1 && cell.Index.x == cellNext.Index.x){
-			if (cell.Panel.SpecialType == Panel.ab.Restrict2 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict2 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict2 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict2 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x){
-			if (cell.Panel.SpecialType == Panel.ab.Restrict2 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict2 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict2 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict2 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 			//斜めチェイン
 		}else if(cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x - 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
@@ -264,7 +264,7 @@ public partial class CellManager : CellManagerBase {
 						}
 						
 						//移動先ブロックがOct、
-						if (Map[y, x].Block.BlockType == Block.Type.Oct || Map[y, x].Block.SpecialType == Block.k.Flag || Map[y, x].Block.SpecialType == Block.k.Rocket) {
+						if (Map[y, x].Block.BlockType == Block.Type.Oct || Map[y, x].Block.SpecialType == Block.Special.Flag || Map[y, x].Block.SpecialType == Block.Special.Rocket) {
 							
 							//左のブロックに移動できるか&移動できない場合、
 							if (x % 2 == 0) {
@@ -737,7 +737,7 @@ public partial class CellManager : CellManagerBase {
 								blockFalseList.RemoveAt(blockFalseList.Count - 1);
 								
 								//盤面に新しいインスタンス生成
-								Map[y + 1, x].BlockInitialize(6, 1, Block.k.None);
+								Map[y + 1, x].BlockInitialize(6, 1, Block.Special.None);
 								//生成したブロックを盤面の親にセット、アニメーションでそこからちゃんとでるように
 								Map[y + 1, x].Block.transform.parent = Map[y + 1, x].transform;
 								Map[y + 1, x].Block.moveFlg = true;
@@ -762,7 +762,7 @@ public partial class CellManager : CellManagerBase {
 							
 							blockFalseList.RemoveAt(blockFalseList.Count - 1);
 							
-							Map[y, x].BlockInitialize(6, 1, Block.k.None);
+							Map[y, x].BlockInitialize(6, 1, Block.Special.None);
 							Map[y, x].Block.transform.parent = Map[y, x].transform;
 							Map[y, x].Block.moveFlg = true;
 							Map[y, x].Block.moveAlready = false;

@@ -53,8 +53,8 @@ public partial class CellManager : CellManagerBase
 			Destroy(slashContainer);
 		}
 
-		if (block.SpecialType == Block.k.Flag ||
-			block.SpecialType == Block.k.Rocket ||
+		if (block.SpecialType == Block.Special.Flag ||
+			block.SpecialType == Block.Special.Rocket ||
 			block.slash != 0)
 		{
 			return;
@@ -95,8 +95,8 @@ public partial class CellManager : CellManagerBase
 			Destroy(slashContainer);
 		}
 
-		if (block.SpecialType == Block.k.Flag ||
-			block.SpecialType == Block.k.Rocket ||
+		if (block.SpecialType == Block.Special.Flag ||
+			block.SpecialType == Block.Special.Rocket ||
 			block.slash != 0)
 		{
 			return;

@@ -98,8 +98,8 @@ public partial class CellManager : CellManagerBase
     /// 行の中は左の列から SplitChar.Cell ('/') で区切る。
     /// セルは SplitChar.CellElement (':') で「パネル:ブロック:カバー」、
     /// 要素は SplitChar.ElementData ('_') で「種類_値_特殊」(値と特殊は省略すると0)。
-    ///   パネル   種類 Panel.Type、値 Panelの枚数 (他の種類では1で井戸が回転する)、特殊 Panel.ab (井戸)
-    ///   ブロック 種類 Block.Type (0 はステージの色からランダム)、値 衛星の耐久・爆弾の残りターン、特殊 Block.k
+    ///   パネル   種類 Panel.Type、値 Panelの枚数 (他の種類では1で井戸が回転する)、特殊 Panel.Special (井戸)
+    ///   ブロック 種類 Block.Type (0 はステージの色からランダム)、値 衛星の耐久・爆弾の残りターン、特殊 Block.Special
     ///   カバー   種類 Cover.Type
     /// 例 "3_2:0:1" 2枚のパネルにランダムな色のブロック、レインボーのカバー。穴 (Empty) のセルにブロックは置かない。
     /// UFO はステージの ufo の数だけ出す。
@@ -125,7 +125,7 @@ public partial class CellManager : CellManagerBase
                 blockData[y, x] = this.ElementParse(element[1]);
 
                 map[y, x] = this.CreateCell(baseCell, x, y);
-                map[y, x].PanelInitialize(panel[0], panel[1], (Panel.ab)panel[2]);
+                map[y, x].PanelInitialize(panel[0], panel[1], (Panel.Special)panel[2]);
                 map[y, x].Cover.Initialize(cover[0], cover[1], Cover.l.None);
 
                 if (panel[0] == (int)Panel.Type.Panel)
@@ -136,7 +136,7 @@ public partial class CellManager : CellManagerBase
                 {
                     octCount++;
                 }
-                if (panel[0] != (int)Panel.Type.Empty && blockData[y, x][2] == (int)Block.k.Rocket)
+                if (panel[0] != (int)Panel.Type.Empty && blockData[y, x][2] == (int)Block.Special.Rocket)
                 {
                     rocketCount++;
                 }
@@ -177,7 +177,7 @@ public partial class CellManager : CellManagerBase
 
                 int[] block = blockData[y, x];
                 map[y, x].Block.Use();
-                map[y, x].BlockInitialize(block[0] == 0 ? (int)Block.Type.normal : block[0], block[1], (Block.k)block[2]);
+                map[y, x].BlockInitialize(block[0] == 0 ? (int)Block.Type.normal : block[0], block[1], (Block.Special)block[2]);
                 map[y, x].Block.moveAlready = true;
             }
         }
@@ -235,13 +235,13 @@ public partial class CellManager : CellManagerBase
             }
 
             // 旗とロケットは一緒につないだ時だけ壊れる
-            if (cell.Block.SpecialType != Block.k.None)
+            if (cell.Block.SpecialType != Block.Special.None)
             {
                 if (!combine)
                 {
                     continue;
                 }
-                if (cell.Block.SpecialType == Block.k.Rocket)
+                if (cell.Block.SpecialType == Block.Special.Rocket)
                 {
                     this.stageJudge.Combine.Count++;
                 }
@@ -259,7 +259,7 @@ public partial class CellManager : CellManagerBase
             this.SlashCheck(cell);
 
             // 長くつないだら最後のブロックがスラッシュかリングになる
-            if (cell == last && cell.Block != null && count >= SpecialNumber && cell.Block.SpecialType == Block.k.None)
+            if (cell == last && cell.Block != null && count >= SpecialNumber && cell.Block.SpecialType == Block.Special.None)
             {
                 if (count >= RingNumber)
                 {
@@ -721,7 +721,7 @@ public partial class CellManager : CellManagerBase
             for (int x = 0; x < MapSize; x++)
             {
                 Block block = this.Map[y, x].Block;
-                if (block != null && Block.IsExistColor(block.BlockType) && block.SpecialType == Block.k.None && block.slash == 0)
+                if (block != null && Block.IsExistColor(block.BlockType) && block.SpecialType == Block.Special.None && block.slash == 0)
                 {
                     list.Add(this.Map[y, x]);
                 }
@@ -846,7 +846,7 @@ public partial class CellManager : CellManagerBase
             for (int x = 0; x < MapSize; x++)
             {
                 Block block = this.Map[y, x].Block;
-                if (block != null && Block.IsExistColor(block.BlockType) && Block.IsExistMove(block.BlockType) && block.SpecialType == Block.k.None)
+                if (block != null && Block.IsExistColor(block.BlockType) && Block.IsExistMove(block.BlockType) && block.SpecialType == Block.Special.None)
                 {
                     cellList.Add(this.Map[y, x]);
                     typeList.Add((int)block.BlockType);
@@ -862,7 +862,7 @@ public partial class CellManager : CellManagerBase
         }
         for (int i = 0; i < cellList.Count; i++)
         {
-            cellList[i].BlockInitialize(typeList[i], 1, Block.k.None);
+            cellList[i].BlockInitialize(typeList[i], 1, Block.Special.None);
         }
     }
 
@@ -1035,7 +1035,7 @@ public partial class CellManager : CellManagerBase
             for (int i = 2; i < trace.Length; i += 2)
             {
                 Cell cell = this.Map[trace[i + 1], trace[i]];
-                cell.BlockInitialize((int)this.stageJudge.UseColor[0], 1, Block.k.None);
+                cell.BlockInitialize((int)this.stageJudge.UseColor[0], 1, Block.Special.None);
                 cell.Block.sprite.depth += TutorialDepth;
                 this.tutorialCellList.Add(cell);
             }

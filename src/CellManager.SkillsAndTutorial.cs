@@ -350,7 +350,7 @@ public partial class CellManager : CellManagerBase {
         if(Map[y,x].Block == null){
             return false;
         }
-        if(Map[y,x].Block.SpecialType != Block.k.None){
+        if(Map[y,x].Block.SpecialType != Block.Special.None){
             return false;
         }
         if(!Block.IsExistColor(Map[y,x].Block.BlockType)){
@@ -445,14 +445,14 @@ public partial class CellManager : CellManagerBase {
         if(cell.Block.BlockType != oldColor && oldColor != Block.Type.All){
             return;
         }
-        if(cell.Block.SpecialType == Block.k.Flag || cell.Block.SpecialType == Block.k.Rocket){
+        if(cell.Block.SpecialType == Block.Special.Flag || cell.Block.SpecialType == Block.Special.Rocket){
             return;
         }
 
         if(oldColor == Block.Type.All && !Block.IsExistColor(cell.Block.BlockType)){
             return;
         }
-        cell.BlockInitialize((int)newColor, 1, Block.k.None);
+        cell.BlockInitialize((int)newColor, 1, Block.Special.None);
         int deg = 0;
         for(int i = 0; i < 5; i++){
             GameObject color2 = Instantiate(colorEffect2) as GameObject;
@@ -507,7 +507,7 @@ public partial class CellManager : CellManagerBase {
                         sateliteWing.GetComponent<UISprite>().spriteName = "effects_eisei";
                     }
                     DummyInstantiate(sateliteWing, cell);
-                    cell.BlockInitialize((int)Block.Type.Satelite, cell.Block.hitPoint, Block.k.None);
+                    cell.BlockInitialize((int)Block.Type.Satelite, cell.Block.hitPoint, Block.Special.None);
                 }
             }else{
                 break;
@@ -542,7 +542,7 @@ public partial class CellManager : CellManagerBase {
                     sateliteWing.GetComponent<UISprite>().spriteName = "effects_eisei";
                 }
                 DummyInstantiate(sateliteWing, Map[y,x]);
-                Map[y,x].BlockInitialize((int)Block.Type.Satelite, Map[y, x].Block.hitPoint, Block.k.None);
+                Map[y,x].BlockInitialize((int)Block.Type.Satelite, Map[y, x].Block.hitPoint, Block.Special.None);
                 return true;
             }
         }else if(Map[y,x].Block.BlockType == Block.Type.Bomb){
@@ -562,9 +562,9 @@ public partial class CellManager : CellManagerBase {
             }
             Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
 
-            Map[y,x].BlockInitialize((int)Block.Type.normal, 1, Block.k.None);
+            Map[y,x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
             increaseFlg = false;
-        }else if(Block.IsExistColor(Map[y,x].Block.BlockType) && Map[y,x].Block.SpecialType != Block.k.Flag && Map[y,x].Block.SpecialType != Block.k.Rocket){
+        }else if(Block.IsExistColor(Map[y,x].Block.BlockType) && Map[y,x].Block.SpecialType != Block.Special.Flag && Map[y,x].Block.SpecialType != Block.Special.Rocket){
             //色付きブロック壊す
             SkillBreakCell(y, x);
         }

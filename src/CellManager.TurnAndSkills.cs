@@ -60,7 +60,7 @@ public partial class CellManager : CellManagerBase {
 	                    if(Map[x, y] == null || Map[x, y].Block == null){
 	                        continue;
 	                    }
-	                    if(Map[x, y].Block.SpecialType != Block.k.None){
+	                    if(Map[x, y].Block.SpecialType != Block.Special.None){
 	                        continue;
 	                    }
 	                    if(Map[x, y].Block.slash != 0){
@@ -79,7 +79,7 @@ public partial class CellManager : CellManagerBase {
 						if(false == Block.IsExistColor(Map[x, y].Block.BlockType)){
 							continue;
 						}
-						if(Map[x, y].Block.SpecialType != Block.k.None){
+						if(Map[x, y].Block.SpecialType != Block.Special.None){
 							continue;
 						}
 						if(Map[x, y].Block.slash != 0){
@@ -97,7 +97,7 @@ public partial class CellManager : CellManagerBase {
 						if(false == Block.IsExistColor(Map[x, y].Block.BlockType)){
 							continue;
 						}
-						if(Map[x, y].Block.SpecialType != Block.k.None){
+						if(Map[x, y].Block.SpecialType != Block.Special.None){
 							continue;
 						}
 						GameObject dummy = DummyInstantiate(dummyUFOBlock, Map[x, y]);
@@ -141,7 +141,7 @@ public partial class CellManager : CellManagerBase {
 		if(x < 0 || x >= 7 || y < 0 || y >= 7){return;}
 		if(Map[y, x] == null || Map[y, x].Block == null){return;}
 		if(false == Block.IsExistColor(Map[y, x].Block.BlockType)){return;}
-		if(Map[y, x].Block.SpecialType != Block.k.None){return;}
+		if(Map[y, x].Block.SpecialType != Block.Special.None){return;}
 		cellList.Add(Map[y, x]);
 		increaseFlg = false;
 	}
@@ -150,7 +150,7 @@ public partial class CellManager : CellManagerBase {
 			Destroy(cell.Block.slashObject);
 			cell.Block.slash = 0;
 		}
-		cell.BlockInitialize((int)Block.Type.Increase, 1, Block.k.None);
+		cell.BlockInitialize((int)Block.Type.Increase, 1, Block.Special.None);
 		cell.Block.GetComponent<Animator>().runtimeAnimatorController = null;
 		cell.Block.GetComponent<Animator>().enabled = false;
 		cell.Block.GetComponent<Animator>().runtimeAnimatorController = increaseAnim.runtimeAnimatorController;
@@ -303,7 +303,7 @@ public partial class CellManager : CellManagerBase {
 			if(Map[num1, num2].Block == null){
 				continue;
 			}
-			if(Map[num1, num2].Block.SpecialType != Block.k.None){
+			if(Map[num1, num2].Block.SpecialType != Block.Special.None){
 				continue;
 			}
 			if(!Block.IsExistColor(Map[num1, num2].Block.BlockType) &&
@@ -409,7 +409,7 @@ public partial class CellManager : CellManagerBase {
 				if(Map[i, j].Block == null){
 					continue;
 				}
-				if(Map[i, j].Block.SpecialType != Block.k.None){
+				if(Map[i, j].Block.SpecialType != Block.Special.None){
 					continue;
 				}
 				if(!Block.IsExistColor(Map[i, j].Block.BlockType) &&
@@ -672,7 +672,7 @@ public partial class CellManager : CellManagerBase {
 				if(Map[i, j].Block == null){
 					continue;
 				}
-				if(Map[i, j].Block.SpecialType != Block.k.None){
+				if(Map[i, j].Block.SpecialType != Block.Special.None){
 					continue;
 				}
 				if(!Block.IsExistColor(Map[i, j].Block.BlockType) &&
@@ -848,7 +848,7 @@ public partial class CellManager : CellManagerBase {
 				if(Map[i, j].Block == null){
 					continue;
 				}
-				if(Map[i, j].Block.SpecialType != Block.k.None){
+				if(Map[i, j].Block.SpecialType != Block.Special.None){
 					continue;
 				}
 				if(Map[i, j].Block.slash != 0){
@@ -873,7 +873,7 @@ public partial class CellManager : CellManagerBase {
 			int i = num1;
 			int j = num2;
 			Cell tmpCell = Map[num1, num2];
-			Map[num1, num2].BlockInitialize((int)Block.Type.MosBomb, 10, Block.k.None);
+			Map[num1, num2].BlockInitialize((int)Block.Type.MosBomb, 10, Block.Special.None);
 			
 			CreateAlienEffect(mosquirianEffect,new Vector3(Map[num1, num2].transform.localPosition.x - 13,
 				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));

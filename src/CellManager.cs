@@ -1457,17 +1457,17 @@ public partial class CellManager : CellManagerBase
 
             this.holdCellList.Add(cell);
             //変身したかどうか?
-            if (cell.Block.SpecialType == Block.k.None)
+            if (cell.Block.SpecialType == Block.Special.None)
             {
                 //通常に戻す
                 cell.Block.SpriteSet(true);
                 //黒くする
             }
-            else if (cell.Block.SpecialType == Block.k.Flag)
+            else if (cell.Block.SpecialType == Block.Special.Flag)
             {
                 this.flgFlg = true;
             }
-            else if (cell.Block.SpecialType == Block.k.Rocket)
+            else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
                 this.rocketFlg = true;
             }
@@ -1517,17 +1517,17 @@ public partial class CellManager : CellManagerBase
                             a.enabled = true;
                             
                             //もう一回通常に戻す
-                            if (this.holdCellList[j].Block.SpecialType == Block.k.None)
+                            if (this.holdCellList[j].Block.SpecialType == Block.Special.None)
                             {
                                 //もう一回通常に戻す
                                 this.holdCellList[j].Block.SpriteSet(false);
                                 //黒くする
                             }
-                            else if (this.holdCellList[j].Block.SpecialType == Block.k.Flag)
+                            else if (this.holdCellList[j].Block.SpecialType == Block.Special.Flag)
                             {
                                 this.flgFlg = false;
                             }
-                            else if (this.holdCellList[j].Block.SpecialType == Block.k.Rocket)
+                            else if (this.holdCellList[j].Block.SpecialType == Block.Special.Rocket)
                             {
                                 this.rocketFlg = false;
                             }
@@ -1582,17 +1582,17 @@ public partial class CellManager : CellManagerBase
 
             //白黒判定の倒したのは黒を白に戻す
             //変身してるかな？
-            if (cell.Block.SpecialType == Block.k.None)
+            if (cell.Block.SpecialType == Block.Special.None)
             {
                 //もう一回通常に戻す
                 cell.Block.SpriteSet(true);
                 //黒くする
             }
-            else if (cell.Block.SpecialType == Block.k.Flag)
+            else if (cell.Block.SpecialType == Block.Special.Flag)
             {
                 this.flgFlg = true;
             }
-            else if (cell.Block.SpecialType == Block.k.Rocket)
+            else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
                 this.rocketFlg = true;
             }
@@ -1649,7 +1649,7 @@ public partial class CellManager : CellManagerBase
             c.enabled = true;
 
             //もう一回通常に戻す
-            if (this.holdCellList[i].Block.SpecialType == Block.k.None)
+            if (this.holdCellList[i].Block.SpecialType == Block.Special.None)
             {
                 this.holdCellList[i].Block.SpriteSet(false);
             }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class Panel : CellElement<Panel.ab>
+public class Panel : CellElement<Panel.Special>
 {
-	public enum ab
+	public enum Special
 	{
 		None,				//なし
 		Restrict1,			//縦だけつながる
@@ -40,7 +40,7 @@ public class Panel : CellElement<Panel.ab>
 	public int				rotetaQuarter;
 
 	/// <summary>特殊な種類 (回る井戸は向きの絵も変わる)</summary>
-	public override ab		SpecialType
+	public override Special	SpecialType
 	{
 		get { return base.SpecialType; }
 		set
@@ -57,13 +57,13 @@ public class Panel : CellElement<Panel.ab>
 	/// 初期化
 	/// value: Panelは残りの枚数 それ以外は1で井戸が回転する
 	/// </summary>
-	public override void Initialize(int type, int value, ab special)
+	public override void Initialize(int type, int value, Special special)
 	{
 		base.Initialize(value, special);
 		this.PanelType = (Type)type;
 		if (this.PanelType != Type.Panel)
 		{
-			this.RotateFlg = special != ab.None && value > 0;
+			this.RotateFlg = special != Special.None && value > 0;
 		}
 
 		switch (this.PanelType)
@@ -77,7 +77,7 @@ public class Panel : CellElement<Panel.ab>
 			case Type.Through3:	this.sprite.spriteName = "through_3";		break;
 		}
 		// 井戸
-		if (special != ab.None)
+		if (special != Special.None)
 		{
 			this.sprite.spriteName = "well_" + (int)special;
 		}

@@ -96,7 +96,7 @@ namespace Tests
 				Assert.Equal(2, Cells(board, Block.Type.Increase).Length);
 				Assert.Equal(Block.Type.Nova, board.Map[0, 3].Block.BlockType);
 				Assert.NotEqual(board.Map[0, 3], Cells(board, Block.Type.Rock).Single());
-				Assert.Equal(Panel.ab.Restrict3, board.Map[3, 3].Panel.SpecialType);
+				Assert.Equal(Panel.Special.Restrict3, board.Map[3, 3].Panel.SpecialType);
 				Assert.NotNull(board.Map[4, 1].Block.blockNewColor);
 				Assert.Contains("UFO [enemy_2]", game.Run("show"));
 
@@ -105,7 +105,7 @@ namespace Tests
 				Assert.Equal(2, Cells(board, Block.Type.Bomb).Single().Block.hitPoint);
 				Assert.Equal(3, Cells(board, Block.Type.Increase).Length);
 				Assert.True(Block.IsExistColor(board.Map[0, 3].Block.BlockType));
-				Assert.Equal(Panel.ab.Restrict2, board.Map[3, 3].Panel.SpecialType);
+				Assert.Equal(Panel.Special.Restrict2, board.Map[3, 3].Panel.SpecialType);
 				Assert.Contains("Light [ufo_light]", game.Run("show"));
 				Assert.Empty(Engine.Errors);
 			}
@@ -171,7 +171,7 @@ namespace Tests
 			using (var game = new TestGame())
 			{
 				var board = Open(game, 8);
-				Assert.Equal(Panel.ab.Restrict2, board.Map[3, 3].Panel.SpecialType);
+				Assert.Equal(Panel.Special.Restrict2, board.Map[3, 3].Panel.SpecialType);
 				TestGame.Paint(board, Block.Type.Red, "3,2", "3,3", "3,4");
 				game.Run("trace 3,2 3,3 3,4");
 				Assert.Equal(0, Score(board));

@@ -19,7 +19,7 @@ namespace Tests
 		/// <summary>Gives the blocks of a column one colour and traces them from the top.</summary>
 		static void TraceColumn(TestGame game, CellManager board, int x)
 		{
-			for (int y = 0; y < 7; y++) board.Map[y, x].BlockInitialize((int)Block.Type.Red, 1, Block.k.None);
+			for (int y = 0; y < 7; y++) board.Map[y, x].BlockInitialize((int)Block.Type.Red, 1, Block.Special.None);
 			game.Run("trace " + string.Join(" ", Enumerable.Range(0, 7).Select(y => x + "," + y)), "wait 3");
 		}
 

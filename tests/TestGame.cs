@@ -50,7 +50,7 @@ namespace Tests
 		public static void Paint(CellManager board, Block.Type colour, params string[] cells)
 		{
 			foreach (var xy in cells.Select(c => c.Split(',').Select(int.Parse).ToArray()))
-				board.Map[xy[1], xy[0]].BlockInitialize((int)colour, 1, Block.k.None);
+				board.Map[xy[1], xy[0]].BlockInitialize((int)colour, 1, Block.Special.None);
 		}
 
 		/// <summary>Paints the bottom row's first three blocks red and traces them (a move worth 60 points).</summary>
