@@ -20,7 +20,7 @@ public class Fragment : MonoBehaviour {
 	private Animator			delaultAnim;
 	[SerializeField]
 	private List<UI2DSprite>	slotList;
-	private List<UI2DSprite>	sl = new List<UI2DSprite>();
+	private List<UI2DSprite>	filledSlotList = new List<UI2DSprite>();
 
 
 	public void Initialize(Action action ,int color ,int angle)
@@ -37,10 +37,10 @@ public class Fragment : MonoBehaviour {
 
 		sprite.spriteName= "shirueffects_"+color+suffix;
 
-		float areRand=UnityEngine.Random.Range(-360f,360f);
-		transform.localRotation = Quaternion.Euler(new Vector3(0, 0, transform.localRotation.z+areRand));
-		float areRand1=UnityEngine.Random.Range(0.1f,1f);
-		transform.localScale=new Vector2(areRand1,areRand1);
+		float rotation=UnityEngine.Random.Range(-360f,360f);
+		transform.localRotation = Quaternion.Euler(new Vector3(0, 0, transform.localRotation.z+rotation));
+		float scale=UnityEngine.Random.Range(0.1f,1f);
+		transform.localScale=new Vector2(scale,scale);
 
 		firstTimer=5;
 
@@ -50,13 +50,13 @@ public class Fragment : MonoBehaviour {
 			if(slotList[i]==null){continue;}
 			if(slotList[i].sprite2D==null){continue;}
 
-			sl.Add(slotList[i]);
+			filledSlotList.Add(slotList[i]);
 		}
 
-		if(sl!=null&&sl.Count!=0)
+		if(filledSlotList!=null&&filledSlotList.Count!=0)
 		{
-			int count=UnityEngine.Random.Range(0,sl.Count);
-			delaultAnim=sl[count].GetComponent<Animator>();
+			int count=UnityEngine.Random.Range(0,filledSlotList.Count);
+			delaultAnim=filledSlotList[count].GetComponent<Animator>();
 		}
 	}
 
@@ -68,10 +68,10 @@ public class Fragment : MonoBehaviour {
 		}
 
 		float angle=this.angle*Mathf.Deg2Rad;
-		Vector3 vvv=new Vector3(Mathf.Cos(angle),Mathf.Sin(angle),0);
+		Vector3 direction=new Vector3(Mathf.Cos(angle),Mathf.Sin(angle),0);
 		if (firstTimer > 4.5f)
 		{
-			transform.position += vvv * (speed) * Time.deltaTime;
+			transform.position += direction * (speed) * Time.deltaTime;
 		}
 
 
