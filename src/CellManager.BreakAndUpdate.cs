@@ -361,7 +361,7 @@ public partial class CellManager : CellManagerBase
 	}
 
 	//スラッシュエフェクト生成
-	private void SlashEffect(int num,GameObject cellObject)
+	private void SlashEffect(int slashType,GameObject cellObject)
 	{
 		GameObject effect = Instantiate(slashEffect) as GameObject;
 		if(slashEffectList == null)
@@ -372,7 +372,7 @@ public partial class CellManager : CellManagerBase
 		effect.transform.localScale = new Vector3(1,1,1);
 		effect.transform.parent = slash.transform.parent;
 		effect.transform.localPosition  = new Vector3(cellObject.transform.localPosition.x,cellObject.transform.localPosition.y,0);
-		switch (num)
+		switch (slashType)
 		{
 			case 1:
 				break;
@@ -387,13 +387,13 @@ public partial class CellManager : CellManagerBase
 	}
 
 	//ポイント生成
-	private void PointCreate(int n,Cell cell,bool combo,int i,int color)
+	private void PointCreate(int point,Cell cell,bool combo,int comboCount,int color)
 	{
 		UILabel label = Instantiate(pointLabel) as UILabel;
 		label.transform.parent = pointLabel.transform.parent;
 		label.transform.localScale = new Vector3(1,1,1);
 		label.transform.localPosition = cell.transform.localPosition;
-		label.text = string.Empty + n;
+		label.text = string.Empty + point;
 		label.gameObject.SetActive(true);
 
 		int angle = 0;
@@ -414,19 +414,19 @@ public partial class CellManager : CellManagerBase
 			comboLabel.transform.parent = pointLabel.transform.parent;
 			comboLabel.transform.localScale = new Vector3(1,1,1);
 			comboLabel.transform.localPosition = new Vector2(cell.transform.localPosition.x,cell.transform.localPosition.y + 30);
-			comboLabel.text = i+" COMBO!!";
+			comboLabel.text = comboCount+" COMBO!!";
 			comboLabel.gameObject.SetActive(true);
 		}
 	}
 
 	//ポイント生成
-	private void PointCreateNotFragmets(int n,Cell cell,bool combo,int i,int color)
+	private void PointCreateNotFragments(int point,Cell cell,bool combo,int comboCount,int color)
 	{
 		UILabel label = Instantiate(pointLabel) as UILabel;
 		label.transform.parent = this.pointLabel.transform.parent;
 		label.transform.localScale = new Vector3(1,1,1);
 		label.transform.localPosition = cell.transform.localPosition;
-		label.text = string.Empty + n;
+		label.text = string.Empty + point;
 		label.gameObject.SetActive(true);
 
 		if(combo)
@@ -435,7 +435,7 @@ public partial class CellManager : CellManagerBase
 			comboLabel.transform.parent = this.pointLabel.transform.parent;
 			comboLabel.transform.localScale = new Vector3(1,1,1);
 			comboLabel.transform.localPosition = new Vector2(cell.transform.localPosition.x,cell.transform.localPosition.y + 30);
-			comboLabel.text = i+" COMBO!!";
+			comboLabel.text = comboCount+" COMBO!!";
 			comboLabel.gameObject.SetActive(true);
 		}
 		skillManager.GaugePlus(this.FragmentPoint);

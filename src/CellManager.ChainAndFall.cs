@@ -803,12 +803,12 @@ public partial class CellManager : CellManagerBase {
 	//スラッシュ生成
 	//======================
 
-	public void SlashGenerate(int num, Block block){
+	public void SlashGenerate(int slashType, Block block){
 		GameObject slashObj = Instantiate(slash) as GameObject;
 		slashObj.transform.parent = slash.transform.parent;
 		block.slashObject = slashObj;
 
-		switch (num) {
+		switch (slashType) {
 		case 1:
 			break;
 		case 2:
@@ -829,7 +829,7 @@ public partial class CellManager : CellManagerBase {
 	
 	
 	
-	public void RingGenerate(int num, Block block){
+	public void RingGenerate(int slashType, Block block){
 		GameObject ringObj = Instantiate(ringEffect) as GameObject;
 		ringObj.transform.parent = slash.transform.parent;
 		block.slashObject = ringObj;

@@ -41,7 +41,7 @@ public partial class CellManager : CellManagerBase
 	/// <summary>
 	/// スラッシュのダミー生成
 	/// </summary>
-	public void SlashDummyGenerate(int num, Block block)
+	public void SlashDummyGenerate(int slashType, Block block)
 	{
 		if (ringContainer != null)
 		{
@@ -62,7 +62,7 @@ public partial class CellManager : CellManagerBase
 
 		var obj = Instantiate(dummySlash) as GameObject;
 		obj.transform.parent = slash.transform.parent;
-		switch(num)
+		switch(slashType)
 		{
 			case 1:
 				break;
@@ -83,7 +83,7 @@ public partial class CellManager : CellManagerBase
 	/// <summary>
 	/// リングのダミー生成
 	/// </summary>
-	public void RingDummyGenerate(int num, Block block)
+	public void RingDummyGenerate(int slashType, Block block)
 	{
 		if (ringContainer != null)
 		{

@@ -973,9 +973,9 @@ public partial class CellManager : CellManagerBase
             return;
         }
 
-        int num = Random.Range(1, 4);
-        cell.Block.slash = num;
-        this.SlashGenerate(num, cell.Block);
+        int slashType = Random.Range(1, 4);
+        cell.Block.slash = slashType;
+        this.SlashGenerate(slashType, cell.Block);
     }
 
     /// <summary>

@@ -323,7 +323,7 @@ public partial class CellManager : CellManagerBase {
         if(cell.Block == null){
             return;
         }
-        PointCreateNotFragmets(100, cell, false, 0, cell.Block.ColorNum);
+        PointCreateNotFragments(100, cell, false, 0, cell.Block.ColorNum);
         SlashCheck(cell);
         this.BlockDestroy(cell);
     }

@@ -215,8 +215,8 @@ public partial class CellManager : CellManagerBase {
 
 	//流れる星
 	void ShootingStar(){
-		int num = Random.Range(0, 10);
-		for(int i = 0; i < num; i++){
+		int starCount = Random.Range(0, 10);
+		for(int i = 0; i < starCount; i++){
 			GameObject ss = Instantiate(shootingStarParent) as GameObject;
 			ss.transform.parent = clearDialog.transform.parent;
 			ss.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -290,63 +290,63 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 
-		int num1 = 0;
-		int num2 = 0;
+		int y = 0;
+		int x = 0;
 		int MaxCircuitLimit = 0;
 		for(int j = 0; j < 100; j++, MaxCircuitLimit++){
-			num1 = Random.Range(0, 7);
-			num2 = Random.Range(0, 7);
+			y = Random.Range(0, 7);
+			x = Random.Range(0, 7);
 			
-			if(Map[num1, num2] == null){
+			if(Map[y, x] == null){
 				continue;
 			}
-			if(Map[num1, num2].Block == null){
+			if(Map[y, x].Block == null){
 				continue;
 			}
-			if(Map[num1, num2].Block.SpecialType != Block.Special.None){
+			if(Map[y, x].Block.SpecialType != Block.Special.None){
 				continue;
 			}
-			if(!Block.IsExistColor(Map[num1, num2].Block.BlockType) &&
-           		Map[num1, num2].Block.BlockType != Block.Type.Satelite &&
-			   	Map[num1, num2].Block.BlockType != Block.Type.Increase){
+			if(!Block.IsExistColor(Map[y, x].Block.BlockType) &&
+           		Map[y, x].Block.BlockType != Block.Type.Satelite &&
+			   	Map[y, x].Block.BlockType != Block.Type.Increase){
 				continue;
 			}
 			break;
 		}
 		if(MaxCircuitLimit != 100){
-			CreateAlienEffect(takolianEffect,new Vector3(Map[num1, num2].transform.localPosition.x,
-				Map[num1, num2].transform.localPosition.y, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(takolianEffect,new Vector3(Map[y, x].transform.localPosition.x,
+				Map[y, x].transform.localPosition.y, Map[y, x].transform.localPosition.z));
 			
 			//エフェクト開始
 			skillEffectFlg = true;
 			
-			if(Map[num1, num2].Panel != null){
-				if(Map[num1, num2].Panel.PanelType == Panel.Type.Panel){
-					Map[num1, num2].Panel.HitPoint--;
+			if(Map[y, x].Panel != null){
+				if(Map[y, x].Panel.PanelType == Panel.Type.Panel){
+					Map[y, x].Panel.HitPoint--;
 					
-					if(Map[num1, num2].Panel.HitPoint <= 0){
+					if(Map[y, x].Panel.HitPoint <= 0){
 						///スコア
 						stageJudge.Panel.Count++;
 
-						Map[num1, num2].PanelInitialize((int)Panel.Type.None, 0, Map[num1, num2].Panel.SpecialType);
-					}else if(Map[num1, num2].Panel.HitPoint == 1){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 1, Map[num1, num2].Panel.SpecialType);
+						Map[y, x].PanelInitialize((int)Panel.Type.None, 0, Map[y, x].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 1){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y, x].Panel.SpecialType);
 					
-					}else if(Map[num1, num2].Panel.HitPoint == 2){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 2, Map[num1, num2].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 2){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y, x].Panel.SpecialType);
 					}
 				}
 			}
 			
-			if(Map[num1, num2].Block.BlockType == Block.Type.Satelite){
-				NextBreak(num1, num2);
+			if(Map[y, x].Block.BlockType == Block.Type.Satelite){
+				NextBreak(y, x);
 				
 			}else{
 				//スコア
 				stageJudge.Score.Count += 100;
-				PointCreateNotFragmets(100, Map[num1, num2], false, 0, Map[num1, num2].Block.ColorNum);
-				SlashCheck(Map[num1, num2]);
-				BlockDestroy(Map[num1, num2]);
+				PointCreateNotFragments(100, Map[y, x], false, 0, Map[y, x].Block.ColorNum);
+				SlashCheck(Map[y, x]);
+				BlockDestroy(Map[y, x]);
 			}
 			///判定リセット
 			holdCellList = null;
@@ -398,8 +398,8 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 		
-		int num1 = 0;
-		int num2 = 0;
+		int y = 0;
+		int x = 0;
 		List<Cell> activeCellFieldList = new List<Cell>();
 		for (int i = 6; i >= 0; i--) {
 			for (int j = 0; j < 7; j++) {
@@ -424,14 +424,13 @@ public partial class CellManager : CellManagerBase {
 		int rand = Random.Range(0, activeCellFieldList.Count);
 		
 		if(activeCellFieldList.Count != 0){
-			num1 = activeCellFieldList[rand].Index.y;
-			num2 = activeCellFieldList[rand].Index.x;
+			y = activeCellFieldList[rand].Index.y;
+			x = activeCellFieldList[rand].Index.x;
 		}
 		if(activeCellFieldList.Count != 0){
 			bool cellDestroyCheck = false;
-			int i = num1;
-			int j = num2;
-			Cell tmpCell = Map[num1, num2];
+			int i = y;
+			int j = x;
 			int effectMinus = 0;
 			if(j % 2 == 0){
 				if(i == 0){
@@ -558,41 +557,41 @@ public partial class CellManager : CellManagerBase {
 					}
 				}
 			}
-			CreateAlienEffect(ningenmodokiEffect,new Vector3(Map[num1, num2].transform.localPosition.x -3,
-				Map[num1, num2].transform.localPosition.y + effectMinus, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(ningenmodokiEffect,new Vector3(Map[y, x].transform.localPosition.x -3,
+				Map[y, x].transform.localPosition.y + effectMinus, Map[y, x].transform.localPosition.z));
 			
 			//エフェクト開始
 			skillEffectFlg = true;
 			
-			if(Map[num1, num2].Panel != null){
-				if(Map[num1, num2].Panel.PanelType == Panel.Type.Panel){
-					Map[num1, num2].Panel.HitPoint--;
+			if(Map[y, x].Panel != null){
+				if(Map[y, x].Panel.PanelType == Panel.Type.Panel){
+					Map[y, x].Panel.HitPoint--;
 					
-					if(Map[num1, num2].Panel.HitPoint <= 0){
+					if(Map[y, x].Panel.HitPoint <= 0){
 						///スコア
 						stageJudge.Panel.Count++;
 						
-						Map[num1, num2].PanelInitialize((int)Panel.Type.None, 0, Map[num1, num2].Panel.SpecialType);
-					}else if(Map[num1, num2].Panel.HitPoint == 1){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 1, Map[num1, num2].Panel.SpecialType);
+						Map[y, x].PanelInitialize((int)Panel.Type.None, 0, Map[y, x].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 1){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y, x].Panel.SpecialType);
 						
-					}else if(Map[num1, num2].Panel.HitPoint == 2){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 2, Map[num1, num2].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 2){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y, x].Panel.SpecialType);
 					}
 				}
 			}
 			
-			if(Map[num1, num2].Block != null){
-				if(Map[num1, num2].Block.BlockType == Block.Type.Satelite ||
-					Map[num1, num2].Block.BlockType == Block.Type.Increase){
-					NextBreak(num1, num2);
+			if(Map[y, x].Block != null){
+				if(Map[y, x].Block.BlockType == Block.Type.Satelite ||
+					Map[y, x].Block.BlockType == Block.Type.Increase){
+					NextBreak(y, x);
 					
 				}else{
 					//スコア
 					stageJudge.Score.Count += 100;
-					PointCreateNotFragmets(100, Map[num1, num2], false, 0, Map[num1, num2].Block.ColorNum);
-					SlashCheck(Map[num1, num2]);
-					BlockDestroy(Map[num1, num2]);
+					PointCreateNotFragments(100, Map[y, x], false, 0, Map[y, x].Block.ColorNum);
+					SlashCheck(Map[y, x]);
+					BlockDestroy(Map[y, x]);
 				}
 			}
 			///判定リセット
@@ -606,8 +605,8 @@ public partial class CellManager : CellManagerBase {
 		}else{
 			Debug.Log("MAX");
 			
-			CreateAlienEffect(ningenmodokiEffect, new Vector3(Map[num1, num2].transform.localPosition.x -3,
-				Map[num1, num2].transform.localPosition.y, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(ningenmodokiEffect, new Vector3(Map[y, x].transform.localPosition.x -3,
+				Map[y, x].transform.localPosition.y, Map[y, x].transform.localPosition.z));
 			//エフェクト開始
 			skillEffectFlg = true;
 			
@@ -661,8 +660,8 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 		
-		int num1 = 0;
-		int num2 = 0;
+		int y = 0;
+		int x = 0;
 		List<Cell> activeCellFieldList = new List<Cell>();
 		for (int i = 6; i >= 0; i--) {
 			for (int j = 0; j < 7; j++) {
@@ -687,14 +686,13 @@ public partial class CellManager : CellManagerBase {
 		int rand = Random.Range(0, activeCellFieldList.Count);
 		
 		if(activeCellFieldList.Count != 0){
-			num1 = activeCellFieldList[rand].Index.y;
-			num2 = activeCellFieldList[rand].Index.x;
+			y = activeCellFieldList[rand].Index.y;
+			x = activeCellFieldList[rand].Index.x;
 		}
 		if(activeCellFieldList.Count != 0){
 			bool cellDestroyCheck = false;
-			int i = num1;
-			int j = num2;
-			Cell tmpCell = Map[num1, num2];
+			int i = y;
+			int j = x;
 			cellDestroyCheck = CellDestroyCheck(i, j -1);
 			if(true == cellDestroyCheck){
 				SkillBreakCell(i, j -1);
@@ -734,41 +732,41 @@ public partial class CellManager : CellManagerBase {
 					NextBreak(i - 1, j + 1);
 				}
 			}
-			CreateAlienEffect(starCatEffect,new Vector3(Map[num1, num2].transform.localPosition.x - 13,
-				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(starCatEffect,new Vector3(Map[y, x].transform.localPosition.x - 13,
+				Map[y, x].transform.localPosition.y + 18, Map[y, x].transform.localPosition.z));
 			
 			//エフェクト開始
 			skillEffectFlg = true;
 			
-			if(Map[num1, num2].Panel != null){
-				if(Map[num1, num2].Panel.PanelType == Panel.Type.Panel){
-					Map[num1, num2].Panel.HitPoint--;
+			if(Map[y, x].Panel != null){
+				if(Map[y, x].Panel.PanelType == Panel.Type.Panel){
+					Map[y, x].Panel.HitPoint--;
 					
-					if(Map[num1, num2].Panel.HitPoint <= 0){
+					if(Map[y, x].Panel.HitPoint <= 0){
 						///スコア
 						stageJudge.Panel.Count++;
 						
-						Map[num1, num2].PanelInitialize((int)Panel.Type.None, 0, Map[num1, num2].Panel.SpecialType);
-					}else if(Map[num1, num2].Panel.HitPoint == 1){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 1, Map[num1, num2].Panel.SpecialType);
+						Map[y, x].PanelInitialize((int)Panel.Type.None, 0, Map[y, x].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 1){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y, x].Panel.SpecialType);
 						
-					}else if(Map[num1, num2].Panel.HitPoint == 2){
-						Map[num1, num2].PanelInitialize((int)Panel.Type.Panel, 2, Map[num1, num2].Panel.SpecialType);
+					}else if(Map[y, x].Panel.HitPoint == 2){
+						Map[y, x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y, x].Panel.SpecialType);
 					}
 				}
 			}
 			
-			if(Map[num1, num2].Block != null){
-				if(Map[num1, num2].Block.BlockType == Block.Type.Satelite ||
-					Map[num1, num2].Block.BlockType == Block.Type.Increase){
-					NextBreak(num1, num2);
+			if(Map[y, x].Block != null){
+				if(Map[y, x].Block.BlockType == Block.Type.Satelite ||
+					Map[y, x].Block.BlockType == Block.Type.Increase){
+					NextBreak(y, x);
 					
 				}else{
 					//スコア
 					stageJudge.Score.Count += 100;
-					PointCreateNotFragmets(100, Map[num1, num2], false, 0, Map[num1, num2].Block.ColorNum);
-					SlashCheck(Map[num1, num2]);
-					BlockDestroy(Map[num1, num2]);
+					PointCreateNotFragments(100, Map[y, x], false, 0, Map[y, x].Block.ColorNum);
+					SlashCheck(Map[y, x]);
+					BlockDestroy(Map[y, x]);
 				}
 			}
 			///判定リセット
@@ -782,8 +780,8 @@ public partial class CellManager : CellManagerBase {
 		}else{
 			Debug.Log("MAX");
 			
-			CreateAlienEffect(starCatEffect, new Vector3(Map[num1, num2].transform.localPosition.x - 13,
-				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(starCatEffect, new Vector3(Map[y, x].transform.localPosition.x - 13,
+				Map[y, x].transform.localPosition.y + 18, Map[y, x].transform.localPosition.z));
 			//エフェクト開始
 			skillEffectFlg = true;
 			///判定リセット
@@ -836,8 +834,8 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 		
-		int num1 = 0;
-		int num2 = 0;
+		int y = 0;
+		int x = 0;
 		List<Cell> activeCellFieldList = new List<Cell>();
 		int rand;
 		for (int i = 6; i >= 0; i--) {
@@ -865,18 +863,17 @@ public partial class CellManager : CellManagerBase {
 			rand = Random.Range(0, activeCellFieldList.Count);
 			
 			if(activeCellFieldList.Count != 0){
-				num1 = activeCellFieldList[rand].Index.y;
-				num2 = activeCellFieldList[rand].Index.x;
+				y = activeCellFieldList[rand].Index.y;
+				x = activeCellFieldList[rand].Index.x;
 			}
 			
 		if(activeCellFieldList.Count != 0){
-			int i = num1;
-			int j = num2;
-			Cell tmpCell = Map[num1, num2];
-			Map[num1, num2].BlockInitialize((int)Block.Type.MosBomb, 10, Block.Special.None);
+			int i = y;
+			int j = x;
+			Map[y, x].BlockInitialize((int)Block.Type.MosBomb, 10, Block.Special.None);
 			
-			CreateAlienEffect(mosquirianEffect,new Vector3(Map[num1, num2].transform.localPosition.x - 13,
-				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(mosquirianEffect,new Vector3(Map[y, x].transform.localPosition.x - 13,
+				Map[y, x].transform.localPosition.y + 18, Map[y, x].transform.localPosition.z));
 			
 			//エフェクト開始
 			skillEffectFlg = true;
@@ -892,8 +889,8 @@ public partial class CellManager : CellManagerBase {
 		}else{
 			Debug.Log("MAX");
 			
-			CreateAlienEffect(mosquirianEffect,new Vector3(Map[num1, num2].transform.localPosition.x - 13,
-				Map[num1, num2].transform.localPosition.y + 18, Map[num1, num2].transform.localPosition.z));
+			CreateAlienEffect(mosquirianEffect,new Vector3(Map[y, x].transform.localPosition.x - 13,
+				Map[y, x].transform.localPosition.y + 18, Map[y, x].transform.localPosition.z));
 			//エフェクト開始
 			skillEffectFlg = true;
 			///判定リセット
