@@ -41,15 +41,15 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
@@ -125,15 +125,15 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
@@ -228,15 +228,15 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
@@ -336,15 +336,15 @@ public partial class CellManager : CellManagerBase
 						if(Map[y,x].Panel.HitPoint <= 0)
 						{
 							stageJudge.Panel.Count++;
-							Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 						}
 						else if(Map[y,x].Panel.HitPoint == 1)
 						{
-							Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 						}
 						else if(Map[y,x].Panel.HitPoint == 2)
 						{
-							Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 						}
 					}
 
@@ -584,7 +584,7 @@ public partial class CellManager : CellManagerBase
 					
 				}
 				DummyInstantiate(sateliteWing,Map[y,x]);
-				Map[y,x].BlockInitialize(8,Map[y,x].Block.hitPoint,Block.Special.None);
+				Map[y,x].BlockInitialize((int)Block.Type.Satelite,Map[y,x].Block.hitPoint,Block.Special.None);
 			}
 		}
 		else if(Map[y,x].Block.BlockType == Block.Type.Bomb)
@@ -607,7 +607,7 @@ public partial class CellManager : CellManagerBase
 				angle += 72;
 			}
 			Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
-			Map[y,x].BlockInitialize(6,1,Block.Special.None);
+			Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 			increaseFlg = false;
 
 		}
@@ -637,7 +637,7 @@ public partial class CellManager : CellManagerBase
 				
 				DummyInstantiate(dummyRockClose,Map[y,x]);	
 				
-				Map[y,x].BlockInitialize(12,1,Block.Special.None);
+				Map[y,x].BlockInitialize((int)Block.Type.Nova,1,Block.Special.None);
 				
 				if(Map[y,x].Block.slashObject != null)
 				{
@@ -673,7 +673,7 @@ public partial class CellManager : CellManagerBase
 
 				Map[r,rn].Block.firstFlg = false;
 				
-				Map[r,rn].BlockInitialize(11,1,Block.Special.None);
+				Map[r,rn].BlockInitialize((int)Block.Type.Rock,1,Block.Special.None);
 				
 				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = null;
 				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
@@ -710,7 +710,7 @@ public partial class CellManager : CellManagerBase
 				Map[y,x].Block.hitPoint--;
 				
 				if(Map[y,x].Block.hitPoint <= 0)
-					Map[y,x].BlockInitialize(6,1,Block.Special.None);
+					Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 			}
 		}
 	}
@@ -832,7 +832,7 @@ public partial class CellManager : CellManagerBase
 							rainbowOriginalAnim.enabled = true;
 							
 							Map[y,x].Block.blockOldColor = Map[y,x].Block.sprite.spriteName;
-							Map[y,x].BlockInitialize(6,1,Block.Special.None);
+							Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 							Map[y,x].Block.blockNewColor = Map[y,x].Block.sprite.spriteName;
 							Map[y,x].Block.sprite.spriteName = Map[y,x].Block.blockOldColor;
 							Map[y,x].Block.colorChangeFlg = true;

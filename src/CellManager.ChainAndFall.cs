@@ -737,7 +737,7 @@ public partial class CellManager : CellManagerBase {
 								blockFalseList.RemoveAt(blockFalseList.Count - 1);
 								
 								//盤面に新しいインスタンス生成
-								Map[y + 1, x].BlockInitialize(6, 1, Block.Special.None);
+								Map[y + 1, x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
 								//生成したブロックを盤面の親にセット、アニメーションでそこからちゃんとでるように
 								Map[y + 1, x].Block.transform.parent = Map[y + 1, x].transform;
 								Map[y + 1, x].Block.moveFlg = true;
@@ -762,7 +762,7 @@ public partial class CellManager : CellManagerBase {
 							
 							blockFalseList.RemoveAt(blockFalseList.Count - 1);
 							
-							Map[y, x].BlockInitialize(6, 1, Block.Special.None);
+							Map[y, x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
 							Map[y, x].Block.transform.parent = Map[y, x].transform;
 							Map[y, x].Block.moveFlg = true;
 							Map[y, x].Block.moveAlready = false;

@@ -339,12 +339,12 @@ public partial class CellManager : CellManagerBase {
             
             if(Map[y,x].Panel.HitPoint <= 0){
                 stageJudge.Panel.Count++;
-                Map[y,x].PanelInitialize(0, 0, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.None, 0, Map[y,x].Panel.SpecialType);
 
             }else if(Map[y,x].Panel.HitPoint == 1){
-                Map[y,x].PanelInitialize(3, 1, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y,x].Panel.SpecialType);
             }else if(Map[y,x].Panel.HitPoint == 2){
-                Map[y,x].PanelInitialize(3, 2, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y,x].Panel.SpecialType);
             }
         }
         if(Map[y,x].Block == null){
@@ -418,12 +418,12 @@ public partial class CellManager : CellManagerBase {
             
             if(Map[y,x].Panel.HitPoint <= 0){
                 stageJudge.Panel.Count++;
-                Map[y,x].PanelInitialize(0, 0, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.None, 0, Map[y,x].Panel.SpecialType);
 
             }else if(Map[y,x].Panel.HitPoint == 1){
-                Map[y,x].PanelInitialize(3, 1, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y,x].Panel.SpecialType);
             }else if(Map[y,x].Panel.HitPoint == 2){
-                Map[y,x].PanelInitialize(3, 2, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y,x].Panel.SpecialType);
 
             }
         }
