@@ -108,7 +108,7 @@ public partial class CellManager : CellManagerBase
 			if(y == 6 && x % 2 == 1){x--;}
 			if(x == -1){x = 0;}
 			
-			while(x != 7 && y != -1)
+			while(x != MapSize && y != -1)
 			{
 				NextBreak(y,x);
 
@@ -211,7 +211,7 @@ public partial class CellManager : CellManagerBase
 			if(y == 6 && x % 2 == 0){x--;}
 			if(x <= -1){x = 0;}
 			
-			while(x != 7 && y != 7)
+			while(x != MapSize && y != MapSize)
 			{
 				NextBreak(y,x);
 
@@ -310,7 +310,7 @@ public partial class CellManager : CellManagerBase
 
 			for(int y=6;y>=0;y--)
 			{
-				for(int x=0,max=7;x<max;x++)
+				for(int x=0,max=MapSize;x<max;x++)
 				{
 					if(Map == null)
 						continue;
@@ -459,9 +459,9 @@ public partial class CellManager : CellManagerBase
 	//オクトパスのクリアチェック
 	private void ClearBlockCheck()
 	{
-		for(int y=0,ymax=7;y<ymax;y++)
+		for(int y=0,ymax=MapSize;y<ymax;y++)
 		{
-			for(int x=0,xmax=7;x<xmax;x++)
+			for(int x=0,xmax=MapSize;x<xmax;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -479,7 +479,7 @@ public partial class CellManager : CellManagerBase
 					}
 					else
 					{
-						for(int i=1;i<7;i++)
+						for(int i=1;i<MapSize;i++)
 						{
 							if(Map[(y+i),x] == null || Map[(y+i),x].Panel == null || Map[(y+i),x].Panel.PanelType == Panel.Type.Empty)
 							{
@@ -507,7 +507,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -552,7 +552,7 @@ public partial class CellManager : CellManagerBase
 	//次に影響があるブロック
 	private void NextBreak(int y,int x)
 	{
-		if((x < 0) || (x >= 7) || (y < 0) || (y >= 7))
+		if((x < 0) || (x >= MapSize) || (y < 0) || (y >= MapSize))
 			return;
 		
 		if(Map[y,x] == null) 
@@ -619,7 +619,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -649,8 +649,8 @@ public partial class CellManager : CellManagerBase
 				int rn= 0;
 				for(int i=0;i<100;i++)
 				{
-					r = UnityEngine.Random.Range(0,7);
-					rn= UnityEngine.Random.Range(0,7);
+					r = UnityEngine.Random.Range(0,MapSize);
+					rn= UnityEngine.Random.Range(0,MapSize);
 
 					if(Map[r,rn] == null || Map[r,rn].Block == null)
 						continue;
@@ -694,7 +694,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				
 				if(Map[y,x] == null)
@@ -720,7 +720,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -739,7 +739,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;
@@ -801,7 +801,7 @@ public partial class CellManager : CellManagerBase
 		RainbowChildSet(false);
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;
@@ -864,7 +864,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;

@@ -50,7 +50,7 @@ public partial class CellManager : CellManagerBase {
 	//======================
 	
 	private bool CellIndexCheck(int y, int x, Cell cell){
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		if (x == cell.Index.x) {
@@ -239,8 +239,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {//縦方向ループ
-			for (int x = 0; x < 7; x++) {//横方向ループ
+		for (int y = MapSize - 1; y >= 0; y--) {//縦方向ループ
+			for (int x = 0; x < MapSize; x++) {//横方向ループ
 				
 				//====================
 				//空白ブロックチェック
@@ -312,8 +312,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 0; x < 7; x++) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = 0; x < MapSize; x++) {
 				
 				if (Map[y, x] == null) {
 					continue;
@@ -322,7 +322,7 @@ public partial class CellManager : CellManagerBase {
 				if (NextUnder(Map[y, x], (y + 1), x)) {
 					loopFlg = false;
 					FlgMoveReset();
-					y = 7 - 1;
+					y = MapSize - 1;
 					x = -1;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y+1, x-1, -1)) {
@@ -350,8 +350,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 7 - 1; x >= 0; x--) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = MapSize - 1; x >= 0; x--) {
 				
 				if (Map[y, x] == null) {
 					continue;
@@ -360,8 +360,8 @@ public partial class CellManager : CellManagerBase {
 				if (NextUnder(Map[y, x], (y + 1), x)) {
 					loopFlg = false;
 					FlgMoveReset();
-					y = 7 - 1;
-					x = 7;
+					y = MapSize - 1;
+					x = MapSize;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y + 1, x+1, 1)) {
 						loopFlg = true;
@@ -387,7 +387,7 @@ public partial class CellManager : CellManagerBase {
 	bool NextUnder(Cell cell, int y, int x) {
 		
 		
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		
@@ -411,9 +411,9 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 
-		while (y < 7 && Map[y,x].Panel.PanelType == Panel.Type.Through ){
+		while (y < MapSize && Map[y,x].Panel.PanelType == Panel.Type.Through ){
 			y++;
-			if (y >= 7) {
+			if (y >= MapSize) {
 				return false;
 			}
 			if (Map[y,x].Block != null && Map[y,x].Panel.PanelType != Panel.Type.Through) {
@@ -440,7 +440,7 @@ public partial class CellManager : CellManagerBase {
 
 			//斜め下
 			if (cell.Index.y - 1 >= 0) {
-				if (cell.Index.x + 1 < 7) {
+				if (cell.Index.x + 1 < MapSize) {
 					if ((cell.Index.x + 1) % 2 == 0) {
 						if (Map[cell.Index.y,cell.Index.x + 1].Panel.PanelType == Panel.Type.Empty) {
 							if(NextSide(Map[cell.Index.y - 1, cell.Index.x + 1], cell.Index.y, cell.Index.x, -1)) {
@@ -483,7 +483,7 @@ public partial class CellManager : CellManagerBase {
 	private bool NextSide(Cell cell, int y, int x, int side) {
 		
 		
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		
@@ -514,9 +514,9 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 
-		while (y < 7 && Map[y,x].Panel.PanelType == Panel.Type.Through ){
+		while (y < MapSize && Map[y,x].Panel.PanelType == Panel.Type.Through ){
 			y++;
-			if (y >= 7) {
+			if (y >= MapSize) {
 				return false;
 			}
 			if (Map[y,x].Block != null && Map[y,x].Panel.PanelType != Panel.Type.Through) {
@@ -557,7 +557,7 @@ public partial class CellManager : CellManagerBase {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through2){
 						x -= 1;
 						y += 1;
-						if (x >= 0 && y < 7) {
+						if (x >= 0 && y < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through2) {
 									return ThroughCheck(side, x, y);
@@ -594,11 +594,11 @@ public partial class CellManager : CellManagerBase {
 			}
 		}else if (side == 1) {
 			if (x % 2 == 0) {
-				if (x  < 7) {
+				if (x  < MapSize) {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through3){
 						x += 1;
 						y += 1;
-						if (x < 7 && y < 7) {
+						if (x < MapSize && y < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through3) {
 									return ThroughCheck(side, x, y);
@@ -614,10 +614,10 @@ public partial class CellManager : CellManagerBase {
 					}
 				}
 			}else{
-				if (x < 7) {
+				if (x < MapSize) {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through3){
 						x += 1;
-						if (x < 7) {
+						if (x < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through3) {
 									return ThroughCheck(side, x, y);
@@ -650,8 +650,8 @@ public partial class CellManager : CellManagerBase {
 		
 		bool slideJudge = true;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 0; x < 7; x++) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = 0; x < MapSize; x++) {
 				//nullなら飛ばす
 				if (Map[y, x] == null) {
 					continue;
@@ -674,7 +674,7 @@ public partial class CellManager : CellManagerBase {
 					Map[y, x].Block.moveFlg = false;
 					//もし移動完了したブロックがOctならスコア加算
 					Map[y, x].Block.moveAlready = true;
-					if (Map[y, x].Block.BlockType == Block.Type.Oct && y == 7 - 1) {
+					if (Map[y, x].Block.BlockType == Block.Type.Oct && y == MapSize - 1) {
 						stageJudge.ClearBlock.Count++;
 						DummyInstantiate(dummyOct, Map[y,x]);
 						BlockDestroy(Map[y,x]);
@@ -712,15 +712,15 @@ public partial class CellManager : CellManagerBase {
 		int y;
 		
 		//一段目からなにないかみて配列でチェック
-		for (int x = 0; x < 7; x++) {
+		for (int x = 0; x < MapSize; x++) {
 			
 			if (Map[0, x].Block == null) {
 				
 				//上から探していく
-				for (y = 0; y < 7; y++) {
+				for (y = 0; y < MapSize; y++) {
 					//一段目に空白がなくバグがでるなら、、
 					if (Map[y, x].Panel.PanelType == Panel.Type.Empty){
-						if ((y + 1) >= 7) {
+						if ((y + 1) >= MapSize) {
 							break;
 						}
 						if (Map[y + 1, x].Block == null) {

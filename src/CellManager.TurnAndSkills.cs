@@ -10,8 +10,8 @@ public partial class CellManager : CellManagerBase {
 			rainbowCount = 0;
 		}
 		//Rainbow
-		for (int i = 0; i < 7; i++) {
-			for (int j = 0; j < 7; j++) {
+		for (int i = 0; i < MapSize; i++) {
+			for (int j = 0; j < MapSize; j++) {
 				if(Map[i, j] == null){continue;}
 				//レインボー
 				if(Map[i, j].Cover != null && Map[i, j].Cover.CoverType == Cover.Type.Rainbow
@@ -54,8 +54,8 @@ public partial class CellManager : CellManagerBase {
 					int x = 0;
 					int y = 0;
                     for(int j = 0; j < 300; j++){
-						x = Random.Range(0, 7);
-						y = Random.Range(0, 7);
+						x = Random.Range(0, MapSize);
+						y = Random.Range(0, MapSize);
                     
 	                    if(Map[x, y] == null || Map[x, y].Block == null){
 	                        continue;
@@ -138,7 +138,7 @@ public partial class CellManager : CellManagerBase {
 		}
 	}
 	private void IncreaseEnemy(int y, int x, List<Cell> cellList){
-		if(x < 0 || x >= 7 || y < 0 || y >= 7){return;}
+		if(x < 0 || x >= MapSize || y < 0 || y >= MapSize){return;}
 		if(Map[y, x] == null || Map[y, x].Block == null){return;}
 		if(false == Block.IsExistColor(Map[y, x].Block.BlockType)){return;}
 		if(Map[y, x].Block.SpecialType != Block.Special.None){return;}
@@ -294,8 +294,8 @@ public partial class CellManager : CellManagerBase {
 		int x = 0;
 		int MaxCircuitLimit = 0;
 		for(int j = 0; j < 100; j++, MaxCircuitLimit++){
-			y = Random.Range(0, 7);
-			x = Random.Range(0, 7);
+			y = Random.Range(0, MapSize);
+			x = Random.Range(0, MapSize);
 			
 			if(Map[y, x] == null){
 				continue;
@@ -402,7 +402,7 @@ public partial class CellManager : CellManagerBase {
 		int x = 0;
 		List<Cell> activeCellFieldList = new List<Cell>();
 		for (int i = 6; i >= 0; i--) {
-			for (int j = 0; j < 7; j++) {
+			for (int j = 0; j < MapSize; j++) {
 				if(Map[i, j] == null){
 					continue;
 				}
@@ -664,7 +664,7 @@ public partial class CellManager : CellManagerBase {
 		int x = 0;
 		List<Cell> activeCellFieldList = new List<Cell>();
 		for (int i = 6; i >= 0; i--) {
-			for (int j = 0; j < 7; j++) {
+			for (int j = 0; j < MapSize; j++) {
 				if(Map[i, j] == null){
 					continue;
 				}
@@ -839,7 +839,7 @@ public partial class CellManager : CellManagerBase {
 		List<Cell> activeCellFieldList = new List<Cell>();
 		int rand;
 		for (int i = 6; i >= 0; i--) {
-			for (int j = 0; j < 7; j++) {
+			for (int j = 0; j < MapSize; j++) {
 				if(Map[i, j] == null){
 					continue;
 				}
