@@ -82,8 +82,8 @@ public class SkillManager : SkillManagerBase
             return;
         }
 
-        string Path = "Character/chara_" + skillSlot.Character.master.Id.Value.ToString();
-        useSkillDialog.ui2dSprite.sprite2D = Resources.Load<Sprite>(Path);
+        string path = "Character/chara_" + skillSlot.Character.master.Id.Value.ToString();
+        useSkillDialog.ui2dSprite.sprite2D = Resources.Load<Sprite>(path);
 
         if (Utility.Japanese)
         {
@@ -217,17 +217,17 @@ public class SkillManager : SkillManagerBase
 
     public void OpenDialog(Animator animator)
     {
-        Animator tmp = null;
+        Animator openAnimator = null;
 
         if (animator.gameObject.name == "UseSkill Dialog")
         {
             useSkillDialog.CloseFlg = false;
-            tmp = dialogOpenAnimator2;
+            openAnimator = dialogOpenAnimator2;
         }
         else if (animator.gameObject.name == "StaminaEmpty Dialog")
         {
             staminaEmptyDialog.CloseFlg = false;
-            tmp = dialogOpenAnimator;
+            openAnimator = dialogOpenAnimator;
         }
 
 
@@ -240,7 +240,7 @@ public class SkillManager : SkillManagerBase
             skillNoButton.SetActive(true);
         }
         animator.runtimeAnimatorController = null;
-        animator.runtimeAnimatorController = tmp.runtimeAnimatorController;
+        animator.runtimeAnimatorController = openAnimator.runtimeAnimatorController;
         animator.gameObject.SetActive(true);
     }
 

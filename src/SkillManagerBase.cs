@@ -10,7 +10,7 @@ public abstract class SkillManagerBase : MonoBehaviourCustom
     [SerializeField]
     private List<SkillSlot> skillSlotList;
 
-    private SkillSlot temporary;
+    private SkillSlot selectedSlot;
 
     protected List<SkillSlot> SkillSlotList
     {
@@ -48,21 +48,21 @@ public abstract class SkillManagerBase : MonoBehaviourCustom
 
     private void OnClick(SkillSlotBase skillSlot)
     {
-        var temporary = skillSlot as SkillSlot;
-        if (temporary == null || temporary.Character == null || temporary.Character.table == null)
+        var slot = skillSlot as SkillSlot;
+        if (slot == null || slot.Character == null || slot.Character.table == null)
         {
             return;
         }
-        this.temporary = temporary;
+        this.selectedSlot = slot;
 
         // check stamina
-        if (temporary.Character.master == null || temporary.Character.master.Stamina == null || temporary.Character.table.Stamina.Value < temporary.Character.master.Stamina)
+        if (slot.Character.master == null || slot.Character.master.Stamina == null || slot.Character.table.Stamina.Value < slot.Character.master.Stamina)
         {
-            OnStaminaEmpty(temporary);
+            OnStaminaEmpty(slot);
         }
         else
         {
-            OnCheckUseSkill(temporary);
+            OnCheckUseSkill(slot);
         }
     }
 
@@ -71,16 +71,16 @@ public abstract class SkillManagerBase : MonoBehaviourCustom
 
     protected virtual void UseSkill()
     {
-        if (temporary == null || temporary.Character == null || temporary.Character.table == null || temporary.Character.table.Id == null)
+        if (selectedSlot == null || selectedSlot.Character == null || selectedSlot.Character.table == null || selectedSlot.Character.table.Id == null)
         {
             return;
         }
-        int Id = temporary.Character.table.Id.Value;
+        int id = selectedSlot.Character.table.Id.Value;
 
-        OnSkillInitialize(temporary);
-        OnSkillEffect(temporary);
-        MainDatabaseController.Character.EmptyCharacterStamina(Id);
-        temporary = null;
+        OnSkillInitialize(selectedSlot);
+        OnSkillEffect(selectedSlot);
+        MainDatabaseController.Character.EmptyCharacterStamina(id);
+        selectedSlot = null;
     }
     protected abstract void OnSkillInitialize(SkillSlot skillSlot);
     protected abstract void OnSkillEffect(SkillSlot skillSlot);

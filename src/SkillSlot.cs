@@ -51,16 +51,16 @@ public class SkillSlot : SkillSlotBase
         base.Initialize(character, onClick);
 
         // キャラ登録されていないか判定用フラグ
-        var IsEmpty = Character == null || Character.master == null || !Character.master.Id.HasValue;
+        var isEmpty = Character == null || Character.master == null || !Character.master.Id.HasValue;
         if (icon != null)
         {
             icon.sprite2D = null;
         }
         if (gauge != null)
         {
-            gauge.gameObject.SetActive(!IsEmpty);
+            gauge.gameObject.SetActive(!isEmpty);
         }
-        if (IsEmpty == false)
+        if (isEmpty == false)
         {
             if (tutorialFlg && GameManager.StageId == 1)
             {
@@ -70,16 +70,14 @@ public class SkillSlot : SkillSlotBase
             Dimensions = defaultDim.x;
             skillGaugeLeverage = Dimensions / Character.master.Stamina.Value;
             skillGaugeLength = Character.table.Stamina.Value;
-            int skillGaugeLengthTemp;
             if (skillGauge != null)
             {
                 float value = Dimensions * ((float)Character.table.Stamina / (float)Character.master.Stamina);
-                skillGaugeLengthTemp = (int)value;
                 skillGauge.SetDimensions(DimSet(value), defaultDim.y);
             }
         }
 
-        if (IsEmpty == false)
+        if (isEmpty == false)
         {
             update += () =>
             {
