@@ -645,43 +645,43 @@ public partial class CellManager : CellManagerBase
 					Map[y,x].Block.slash = 0;
 				}
 				
-				int r = 0;
-				int rn= 0;
+				int rockY = 0;
+				int rockX= 0;
 				for(int i=0;i<100;i++)
 				{
-					r = UnityEngine.Random.Range(0,MapSize);
-					rn= UnityEngine.Random.Range(0,MapSize);
+					rockY = UnityEngine.Random.Range(0,MapSize);
+					rockX= UnityEngine.Random.Range(0,MapSize);
 
-					if(Map[r,rn] == null || Map[r,rn].Block == null)
+					if(Map[rockY,rockX] == null || Map[rockY,rockX].Block == null)
 						continue;
 				
-					if(Map[r,rn].Block.SpecialType != Block.Special.None)
+					if(Map[rockY,rockX].Block.SpecialType != Block.Special.None)
 						continue;
 					
-					if(Block.IsExistColor(Map[r,rn].Block.BlockType))
+					if(Block.IsExistColor(Map[rockY,rockX].Block.BlockType))
 						break;
 					
 					if(i == 99)
 						return;
 				}
 				
-				if(Map[r,rn].Block == null)
+				if(Map[rockY,rockX].Block == null)
 					continue;
 				
-				if(!Map[r,rn].Block.firstFlg)
+				if(!Map[rockY,rockX].Block.firstFlg)
 					continue;
 
-				Map[r,rn].Block.firstFlg = false;
+				Map[rockY,rockX].Block.firstFlg = false;
 				
-				Map[r,rn].BlockInitialize((int)Block.Type.Rock,1,Block.Special.None);
+				Map[rockY,rockX].BlockInitialize((int)Block.Type.Rock,1,Block.Special.None);
 				
-				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = null;
-				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
+				Map[rockY,rockX].Block.GetComponent<Animator>().runtimeAnimatorController = null;
+				Map[rockY,rockX].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
 				
-				if(Map[r,rn].Block.slashObject != null)
+				if(Map[rockY,rockX].Block.slashObject != null)
 				{
-					Destroy(Map[r,rn].Block.slashObject);
-					Map[r,rn].Block.slash = 0;
+					Destroy(Map[rockY,rockX].Block.slashObject);
+					Map[rockY,rockX].Block.slash = 0;
 				}
 				
 				

@@ -728,11 +728,11 @@ public partial class CellManager : CellManagerBase {
 								
 								//大きい配置待合室から作った場所に親子関係
 								blockFalseList[blockFalseList.Count - 1].transform.parent = cellDummyList[x].transform;
-								Cell cell1 = cellDummyList[x].GetComponent<Cell>();
+								Cell spawnCell = cellDummyList[x].GetComponent<Cell>();
 								
 								//重ね
-								cell1.BlockSet(blockFalseList[blockFalseList.Count - 1]);
-								cell1.BlockChange(Map[y + 1, x]);
+								spawnCell.BlockSet(blockFalseList[blockFalseList.Count - 1]);
+								spawnCell.BlockChange(Map[y + 1, x]);
 								
 								blockFalseList.RemoveAt(blockFalseList.Count - 1);
 								
@@ -756,9 +756,9 @@ public partial class CellManager : CellManagerBase {
 						if (Map[y,x].Block == null && Map[y,x].Panel.PanelType != Panel.Type.Empty) {
 							blockFalseList[blockFalseList.Count - 1].transform.parent = cellDummyList[x].transform;
 							
-							Cell cell1 = cellDummyList[x].GetComponent<Cell>();
-							cell1.BlockSet(blockFalseList[blockFalseList.Count - 1]);
-							cell1.BlockChange(Map[y, x]);
+							Cell spawnCell = cellDummyList[x].GetComponent<Cell>();
+							spawnCell.BlockSet(blockFalseList[blockFalseList.Count - 1]);
+							spawnCell.BlockChange(Map[y, x]);
 							
 							blockFalseList.RemoveAt(blockFalseList.Count - 1);
 							
@@ -783,19 +783,19 @@ public partial class CellManager : CellManagerBase {
 	//======================
 
 	protected override void ScoreSet() {
-		if (stageJudge != null && dist < stageJudge.Score.Count) {
+		if (stageJudge != null && shownScore < stageJudge.Score.Count) {
 			scoreTimer -= Time.deltaTime;
 			if (scoreTimer < 0) {
-				if ((stageJudge.Score.Count - dist) < MovePlus) {
-					dist += 10;
-				}else if ((stageJudge.Score.Count - dist) >= MovePlus) {
-					dist += 100;
+				if ((stageJudge.Score.Count - shownScore) < MovePlus) {
+					shownScore += 10;
+				}else if ((stageJudge.Score.Count - shownScore) >= MovePlus) {
+					shownScore += 100;
 				}
 				scoreTimer = 0.00001f;
 			}
 		}
 		
-		scoreLabel.text = "" + dist;
+		scoreLabel.text = "" + shownScore;
 		movesLabel.text = stageJudge.Moves.Rest.ToString();
 	}
 

@@ -840,9 +840,9 @@ public partial class CellManager : CellManagerBase
     public bool skillUsingFlg;
 
     /// <summary>
-    /// 重なり補正
+    /// 表示しているスコア (スコアまで数え上げる)
     /// </summary>
-    private int dist;
+    private int shownScore;
 
     /// <summary>
     /// rainbowBlockのEffectのチカチカする動き管理
