@@ -4,43 +4,43 @@ public partial class CellManager : CellManagerBase {
 
 	bool NextJudge(int y, int x, Cell cell) {
 
-		bool flg = false;
+		bool adjacent = false;
 
-		flg = CellIndexCheck(y + 1,  x, cell);
+		adjacent = CellIndexCheck(y + 1,  x, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y - 1,  x, cell);
+		adjacent = CellIndexCheck(y - 1,  x, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y,  x - 1, cell);
+		adjacent = CellIndexCheck(y,  x - 1, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y, x + 1, cell);
+		adjacent = CellIndexCheck(y, x + 1, cell);
 		
-		if(flg){return true;}
+		if(adjacent){return true;}
 
 		if (x % 2 == 0) {
 			
-			flg = CellIndexCheck(y + 1,  x - 1, cell);
+			adjacent = CellIndexCheck(y + 1,  x - 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 			
-			flg = CellIndexCheck(y + 1, x + 1, cell);
+			adjacent = CellIndexCheck(y + 1, x + 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 
 		} else {
 
-			flg = CellIndexCheck(y - 1, x - 1, cell);
+			adjacent = CellIndexCheck(y - 1, x - 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 			
-			flg = CellIndexCheck(y - 1, x + 1, cell);
+			adjacent = CellIndexCheck(y - 1, x + 1, cell);
 				
-			if(flg){return true;}
+			if(adjacent){return true;}
 		}
 		return false;
 	}

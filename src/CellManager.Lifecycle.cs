@@ -222,7 +222,7 @@ public partial class CellManager : CellManagerBase
         int count = this.holdCellList.Count;
         Cell last = this.holdCellList[count - 1];
         int slashNum = this.SlashDirection(this.holdCellList[count - 2], last);
-        bool combine = this.flgFlg && this.rocketFlg;
+        bool combine = this.flagFlg && this.rocketFlg;
 
         for (int i = 0; i < count; i++)
         {
@@ -277,7 +277,7 @@ public partial class CellManager : CellManagerBase
             this.BlockDestroy(cell);
         }
 
-        this.flgFlg = false;
+        this.flagFlg = false;
         this.rocketFlg = false;
 
         // ターンごとの障害物
@@ -782,7 +782,7 @@ public partial class CellManager : CellManagerBase
     /// <summary>
     /// つながるブロックが無いか (どの色も3つ無い)
     /// </summary>
-    private bool MateCheck2()
+    private bool NoColorHasThree()
     {
         var count = new int[(int)Block.Type.Invince + 1];
         for (int y = 0; y < MapSize; y++)
@@ -1011,7 +1011,7 @@ public partial class CellManager : CellManagerBase
     /// <summary>
     /// チュートリアルでつなげるセルか
     /// </summary>
-    private bool tutorialCellCheck(Cell cell)
+    private bool TutorialCellCheck(Cell cell)
     {
         return this.tutorialCellList != null && this.tutorialCellList.Contains(cell);
     }

@@ -776,7 +776,7 @@ public partial class CellManager : CellManagerBase
     /// <summary>
     /// 旗ブロックをタッチしてるかどうか
     /// </summary>
-    private bool flgFlg;
+    private bool flagFlg;
 
     /// <summary>
     /// ロケットブロックをタッチしてるかどうか
@@ -1224,7 +1224,7 @@ public partial class CellManager : CellManagerBase
         // Expert対応
         if (this.mateFlg)
         {
-            if (this.MateCheck2())
+            if (this.NoColorHasThree())
             {
                 this.noneBlock = true;
                 this.gameOverFlg = true;
@@ -1431,7 +1431,7 @@ public partial class CellManager : CellManagerBase
         // チュートリアルで指定されたところを押してるか
         if (this.TutorialFlg)
         {
-            if (!this.tutorialCellCheck(cell))
+            if (!this.TutorialCellCheck(cell))
             {
                 return;
             }
@@ -1465,7 +1465,7 @@ public partial class CellManager : CellManagerBase
             }
             else if (cell.Block.SpecialType == Block.Special.Flag)
             {
-                this.flgFlg = true;
+                this.flagFlg = true;
             }
             else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
@@ -1525,7 +1525,7 @@ public partial class CellManager : CellManagerBase
                             }
                             else if (this.holdCellList[j].Block.SpecialType == Block.Special.Flag)
                             {
-                                this.flgFlg = false;
+                                this.flagFlg = false;
                             }
                             else if (this.holdCellList[j].Block.SpecialType == Block.Special.Rocket)
                             {
@@ -1590,7 +1590,7 @@ public partial class CellManager : CellManagerBase
             }
             else if (cell.Block.SpecialType == Block.Special.Flag)
             {
-                this.flgFlg = true;
+                this.flagFlg = true;
             }
             else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
@@ -1705,7 +1705,7 @@ public partial class CellManager : CellManagerBase
             return true;
         }
 
-        this.flgFlg = false;
+        this.flagFlg = false;
         this.rocketFlg = false;
         return false;
     }
