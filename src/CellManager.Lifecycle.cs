@@ -221,7 +221,7 @@ public partial class CellManager : CellManagerBase
 
         int count = this.holdCellList.Count;
         Cell last = this.holdCellList[count - 1];
-        int slashNum = this.SlashDirection(this.holdCellList[count - 2], last);
+        int slashType = this.SlashDirection(this.holdCellList[count - 2], last);
         bool combine = this.flagFlg && this.rocketFlg;
 
         for (int i = 0; i < count; i++)
@@ -268,8 +268,8 @@ public partial class CellManager : CellManagerBase
                 }
                 else
                 {
-                    cell.Block.slash = slashNum;
-                    this.SlashGenerate(slashNum, cell.Block);
+                    cell.Block.slash = slashType;
+                    this.SlashGenerate(slashType, cell.Block);
                 }
                 continue;
             }

@@ -360,11 +360,11 @@ public partial class CellManager : CellManagerBase {
     }
 
     private void CreateAlienEffect(GameObject effect, Vector3 vec){
-        GameObject bomb2 = Instantiate(effect) as GameObject;
-        bomb2.transform.parent = transform.parent;
-        bomb2.transform.localScale = new Vector3(1f, 1f, 1f);
-        bomb2.transform.localPosition = vec;
-        bomb2.SetActive(true);
+        GameObject clone = Instantiate(effect) as GameObject;
+        clone.transform.parent = transform.parent;
+        clone.transform.localScale = new Vector3(1f, 1f, 1f);
+        clone.transform.localPosition = vec;
+        clone.SetActive(true);
     }
 
     private void CellAbilityCheck(){
@@ -385,13 +385,13 @@ public partial class CellManager : CellManagerBase {
                     }
                     if(Map[ i , j ].Block.mosBomCount <= 0){
                         MosquirianBomb( i , j);
-                        int rad = 30;
+                        int deg = 30;
                         for(int k = 0 ; k < 6; k++){
-                            var M = Cross.GameObjectCustom.Clone(mosEffect.gameObject).GetComponent<MosquiteEffect>();
-                            M.transform.localPosition = Map[i ,j].transform.localPosition;
-                            M.Initialize(rad);
-                            M.gameObject.SetActive(true);
-                            rad += 60;
+                            var effect = Cross.GameObjectCustom.Clone(mosEffect.gameObject).GetComponent<MosquiteEffect>();
+                            effect.transform.localPosition = Map[i ,j].transform.localPosition;
+                            effect.Initialize(deg);
+                            effect.gameObject.SetActive(true);
+                            deg += 60;
                         }
                         
                     }
@@ -550,15 +550,15 @@ public partial class CellManager : CellManagerBase {
             Destroy(Map[y,x].Block.bombLabelCopy);
             this.BlockDestroy(Map[y, x]);
         }else if(Map[y,x].Block.BlockType == Block.Type.Increase){
-            int iradian = 0;
+            int deg = 0;
             for(int k = 0; k < 5; k++){
                 GameObject kabi = Instantiate(kabiEffect) as GameObject;
                 kabi.transform.parent = pointLabel.transform.parent;
                 kabi.transform.localScale = new Vector3(1f, 1f, 1f);
                 kabi.transform.localPosition = Map[y, x].transform.localPosition;
-                kabi.GetComponent<KabiEffect>().angle = iradian;
+                kabi.GetComponent<KabiEffect>().angle = deg;
                 kabi.SetActive(true);
-                iradian += 72;
+                deg += 72;
             }
             Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
 
