@@ -66,7 +66,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int j=0,max=tempCellList.Count;j<max;j++)
 						{
 							if(tempCellList[j] == null)
@@ -74,11 +74,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[j])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
@@ -162,7 +162,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int i=0,max=tempCellList.Count;i<max;i++)
 						{
 							if(tempCellList[i] == null)
@@ -170,11 +170,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[i])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
@@ -267,7 +267,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int i=0,max=tempCellList.Count;i<max;i++)
 						{
 							if(tempCellList[i] == null)
@@ -275,11 +275,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[i])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
