@@ -424,8 +424,7 @@ public partial class CellManager : CellManagerBase {
 		//一回移動したかどうか
 		if (cell.Block.moveAlready) {
 
-			Block block = cell.Block;
-			block.moveAlready = false;
+			cell.Block.moveAlready = false;
 			cell.BlockChange(Map[y,x]);
 
 			//=================
@@ -504,10 +503,10 @@ public partial class CellManager : CellManagerBase {
 		}
 
 		
-		Cross.Point p2 = ThroughCheck(side, x, y);
-		if (p2.x != -1 && p2.y != -1) {
-			x = p2.x;
-			y = p2.y;
+		Cross.Point throughPoint = ThroughCheck(side, x, y);
+		if (throughPoint.x != -1 && throughPoint.y != -1) {
+			x = throughPoint.x;
+			y = throughPoint.y;
 		}
 
 		if(Map[y,x].Panel.PanelType == Panel.Type.Through2 || Map[y,x].Panel.PanelType == Panel.Type.Through3){
@@ -527,8 +526,7 @@ public partial class CellManager : CellManagerBase {
 		//一回移動したかどうか
 		if (cell.Block.moveAlready) {
 		
-			Block block = cell.Block;
-			block.moveAlready = false;
+			cell.Block.moveAlready = false;
 			
 			cell.BlockChange(Map[y,x]);
 			

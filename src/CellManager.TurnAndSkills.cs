@@ -168,12 +168,12 @@ public partial class CellManager : CellManagerBase {
 		clone.gameObject.SetActive(true);
 		return clone;
 	}
-	GameObject DummyInstantiate2(GameObject original, GameObject go){
+	GameObject DummyInstantiate2(GameObject original, GameObject parent){
 		GameObject clone = Instantiate(original) as GameObject;
-		clone.transform.parent = go.transform;
+		clone.transform.parent = parent.transform;
 		clone.transform.localScale = new Vector3(1, 1, 1);
-		if(go != null){
-			clone.transform.localPosition = go.transform.localPosition;
+		if(parent != null){
+			clone.transform.localPosition = parent.transform.localPosition;
 		}else{
 			clone.transform.localPosition = original.transform.localPosition;
 		}
@@ -217,12 +217,12 @@ public partial class CellManager : CellManagerBase {
 	void ShootingStar(){
 		int starCount = Random.Range(0, 10);
 		for(int i = 0; i < starCount; i++){
-			GameObject ss = Instantiate(shootingStarParent) as GameObject;
-			ss.transform.parent = clearDialog.transform.parent;
-			ss.transform.localScale = new Vector3(1f, 1f, 1f);
-			ss.transform.localPosition = new Vector3(Random.Range(SsMinX, SsMaxX),
+			GameObject star = Instantiate(shootingStarParent) as GameObject;
+			star.transform.parent = clearDialog.transform.parent;
+			star.transform.localScale = new Vector3(1f, 1f, 1f);
+			star.transform.localPosition = new Vector3(Random.Range(SsMinX, SsMaxX),
 				Random.Range(SsMinY, SsMaxY), 0f);
-			ss.SetActive(true);
+			star.SetActive(true);
 		}
 	}
 

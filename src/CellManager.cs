@@ -1511,10 +1511,10 @@ public partial class CellManager : CellManagerBase
                         // ホールドしてたのリセットする
                         for (int j = this.holdCellList.Count - 1; j >= i; j--)
                         {
-                            Animator a = this.holdCellList[j].Block.gameObject.GetComponent<Animator>();
-                            a.enabled = false;
-                            a.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
-                            a.enabled = true;
+                            Animator heldAnimator = this.holdCellList[j].Block.gameObject.GetComponent<Animator>();
+                            heldAnimator.enabled = false;
+                            heldAnimator.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
+                            heldAnimator.enabled = true;
                             
                             //もう一回通常に戻す
                             if (this.holdCellList[j].Block.SpecialType == Block.Special.None)
@@ -1597,10 +1597,10 @@ public partial class CellManager : CellManagerBase
                 this.rocketFlg = true;
             }
 
-            Animator c = cell.Block.gameObject.GetComponent<Animator>();
-            c.enabled = false;
-            c.runtimeAnimatorController = this.blockAnim1.runtimeAnimatorController;
-            c.enabled = true;
+            Animator animator = cell.Block.gameObject.GetComponent<Animator>();
+            animator.enabled = false;
+            animator.runtimeAnimatorController = this.blockAnim1.runtimeAnimatorController;
+            animator.enabled = true;
 
             this.DummyInstantiate(this.touchEffect, cell);
             SoundManager.SetPitch("SeBlockChain", 1.0f + (this.holdCellList.Count - 1) * 0.1f);
@@ -1643,10 +1643,10 @@ public partial class CellManager : CellManagerBase
                 return;
             }
 
-            Animator c = this.holdCellList[i].Block.gameObject.GetComponent<Animator>();
-            c.enabled = false;
-            c.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
-            c.enabled = true;
+            Animator animator = this.holdCellList[i].Block.gameObject.GetComponent<Animator>();
+            animator.enabled = false;
+            animator.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
+            animator.enabled = true;
 
             //もう一回通常に戻す
             if (this.holdCellList[i].Block.SpecialType == Block.Special.None)
@@ -1690,7 +1690,7 @@ public partial class CellManager : CellManagerBase
                 {
                     return false;
                 }
-                else if (GameManager.StageId == 2 && this.tutorialCount == 1 && this.holdCellList.Count < 10)
+                else if (GameManager.StageId == 2 && this.tutorialCount == 1 && this.holdCellList.Count < RingNumber)
                 {
                     return false;
                 }
