@@ -72,49 +72,49 @@ public partial class CellManager : CellManagerBase {
 		//横チェイン
 		if (cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				posx = cellNext.transform.localPosition.x + Po2;
+				posx = cellNext.transform.localPosition.x + ChainOffsetX;
 				posy = cellNext.transform.localPosition.y -16.35f;
 				q = Quaternion.Euler(0, 0, -barRotate);
 			}else if(cellNext.Index.x % 2 == 0) {
-				posx = cellNext.transform.localPosition.x + Po2;
+				posx = cellNext.transform.localPosition.x + ChainOffsetX;
 				posy = cellNext.transform.localPosition.y + 16.35f;
 				q = Quaternion.Euler(0, 0, barRotate);
 			}
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				posx = cellNext.transform.localPosition.x - Po2;
+				posx = cellNext.transform.localPosition.x - ChainOffsetX;
 				posy = cellNext.transform.localPosition.y -16.35f;
 				q = Quaternion.Euler(0, 0, barRotate);
 			}else if(cellNext.Index.x % 2 == 0) {
-				posx = cellNext.transform.localPosition.x - Po2;
+				posx = cellNext.transform.localPosition.x - ChainOffsetX;
 				posy = cellNext.transform.localPosition.y + 16.35f;
 				q = Quaternion.Euler(0, 0, -barRotate);
 			}
 		//縦チェイン
 		}else if (cell.Index.y == cellNext.Index.y + 1 && cell.Index.x == cellNext.Index.x){
 			posx = cellNext.transform.localPosition.x;
-			posy = cellNext.transform.localPosition.y - Po;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch;
 			q = Quaternion.Euler(0, 0, 90);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x){
 			posx = cellNext.transform.localPosition.x;
-			posy = cellNext.transform.localPosition.y + Po;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch;
 			q = Quaternion.Euler(0, 0, 90);
 		//斜めチェイン
 		}else if(cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y + 1) {
-			posx = cellNext.transform.localPosition.x + Po2;
-			posy = cellNext.transform.localPosition.y - Po + 16.35f;
+			posx = cellNext.transform.localPosition.x + ChainOffsetX;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch + 16.35f;
 			q = Quaternion.Euler(0, 0, -barRotate);
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y + 1) {
-			posx = cellNext.transform.localPosition.x - Po2;
-			posy = cellNext.transform.localPosition.y - Po + 16.35f;
+			posx = cellNext.transform.localPosition.x - ChainOffsetX;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch + 16.35f;
 			q = Quaternion.Euler(0, 0, barRotate);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x - 1) {
-			posx = cellNext.transform.localPosition.x - Po2;
-			posy = cellNext.transform.localPosition.y + Po - 16.35f;
+			posx = cellNext.transform.localPosition.x - ChainOffsetX;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch - 16.35f;
 			q = Quaternion.Euler(0, 0, -barRotate);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x + 1) {
-			posx = cellNext.transform.localPosition.x + Po2;
-			posy = cellNext.transform.localPosition.y + Po - 16.35f;
+			posx = cellNext.transform.localPosition.x + ChainOffsetX;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch - 16.35f;
 			q = Quaternion.Euler(0, 0, barRotate);
 		}
 		//生成
@@ -784,9 +784,9 @@ public partial class CellManager : CellManagerBase {
 		if (stageJudge != null && shownScore < stageJudge.Score.Count) {
 			scoreTimer -= Time.deltaTime;
 			if (scoreTimer < 0) {
-				if ((stageJudge.Score.Count - shownScore) < MovePlus) {
+				if ((stageJudge.Score.Count - shownScore) < FastCountGap) {
 					shownScore += 10;
-				}else if ((stageJudge.Score.Count - shownScore) >= MovePlus) {
+				}else if ((stageJudge.Score.Count - shownScore) >= FastCountGap) {
 					shownScore += 100;
 				}
 				scoreTimer = 0.00001f;

@@ -197,7 +197,7 @@ public partial class CellManager : CellManagerBase
         for (int i = 0; i < stageData.master.Ufo.GetValueOrDefault(); i++)
         {
             UFO ufo = this.ufo.gameObject.Clone().GetComponent<UFO>();
-            ufo.transform.localPosition = this.ufo.transform.localPosition + new Vector3(Posi * 2 * i, 0, 0);
+            ufo.transform.localPosition = this.ufo.transform.localPosition + new Vector3(ColumnPitch * 2 * i, 0, 0);
             ufo.gameObject.SetActive(true);
             this.ufoList.Add(ufo);
         }
@@ -591,7 +591,7 @@ public partial class CellManager : CellManagerBase
         cell.name = "Cell " + x + "," + y;
         cell.Index = new Point(x, y);
         // 偶数の列は半分下にずれる
-        cell.transform.localPosition = new Vector3(Posi * (x - MapSize / 2) + Correct1, Po * 2 * (MapSize / 2 - y) - (x % 2 == 0 ? Po : 0) + Correct2, 0);
+        cell.transform.localPosition = new Vector3(ColumnPitch * (x - MapSize / 2) + Correct1, HalfRowPitch * 2 * (MapSize / 2 - y) - (x % 2 == 0 ? HalfRowPitch : 0) + Correct2, 0);
         cell.gameObject.SetActive(true);
         return cell;
     }

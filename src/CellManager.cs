@@ -15,9 +15,9 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private const int MapSize = 7;
     /// <summary>
-    /// 初期位置
+    /// セルの列の間隔 (初期位置)
     /// </summary>
-    private const int Posi = 57;
+    private const int ColumnPitch = 57;
     /// <summary>
     /// 始点補正1
     /// </summary>
@@ -35,17 +35,17 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private const int SpecialNumber = 4;
     /// <summary>
-    /// 燃料ゲージ起点
+    /// セルの行の間隔の半分 (偶数の列のずれ、縦のチェーンの位置)
     /// </summary>
-    private const float Po = 32.7f;
+    private const float HalfRowPitch = 32.7f;
     /// <summary>
-    /// 燃料ゲージ起点
+    /// 横と斜めのチェーンの横の位置
     /// </summary>
-    private const float Po2 = 29f;
+    private const float ChainOffsetX = 29f;
     /// <summary>
-    /// レベルアップダイアログの移動に使う値
+    /// 表示のスコアがこれより離れていたら大きく数え上げる
     /// </summary>
-    private const int MovePlus = 500;
+    private const int FastCountGap = 500;
     /// <summary>
     /// ダイアログの移動に使うタイム
     /// </summary>
@@ -860,7 +860,7 @@ public partial class CellManager : CellManagerBase
     private int turnKeep;
 
     /// <summary>
-    /// 射撃星のキラキラ出る間隔を見るタイマー
+    /// 表示のスコアを数え上げる間隔を見るタイマー
     /// </summary>
     private float scoreTimer;
 
