@@ -292,8 +292,8 @@ public partial class CellManager : CellManagerBase {
 
 		int y = 0;
 		int x = 0;
-		int MaxCircuitLimit = 0;
-		for(int j = 0; j < 100; j++, MaxCircuitLimit++){
+		int tryCount = 0;
+		for(int j = 0; j < 100; j++, tryCount++){
 			y = Random.Range(0, MapSize);
 			x = Random.Range(0, MapSize);
 			
@@ -313,7 +313,7 @@ public partial class CellManager : CellManagerBase {
 			}
 			break;
 		}
-		if(MaxCircuitLimit != 100){
+		if(tryCount != 100){
 			CreateAlienEffect(takolianEffect,new Vector3(Map[y, x].transform.localPosition.x,
 				Map[y, x].transform.localPosition.y, Map[y, x].transform.localPosition.z));
 			
