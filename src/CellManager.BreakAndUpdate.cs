@@ -441,14 +441,14 @@ public partial class CellManager : CellManagerBase
 		skillManager.GaugePlus(this.FragmentPoint);
 	}
 	//ミニターゲットセット
-	private void MiniTargetSet(string s)
+	private void MiniTargetSet(string spriteName)
 	{
-		UISprite label = Instantiate(miniTarget) as UISprite;
-		label.transform.parent = this.pointLabel.transform.parent;
-		label.transform.localScale = new Vector3(1,1,1);
-		label.transform.localPosition = new Vector2(miniTarget.transform.localPosition.x + (miniTargetCount * 84) , miniTarget.transform.localPosition.y);
-		label.spriteName = s;
-		label.gameObject.SetActive(true);
+		UISprite target = Instantiate(miniTarget) as UISprite;
+		target.transform.parent = this.pointLabel.transform.parent;
+		target.transform.localScale = new Vector3(1,1,1);
+		target.transform.localPosition = new Vector2(miniTarget.transform.localPosition.x + (miniTargetCount * 84) , miniTarget.transform.localPosition.y);
+		target.spriteName = spriteName;
+		target.gameObject.SetActive(true);
 		
 		miniTargetCount++;
 	}
