@@ -15,9 +15,9 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private const int MapSize = 7;
     /// <summary>
-    /// 初期位置
+    /// セルの列の間隔 (初期位置)
     /// </summary>
-    private const int Posi = 57;
+    private const int ColumnPitch = 57;
     /// <summary>
     /// 始点補正1
     /// </summary>
@@ -35,17 +35,17 @@ public partial class CellManager : CellManagerBase
     /// </summary>
     private const int SpecialNumber = 4;
     /// <summary>
-    /// 燃料ゲージ起点
+    /// セルの行の間隔の半分 (偶数の列のずれ、縦のチェーンの位置)
     /// </summary>
-    private const float Po = 32.7f;
+    private const float HalfRowPitch = 32.7f;
     /// <summary>
-    /// 燃料ゲージ起点
+    /// 横と斜めのチェーンの横の位置
     /// </summary>
-    private const float Po2 = 29f;
+    private const float ChainOffsetX = 29f;
     /// <summary>
-    /// レベルアップダイアログの移動に使う値
+    /// 表示のスコアがこれより離れていたら大きく数え上げる
     /// </summary>
-    private const int MovePlus = 500;
+    private const int FastCountGap = 500;
     /// <summary>
     /// ダイアログの移動に使うタイム
     /// </summary>
@@ -776,7 +776,7 @@ public partial class CellManager : CellManagerBase
     /// <summary>
     /// 旗ブロックをタッチしてるかどうか
     /// </summary>
-    private bool flgFlg;
+    private bool flagFlg;
 
     /// <summary>
     /// ロケットブロックをタッチしてるかどうか
@@ -840,9 +840,9 @@ public partial class CellManager : CellManagerBase
     public bool skillUsingFlg;
 
     /// <summary>
-    /// 重なり補正
+    /// 表示しているスコア (スコアまで数え上げる)
     /// </summary>
-    private int dist;
+    private int shownScore;
 
     /// <summary>
     /// rainbowBlockのEffectのチカチカする動き管理
@@ -860,7 +860,7 @@ public partial class CellManager : CellManagerBase
     private int turnKeep;
 
     /// <summary>
-    /// 射撃星のキラキラ出る間隔を見るタイマー
+    /// 表示のスコアを数え上げる間隔を見るタイマー
     /// </summary>
     private float scoreTimer;
 
@@ -1224,7 +1224,7 @@ public partial class CellManager : CellManagerBase
         // Expert対応
         if (this.mateFlg)
         {
-            if (this.MateCheck2())
+            if (this.NoColorHasThree())
             {
                 this.noneBlock = true;
                 this.gameOverFlg = true;
@@ -1431,7 +1431,7 @@ public partial class CellManager : CellManagerBase
         // チュートリアルで指定されたところを押してるか
         if (this.TutorialFlg)
         {
-            if (!this.tutorialCellCheck(cell))
+            if (!this.TutorialCellCheck(cell))
             {
                 return;
             }
@@ -1457,17 +1457,17 @@ public partial class CellManager : CellManagerBase
 
             this.holdCellList.Add(cell);
             //変身したかどうか?
-            if (cell.Block.SpecialType == Block.k.None)
+            if (cell.Block.SpecialType == Block.Special.None)
             {
                 //通常に戻す
                 cell.Block.SpriteSet(true);
                 //黒くする
             }
-            else if (cell.Block.SpecialType == Block.k.Flag)
+            else if (cell.Block.SpecialType == Block.Special.Flag)
             {
-                this.flgFlg = true;
+                this.flagFlg = true;
             }
-            else if (cell.Block.SpecialType == Block.k.Rocket)
+            else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
                 this.rocketFlg = true;
             }
@@ -1511,23 +1511,23 @@ public partial class CellManager : CellManagerBase
                         // ホールドしてたのリセットする
                         for (int j = this.holdCellList.Count - 1; j >= i; j--)
                         {
-                            Animator a = this.holdCellList[j].Block.gameObject.GetComponent<Animator>();
-                            a.enabled = false;
-                            a.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
-                            a.enabled = true;
+                            Animator heldAnimator = this.holdCellList[j].Block.gameObject.GetComponent<Animator>();
+                            heldAnimator.enabled = false;
+                            heldAnimator.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
+                            heldAnimator.enabled = true;
                             
                             //もう一回通常に戻す
-                            if (this.holdCellList[j].Block.SpecialType == Block.k.None)
+                            if (this.holdCellList[j].Block.SpecialType == Block.Special.None)
                             {
                                 //もう一回通常に戻す
                                 this.holdCellList[j].Block.SpriteSet(false);
                                 //黒くする
                             }
-                            else if (this.holdCellList[j].Block.SpecialType == Block.k.Flag)
+                            else if (this.holdCellList[j].Block.SpecialType == Block.Special.Flag)
                             {
-                                this.flgFlg = false;
+                                this.flagFlg = false;
                             }
-                            else if (this.holdCellList[j].Block.SpecialType == Block.k.Rocket)
+                            else if (this.holdCellList[j].Block.SpecialType == Block.Special.Rocket)
                             {
                                 this.rocketFlg = false;
                             }
@@ -1582,25 +1582,25 @@ public partial class CellManager : CellManagerBase
 
             //白黒判定の倒したのは黒を白に戻す
             //変身してるかな？
-            if (cell.Block.SpecialType == Block.k.None)
+            if (cell.Block.SpecialType == Block.Special.None)
             {
                 //もう一回通常に戻す
                 cell.Block.SpriteSet(true);
                 //黒くする
             }
-            else if (cell.Block.SpecialType == Block.k.Flag)
+            else if (cell.Block.SpecialType == Block.Special.Flag)
             {
-                this.flgFlg = true;
+                this.flagFlg = true;
             }
-            else if (cell.Block.SpecialType == Block.k.Rocket)
+            else if (cell.Block.SpecialType == Block.Special.Rocket)
             {
                 this.rocketFlg = true;
             }
 
-            Animator c = cell.Block.gameObject.GetComponent<Animator>();
-            c.enabled = false;
-            c.runtimeAnimatorController = this.blockAnim1.runtimeAnimatorController;
-            c.enabled = true;
+            Animator animator = cell.Block.gameObject.GetComponent<Animator>();
+            animator.enabled = false;
+            animator.runtimeAnimatorController = this.blockAnim1.runtimeAnimatorController;
+            animator.enabled = true;
 
             this.DummyInstantiate(this.touchEffect, cell);
             SoundManager.SetPitch("SeBlockChain", 1.0f + (this.holdCellList.Count - 1) * 0.1f);
@@ -1643,13 +1643,13 @@ public partial class CellManager : CellManagerBase
                 return;
             }
 
-            Animator c = this.holdCellList[i].Block.gameObject.GetComponent<Animator>();
-            c.enabled = false;
-            c.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
-            c.enabled = true;
+            Animator animator = this.holdCellList[i].Block.gameObject.GetComponent<Animator>();
+            animator.enabled = false;
+            animator.runtimeAnimatorController = this.blockAnim2.runtimeAnimatorController;
+            animator.enabled = true;
 
             //もう一回通常に戻す
-            if (this.holdCellList[i].Block.SpecialType == Block.k.None)
+            if (this.holdCellList[i].Block.SpecialType == Block.Special.None)
             {
                 this.holdCellList[i].Block.SpriteSet(false);
             }
@@ -1690,7 +1690,7 @@ public partial class CellManager : CellManagerBase
                 {
                     return false;
                 }
-                else if (GameManager.StageId == 2 && this.tutorialCount == 1 && this.holdCellList.Count < 10)
+                else if (GameManager.StageId == 2 && this.tutorialCount == 1 && this.holdCellList.Count < RingNumber)
                 {
                     return false;
                 }
@@ -1705,7 +1705,7 @@ public partial class CellManager : CellManagerBase
             return true;
         }
 
-        this.flgFlg = false;
+        this.flagFlg = false;
         this.rocketFlg = false;
         return false;
     }

@@ -41,22 +41,22 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
 				if(Map[y,x].Block == null)
 					continue;
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 					continue;
 				
 				if(!Block.IsExistColor(Map[y,x].Block.BlockType))
@@ -66,7 +66,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int j=0,max=tempCellList.Count;j<max;j++)
 						{
 							if(tempCellList[j] == null)
@@ -74,11 +74,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[j])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
@@ -108,7 +108,7 @@ public partial class CellManager : CellManagerBase
 			if(y == 6 && x % 2 == 1){x--;}
 			if(x == -1){x = 0;}
 			
-			while(x != 7 && y != -1)
+			while(x != MapSize && y != -1)
 			{
 				NextBreak(y,x);
 
@@ -125,15 +125,15 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
@@ -151,7 +151,7 @@ public partial class CellManager : CellManagerBase
 					continue;
 				}
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 				{
 					if(x%2 == 1){y--;}
 					x++;
@@ -162,7 +162,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int i=0,max=tempCellList.Count;i<max;i++)
 						{
 							if(tempCellList[i] == null)
@@ -170,11 +170,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[i])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
@@ -211,7 +211,7 @@ public partial class CellManager : CellManagerBase
 			if(y == 6 && x % 2 == 0){x--;}
 			if(x <= -1){x = 0;}
 			
-			while(x != 7 && y != 7)
+			while(x != MapSize && y != MapSize)
 			{
 				NextBreak(y,x);
 
@@ -228,15 +228,15 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Panel.HitPoint <= 0)
 					{
 						stageJudge.Panel.Count++;
-						Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 1)
 					{
-						Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 					}
 					else if(Map[y,x].Panel.HitPoint == 2)
 					{
-						Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+						Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 					}
 				}
 
@@ -254,7 +254,7 @@ public partial class CellManager : CellManagerBase
 					continue;
 				}
 
-				if(Map[y,x].Block.SpecialType != Block.k.None)
+				if(Map[y,x].Block.SpecialType != Block.Special.None)
 				{
 					if(x%2 == 0){y++;}
 					x++;
@@ -267,7 +267,7 @@ public partial class CellManager : CellManagerBase
 				{
 					if(Map[y,x] != cell)
 					{
-						bool continueFlg = true;
+						bool firstVisit = true;
 						for(int i=0,max=tempCellList.Count;i<max;i++)
 						{
 							if(tempCellList[i] == null)
@@ -275,11 +275,11 @@ public partial class CellManager : CellManagerBase
 							
 							if(Map[y,x] == tempCellList[i])
 							{
-								continueFlg = false;
+								firstVisit = false;
 								break;
 							}
 						}
-						if(continueFlg)
+						if(firstVisit)
 						{
 							tempCellList.Add(Map[y,x]);
 							SlashCheck(Map[y,x]);
@@ -310,7 +310,7 @@ public partial class CellManager : CellManagerBase
 
 			for(int y=6;y>=0;y--)
 			{
-				for(int x=0,max=7;x<max;x++)
+				for(int x=0,max=MapSize;x<max;x++)
 				{
 					if(Map == null)
 						continue;
@@ -327,7 +327,7 @@ public partial class CellManager : CellManagerBase
 					if(Map[y,x].Block.BlockType != blockType)
 						continue;
 					
-					if(Map[y,x].Block.SpecialType != Block.k.None)
+					if(Map[y,x].Block.SpecialType != Block.Special.None)
 						continue;
 					
 					if(Map[y,x].Panel != null && Map[y,x].Panel.PanelType == Panel.Type.Panel)
@@ -336,15 +336,15 @@ public partial class CellManager : CellManagerBase
 						if(Map[y,x].Panel.HitPoint <= 0)
 						{
 							stageJudge.Panel.Count++;
-							Map[y,x].PanelInitialize(0,0,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.None,0,Map[y,x].Panel.SpecialType);
 						}
 						else if(Map[y,x].Panel.HitPoint == 1)
 						{
-							Map[y,x].PanelInitialize(3,1,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.Panel,1,Map[y,x].Panel.SpecialType);
 						}
 						else if(Map[y,x].Panel.HitPoint == 2)
 						{
-							Map[y,x].PanelInitialize(3,2,Map[y,x].Panel.SpecialType);
+							Map[y,x].PanelInitialize((int)Panel.Type.Panel,2,Map[y,x].Panel.SpecialType);
 						}
 					}
 
@@ -361,7 +361,7 @@ public partial class CellManager : CellManagerBase
 	}
 
 	//スラッシュエフェクト生成
-	private void SlashEffect(int num,GameObject cellObject)
+	private void SlashEffect(int slashType,GameObject cellObject)
 	{
 		GameObject effect = Instantiate(slashEffect) as GameObject;
 		if(slashEffectList == null)
@@ -372,7 +372,7 @@ public partial class CellManager : CellManagerBase
 		effect.transform.localScale = new Vector3(1,1,1);
 		effect.transform.parent = slash.transform.parent;
 		effect.transform.localPosition  = new Vector3(cellObject.transform.localPosition.x,cellObject.transform.localPosition.y,0);
-		switch (num)
+		switch (slashType)
 		{
 			case 1:
 				break;
@@ -387,13 +387,13 @@ public partial class CellManager : CellManagerBase
 	}
 
 	//ポイント生成
-	private void PointCreate(int n,Cell cell,bool combo,int i,int color)
+	private void PointCreate(int point,Cell cell,bool combo,int comboCount,int color)
 	{
 		UILabel label = Instantiate(pointLabel) as UILabel;
 		label.transform.parent = pointLabel.transform.parent;
 		label.transform.localScale = new Vector3(1,1,1);
 		label.transform.localPosition = cell.transform.localPosition;
-		label.text = string.Empty + n;
+		label.text = string.Empty + point;
 		label.gameObject.SetActive(true);
 
 		int angle = 0;
@@ -414,19 +414,19 @@ public partial class CellManager : CellManagerBase
 			comboLabel.transform.parent = pointLabel.transform.parent;
 			comboLabel.transform.localScale = new Vector3(1,1,1);
 			comboLabel.transform.localPosition = new Vector2(cell.transform.localPosition.x,cell.transform.localPosition.y + 30);
-			comboLabel.text = i+" COMBO!!";
+			comboLabel.text = comboCount+" COMBO!!";
 			comboLabel.gameObject.SetActive(true);
 		}
 	}
 
 	//ポイント生成
-	private void PointCreateNotFragmets(int n,Cell cell,bool combo,int i,int color)
+	private void PointCreateNotFragments(int point,Cell cell,bool combo,int comboCount,int color)
 	{
 		UILabel label = Instantiate(pointLabel) as UILabel;
 		label.transform.parent = this.pointLabel.transform.parent;
 		label.transform.localScale = new Vector3(1,1,1);
 		label.transform.localPosition = cell.transform.localPosition;
-		label.text = string.Empty + n;
+		label.text = string.Empty + point;
 		label.gameObject.SetActive(true);
 
 		if(combo)
@@ -435,20 +435,20 @@ public partial class CellManager : CellManagerBase
 			comboLabel.transform.parent = this.pointLabel.transform.parent;
 			comboLabel.transform.localScale = new Vector3(1,1,1);
 			comboLabel.transform.localPosition = new Vector2(cell.transform.localPosition.x,cell.transform.localPosition.y + 30);
-			comboLabel.text = i+" COMBO!!";
+			comboLabel.text = comboCount+" COMBO!!";
 			comboLabel.gameObject.SetActive(true);
 		}
 		skillManager.GaugePlus(this.FragmentPoint);
 	}
 	//ミニターゲットセット
-	private void MiniTargetSet(string s)
+	private void MiniTargetSet(string spriteName)
 	{
-		UISprite label = Instantiate(miniTarget) as UISprite;
-		label.transform.parent = this.pointLabel.transform.parent;
-		label.transform.localScale = new Vector3(1,1,1);
-		label.transform.localPosition = new Vector2(miniTarget.transform.localPosition.x + (miniTargetCount * 84) , miniTarget.transform.localPosition.y);
-		label.spriteName = s;
-		label.gameObject.SetActive(true);
+		UISprite target = Instantiate(miniTarget) as UISprite;
+		target.transform.parent = this.pointLabel.transform.parent;
+		target.transform.localScale = new Vector3(1,1,1);
+		target.transform.localPosition = new Vector2(miniTarget.transform.localPosition.x + (miniTargetCount * 84) , miniTarget.transform.localPosition.y);
+		target.spriteName = spriteName;
+		target.gameObject.SetActive(true);
 		
 		miniTargetCount++;
 	}
@@ -459,9 +459,9 @@ public partial class CellManager : CellManagerBase
 	//オクトパスのクリアチェック
 	private void ClearBlockCheck()
 	{
-		for(int y=0,ymax=7;y<ymax;y++)
+		for(int y=0,ymax=MapSize;y<ymax;y++)
 		{
-			for(int x=0,xmax=7;x<xmax;x++)
+			for(int x=0,xmax=MapSize;x<xmax;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -479,7 +479,7 @@ public partial class CellManager : CellManagerBase
 					}
 					else
 					{
-						for(int i=1;i<7;i++)
+						for(int i=1;i<MapSize;i++)
 						{
 							if(Map[(y+i),x] == null || Map[(y+i),x].Panel == null || Map[(y+i),x].Panel.PanelType == Panel.Type.Empty)
 							{
@@ -507,7 +507,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -552,7 +552,7 @@ public partial class CellManager : CellManagerBase
 	//次に影響があるブロック
 	private void NextBreak(int y,int x)
 	{
-		if((x < 0) || (x >= 7) || (y < 0) || (y >= 7))
+		if((x < 0) || (x >= MapSize) || (y < 0) || (y >= MapSize))
 			return;
 		
 		if(Map[y,x] == null) 
@@ -584,7 +584,7 @@ public partial class CellManager : CellManagerBase
 					
 				}
 				DummyInstantiate(sateliteWing,Map[y,x]);
-				Map[y,x].BlockInitialize(8,Map[y,x].Block.hitPoint,Block.k.None);
+				Map[y,x].BlockInitialize((int)Block.Type.Satelite,Map[y,x].Block.hitPoint,Block.Special.None);
 			}
 		}
 		else if(Map[y,x].Block.BlockType == Block.Type.Bomb)
@@ -607,7 +607,7 @@ public partial class CellManager : CellManagerBase
 				angle += 72;
 			}
 			Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
-			Map[y,x].BlockInitialize(6,1,Block.k.None);
+			Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 			increaseFlg = false;
 
 		}
@@ -619,7 +619,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -637,7 +637,7 @@ public partial class CellManager : CellManagerBase
 				
 				DummyInstantiate(dummyRockClose,Map[y,x]);	
 				
-				Map[y,x].BlockInitialize(12,1,Block.k.None);
+				Map[y,x].BlockInitialize((int)Block.Type.Nova,1,Block.Special.None);
 				
 				if(Map[y,x].Block.slashObject != null)
 				{
@@ -645,43 +645,43 @@ public partial class CellManager : CellManagerBase
 					Map[y,x].Block.slash = 0;
 				}
 				
-				int r = 0;
-				int rn= 0;
+				int rockY = 0;
+				int rockX= 0;
 				for(int i=0;i<100;i++)
 				{
-					r = UnityEngine.Random.Range(0,7);
-					rn= UnityEngine.Random.Range(0,7);
+					rockY = UnityEngine.Random.Range(0,MapSize);
+					rockX= UnityEngine.Random.Range(0,MapSize);
 
-					if(Map[r,rn] == null || Map[r,rn].Block == null)
+					if(Map[rockY,rockX] == null || Map[rockY,rockX].Block == null)
 						continue;
 				
-					if(Map[r,rn].Block.SpecialType != Block.k.None)
+					if(Map[rockY,rockX].Block.SpecialType != Block.Special.None)
 						continue;
 					
-					if(Block.IsExistColor(Map[r,rn].Block.BlockType))
+					if(Block.IsExistColor(Map[rockY,rockX].Block.BlockType))
 						break;
 					
 					if(i == 99)
 						return;
 				}
 				
-				if(Map[r,rn].Block == null)
+				if(Map[rockY,rockX].Block == null)
 					continue;
 				
-				if(!Map[r,rn].Block.firstFlg)
+				if(!Map[rockY,rockX].Block.firstFlg)
 					continue;
 
-				Map[r,rn].Block.firstFlg = false;
+				Map[rockY,rockX].Block.firstFlg = false;
 				
-				Map[r,rn].BlockInitialize(11,1,Block.k.None);
+				Map[rockY,rockX].BlockInitialize((int)Block.Type.Rock,1,Block.Special.None);
 				
-				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = null;
-				Map[r,rn].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
+				Map[rockY,rockX].Block.GetComponent<Animator>().runtimeAnimatorController = null;
+				Map[rockY,rockX].Block.GetComponent<Animator>().runtimeAnimatorController = rockAnim.runtimeAnimatorController;
 				
-				if(Map[r,rn].Block.slashObject != null)
+				if(Map[rockY,rockX].Block.slashObject != null)
 				{
-					Destroy(Map[r,rn].Block.slashObject);
-					Map[r,rn].Block.slash = 0;
+					Destroy(Map[rockY,rockX].Block.slashObject);
+					Map[rockY,rockX].Block.slash = 0;
 				}
 				
 				
@@ -694,7 +694,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				
 				if(Map[y,x] == null)
@@ -710,7 +710,7 @@ public partial class CellManager : CellManagerBase
 				Map[y,x].Block.hitPoint--;
 				
 				if(Map[y,x].Block.hitPoint <= 0)
-					Map[y,x].BlockInitialize(6,1,Block.k.None);
+					Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 			}
 		}
 	}
@@ -720,7 +720,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map[y,x] == null)
 					continue;
@@ -739,7 +739,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;
@@ -757,8 +757,8 @@ public partial class CellManager : CellManagerBase
 					{
 						if(Map[y,x].Block == null ||					//ブロックが空
 						   !Block.IsExistColor(Map[y,x].Block.BlockType) ||	//特殊なブロックが入ってる
-						   Map[y,x].Block.SpecialType == Block.k.Flag ||	//Flagの場合
-						   Map[y,x].Block.SpecialType == Block.k.Rocket)	//Rocketの場合
+						   Map[y,x].Block.SpecialType == Block.Special.Flag ||	//Flagの場合
+						   Map[y,x].Block.SpecialType == Block.Special.Rocket)	//Rocketの場合
 						{
 							Map[y,x].Cover.rainbowAnim.gameObject.GetComponent<UISprite>().color = new Color(1,1,1,0.5f);
 						}
@@ -801,7 +801,7 @@ public partial class CellManager : CellManagerBase
 		RainbowChildSet(false);
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;
@@ -816,7 +816,7 @@ public partial class CellManager : CellManagerBase
 						if(!Block.IsExistColor(Map[y,x].Block.BlockType))
 							continue;
 						
-						if(Map[y,x].Block.SpecialType == Block.k.Flag || Map[y,x].Block.SpecialType == Block.k.Rocket)
+						if(Map[y,x].Block.SpecialType == Block.Special.Flag || Map[y,x].Block.SpecialType == Block.Special.Rocket)
 							continue;
 						
 						if(rainbowCount == 1)
@@ -832,7 +832,7 @@ public partial class CellManager : CellManagerBase
 							rainbowOriginalAnim.enabled = true;
 							
 							Map[y,x].Block.blockOldColor = Map[y,x].Block.sprite.spriteName;
-							Map[y,x].BlockInitialize(6,1,Block.k.None);
+							Map[y,x].BlockInitialize((int)Block.Type.normal,1,Block.Special.None);
 							Map[y,x].Block.blockNewColor = Map[y,x].Block.sprite.spriteName;
 							Map[y,x].Block.sprite.spriteName = Map[y,x].Block.blockOldColor;
 							Map[y,x].Block.colorChangeFlg = true;
@@ -846,12 +846,12 @@ public partial class CellManager : CellManagerBase
 					{
 						Map[y,x].Panel.rotetaQuarter++;
 						
-						if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict1){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict3;
-						}else if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict2){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict1;
-						}else if(Map[y,x].Panel.SpecialType == Panel.ab.Restrict3){
-							Map[y,x].Panel.SpecialType = Panel.ab.Restrict2;
+						if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict1){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict3;
+						}else if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict2){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict1;
+						}else if(Map[y,x].Panel.SpecialType == Panel.Special.Restrict3){
+							Map[y,x].Panel.SpecialType = Panel.Special.Restrict2;
 						}
 					}
 				}
@@ -864,7 +864,7 @@ public partial class CellManager : CellManagerBase
 	{
 		for(int y=6;y>=0;y--)
 		{
-			for(int x=0,max=7;x<max;x++)
+			for(int x=0,max=MapSize;x<max;x++)
 			{
 				if(Map == null)
 					continue;
@@ -882,7 +882,7 @@ public partial class CellManager : CellManagerBase
 							if(!Block.IsExistColor(Map[y,x].Block.BlockType))
 								continue;
 							
-							if(Map[y,x].Block.SpecialType == Block.k.Flag || Map[y,x].Block.SpecialType == Block.k.Rocket)
+							if(Map[y,x].Block.SpecialType == Block.Special.Flag || Map[y,x].Block.SpecialType == Block.Special.Rocket)
 								continue;
 							
 							Map[y,x].Cover.rainbowChild.gameObject.SetActive(set);

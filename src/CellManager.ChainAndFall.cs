@@ -4,43 +4,43 @@ public partial class CellManager : CellManagerBase {
 
 	bool NextJudge(int y, int x, Cell cell) {
 
-		bool flg = false;
+		bool adjacent = false;
 
-		flg = CellIndexCheck(y + 1,  x, cell);
+		adjacent = CellIndexCheck(y + 1,  x, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y - 1,  x, cell);
+		adjacent = CellIndexCheck(y - 1,  x, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y,  x - 1, cell);
+		adjacent = CellIndexCheck(y,  x - 1, cell);
 
-		if(flg){return true;}
+		if(adjacent){return true;}
 
-		flg = CellIndexCheck(y, x + 1, cell);
+		adjacent = CellIndexCheck(y, x + 1, cell);
 		
-		if(flg){return true;}
+		if(adjacent){return true;}
 
 		if (x % 2 == 0) {
 			
-			flg = CellIndexCheck(y + 1,  x - 1, cell);
+			adjacent = CellIndexCheck(y + 1,  x - 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 			
-			flg = CellIndexCheck(y + 1, x + 1, cell);
+			adjacent = CellIndexCheck(y + 1, x + 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 
 		} else {
 
-			flg = CellIndexCheck(y - 1, x - 1, cell);
+			adjacent = CellIndexCheck(y - 1, x - 1, cell);
 			
-			if(flg){return true;}
+			if(adjacent){return true;}
 			
-			flg = CellIndexCheck(y - 1, x + 1, cell);
+			adjacent = CellIndexCheck(y - 1, x + 1, cell);
 				
-			if(flg){return true;}
+			if(adjacent){return true;}
 		}
 		return false;
 	}
@@ -50,7 +50,7 @@ public partial class CellManager : CellManagerBase {
 	//======================
 	
 	private bool CellIndexCheck(int y, int x, Cell cell){
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		if (x == cell.Index.x) {
@@ -72,49 +72,49 @@ public partial class CellManager : CellManagerBase {
 		//横チェイン
 		if (cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				posx = cellNext.transform.localPosition.x + Po2;
+				posx = cellNext.transform.localPosition.x + ChainOffsetX;
 				posy = cellNext.transform.localPosition.y -16.35f;
 				q = Quaternion.Euler(0, 0, -barRotate);
 			}else if(cellNext.Index.x % 2 == 0) {
-				posx = cellNext.transform.localPosition.x + Po2;
+				posx = cellNext.transform.localPosition.x + ChainOffsetX;
 				posy = cellNext.transform.localPosition.y + 16.35f;
 				q = Quaternion.Euler(0, 0, barRotate);
 			}
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				posx = cellNext.transform.localPosition.x - Po2;
+				posx = cellNext.transform.localPosition.x - ChainOffsetX;
 				posy = cellNext.transform.localPosition.y -16.35f;
 				q = Quaternion.Euler(0, 0, barRotate);
 			}else if(cellNext.Index.x % 2 == 0) {
-				posx = cellNext.transform.localPosition.x - Po2;
+				posx = cellNext.transform.localPosition.x - ChainOffsetX;
 				posy = cellNext.transform.localPosition.y + 16.35f;
 				q = Quaternion.Euler(0, 0, -barRotate);
 			}
 		//縦チェイン
 		}else if (cell.Index.y == cellNext.Index.y + 1 && cell.Index.x == cellNext.Index.x){
 			posx = cellNext.transform.localPosition.x;
-			posy = cellNext.transform.localPosition.y - Po;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch;
 			q = Quaternion.Euler(0, 0, 90);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x){
 			posx = cellNext.transform.localPosition.x;
-			posy = cellNext.transform.localPosition.y + Po;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch;
 			q = Quaternion.Euler(0, 0, 90);
 		//斜めチェイン
 		}else if(cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y + 1) {
-			posx = cellNext.transform.localPosition.x + Po2;
-			posy = cellNext.transform.localPosition.y - Po + 16.35f;
+			posx = cellNext.transform.localPosition.x + ChainOffsetX;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch + 16.35f;
 			q = Quaternion.Euler(0, 0, -barRotate);
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y + 1) {
-			posx = cellNext.transform.localPosition.x - Po2;
-			posy = cellNext.transform.localPosition.y - Po + 16.35f;
+			posx = cellNext.transform.localPosition.x - ChainOffsetX;
+			posy = cellNext.transform.localPosition.y - HalfRowPitch + 16.35f;
 			q = Quaternion.Euler(0, 0, barRotate);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x - 1) {
-			posx = cellNext.transform.localPosition.x - Po2;
-			posy = cellNext.transform.localPosition.y + Po - 16.35f;
+			posx = cellNext.transform.localPosition.x - ChainOffsetX;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch - 16.35f;
 			q = Quaternion.Euler(0, 0, -barRotate);
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x + 1) {
-			posx = cellNext.transform.localPosition.x + Po2;
-			posy = cellNext.transform.localPosition.y + Po - 16.35f;
+			posx = cellNext.transform.localPosition.x + ChainOffsetX;
+			posy = cellNext.transform.localPosition.y + HalfRowPitch - 16.35f;
 			q = Quaternion.Euler(0, 0, barRotate);
 		}
 		//生成
@@ -134,94 +134,94 @@ public partial class CellManager : CellManagerBase {
 	
 	bool RestrictCheck(Cell cell, Cell cellNext) {
 		
-		if (cell.Panel.SpecialType != Panel.ab.Restrict1 && cell.Panel.SpecialType != Panel.ab.Restrict2 && cell.Panel.SpecialType != Panel.ab.Restrict3 && cellNext.Panel.SpecialType != Panel.ab.Restrict1 && cellNext.Panel.SpecialType != Panel.ab.Restrict2 && cellNext.Panel.SpecialType != Panel.ab.Restrict3) {
+		if (cell.Panel.SpecialType != Panel.Special.Restrict1 && cell.Panel.SpecialType != Panel.Special.Restrict2 && cell.Panel.SpecialType != Panel.Special.Restrict3 && cellNext.Panel.SpecialType != Panel.Special.Restrict1 && cellNext.Panel.SpecialType != Panel.Special.Restrict2 && cellNext.Panel.SpecialType != Panel.Special.Restrict3) {
 			return true;
 		}
 
 		//横チェイン
 		if (cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
 				return true;
 			}else if(cellNext.Index.x % 2 == 0) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
 				return true;
 			}
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y) {
 			if (cellNext.Index.x % 2 == 1) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 					return false;
 				}
 				return true;
 			}else if(cellNext.Index.x % 2 == 0) {
-				if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
-				if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+				if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 					return false;
 				}
 				return true;
 			}
 			//縦チェイン
 		}else if (cell.Index.y == cellNext.Index.y + 1 && cell.Index.x == cellNext.Index.x){
-			if (cell.Panel.SpecialType == Panel.ab.Restrict2 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict2 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict2 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict2 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x){
-			if (cell.Panel.SpecialType == Panel.ab.Restrict2 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict2 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict2 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict2 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 			//斜めチェイン
 		}else if(cell.Index.x == cellNext.Index.x + 1 && cell.Index.y == cellNext.Index.y + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.x == cellNext.Index.x - 1 && cell.Index.y == cellNext.Index.y + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x - 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict2) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict2) {
 				return false;
 			}
 			return true;
 		}else if (cell.Index.y == cellNext.Index.y - 1 && cell.Index.x == cellNext.Index.x + 1) {
-			if (cell.Panel.SpecialType == Panel.ab.Restrict1 || cell.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cell.Panel.SpecialType == Panel.Special.Restrict1 || cell.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
-			if (cellNext.Panel.SpecialType == Panel.ab.Restrict1 || cellNext.Panel.SpecialType == Panel.ab.Restrict3) {
+			if (cellNext.Panel.SpecialType == Panel.Special.Restrict1 || cellNext.Panel.SpecialType == Panel.Special.Restrict3) {
 				return false;
 			}
 			return true;
@@ -239,8 +239,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {//縦方向ループ
-			for (int x = 0; x < 7; x++) {//横方向ループ
+		for (int y = MapSize - 1; y >= 0; y--) {//縦方向ループ
+			for (int x = 0; x < MapSize; x++) {//横方向ループ
 				
 				//====================
 				//空白ブロックチェック
@@ -264,7 +264,7 @@ public partial class CellManager : CellManagerBase {
 						}
 						
 						//移動先ブロックがOct、
-						if (Map[y, x].Block.BlockType == Block.Type.Oct || Map[y, x].Block.SpecialType == Block.k.Flag || Map[y, x].Block.SpecialType == Block.k.Rocket) {
+						if (Map[y, x].Block.BlockType == Block.Type.Oct || Map[y, x].Block.SpecialType == Block.Special.Flag || Map[y, x].Block.SpecialType == Block.Special.Rocket) {
 							
 							//左のブロックに移動できるか&移動できない場合、
 							if (x % 2 == 0) {
@@ -312,8 +312,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 0; x < 7; x++) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = 0; x < MapSize; x++) {
 				
 				if (Map[y, x] == null) {
 					continue;
@@ -322,7 +322,7 @@ public partial class CellManager : CellManagerBase {
 				if (NextUnder(Map[y, x], (y + 1), x)) {
 					loopFlg = false;
 					FlgMoveReset();
-					y = 7 - 1;
+					y = MapSize - 1;
 					x = -1;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y+1, x-1, -1)) {
@@ -350,8 +350,8 @@ public partial class CellManager : CellManagerBase {
 		
 		loopFlg = false;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 7 - 1; x >= 0; x--) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = MapSize - 1; x >= 0; x--) {
 				
 				if (Map[y, x] == null) {
 					continue;
@@ -360,8 +360,8 @@ public partial class CellManager : CellManagerBase {
 				if (NextUnder(Map[y, x], (y + 1), x)) {
 					loopFlg = false;
 					FlgMoveReset();
-					y = 7 - 1;
-					x = 7;
+					y = MapSize - 1;
+					x = MapSize;
 				} else if (x % 2 == 0) {
 					if (NextSide(Map[y, x], y + 1, x+1, 1)) {
 						loopFlg = true;
@@ -387,7 +387,7 @@ public partial class CellManager : CellManagerBase {
 	bool NextUnder(Cell cell, int y, int x) {
 		
 		
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		
@@ -411,9 +411,9 @@ public partial class CellManager : CellManagerBase {
 			return false;
 		}
 
-		while (y < 7 && Map[y,x].Panel.PanelType == Panel.Type.Through ){
+		while (y < MapSize && Map[y,x].Panel.PanelType == Panel.Type.Through ){
 			y++;
-			if (y >= 7) {
+			if (y >= MapSize) {
 				return false;
 			}
 			if (Map[y,x].Block != null && Map[y,x].Panel.PanelType != Panel.Type.Through) {
@@ -424,8 +424,7 @@ public partial class CellManager : CellManagerBase {
 		//一回移動したかどうか
 		if (cell.Block.moveAlready) {
 
-			Block block = cell.Block;
-			block.moveAlready = false;
+			cell.Block.moveAlready = false;
 			cell.BlockChange(Map[y,x]);
 
 			//=================
@@ -440,7 +439,7 @@ public partial class CellManager : CellManagerBase {
 
 			//斜め下
 			if (cell.Index.y - 1 >= 0) {
-				if (cell.Index.x + 1 < 7) {
+				if (cell.Index.x + 1 < MapSize) {
 					if ((cell.Index.x + 1) % 2 == 0) {
 						if (Map[cell.Index.y,cell.Index.x + 1].Panel.PanelType == Panel.Type.Empty) {
 							if(NextSide(Map[cell.Index.y - 1, cell.Index.x + 1], cell.Index.y, cell.Index.x, -1)) {
@@ -483,7 +482,7 @@ public partial class CellManager : CellManagerBase {
 	private bool NextSide(Cell cell, int y, int x, int side) {
 		
 		
-		if (x < 0 || x >= 7 || y < 0 || y >= 7) {
+		if (x < 0 || x >= MapSize || y < 0 || y >= MapSize) {
 			return false;
 		}
 		
@@ -504,19 +503,19 @@ public partial class CellManager : CellManagerBase {
 		}
 
 		
-		Cross.Point p2 = ThroughCheck(side, x, y);
-		if (p2.x != -1 && p2.y != -1) {
-			x = p2.x;
-			y = p2.y;
+		Cross.Point throughPoint = ThroughCheck(side, x, y);
+		if (throughPoint.x != -1 && throughPoint.y != -1) {
+			x = throughPoint.x;
+			y = throughPoint.y;
 		}
 
 		if(Map[y,x].Panel.PanelType == Panel.Type.Through2 || Map[y,x].Panel.PanelType == Panel.Type.Through3){
 			return false;
 		}
 
-		while (y < 7 && Map[y,x].Panel.PanelType == Panel.Type.Through ){
+		while (y < MapSize && Map[y,x].Panel.PanelType == Panel.Type.Through ){
 			y++;
-			if (y >= 7) {
+			if (y >= MapSize) {
 				return false;
 			}
 			if (Map[y,x].Block != null && Map[y,x].Panel.PanelType != Panel.Type.Through) {
@@ -527,8 +526,7 @@ public partial class CellManager : CellManagerBase {
 		//一回移動したかどうか
 		if (cell.Block.moveAlready) {
 		
-			Block block = cell.Block;
-			block.moveAlready = false;
+			cell.Block.moveAlready = false;
 			
 			cell.BlockChange(Map[y,x]);
 			
@@ -557,7 +555,7 @@ public partial class CellManager : CellManagerBase {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through2){
 						x -= 1;
 						y += 1;
-						if (x >= 0 && y < 7) {
+						if (x >= 0 && y < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through2) {
 									return ThroughCheck(side, x, y);
@@ -594,11 +592,11 @@ public partial class CellManager : CellManagerBase {
 			}
 		}else if (side == 1) {
 			if (x % 2 == 0) {
-				if (x  < 7) {
+				if (x  < MapSize) {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through3){
 						x += 1;
 						y += 1;
-						if (x < 7 && y < 7) {
+						if (x < MapSize && y < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through3) {
 									return ThroughCheck(side, x, y);
@@ -614,10 +612,10 @@ public partial class CellManager : CellManagerBase {
 					}
 				}
 			}else{
-				if (x < 7) {
+				if (x < MapSize) {
 					if (Map[y,x].Panel.PanelType == Panel.Type.Through3){
 						x += 1;
-						if (x < 7) {
+						if (x < MapSize) {
 							if (Map[y,x].Block == null) {
 								if (Map[y,x].Panel.PanelType == Panel.Type.Through3) {
 									return ThroughCheck(side, x, y);
@@ -650,8 +648,8 @@ public partial class CellManager : CellManagerBase {
 		
 		bool slideJudge = true;
 		
-		for (int y = 7 - 1; y >= 0; y--) {
-			for (int x = 0; x < 7; x++) {
+		for (int y = MapSize - 1; y >= 0; y--) {
+			for (int x = 0; x < MapSize; x++) {
 				//nullなら飛ばす
 				if (Map[y, x] == null) {
 					continue;
@@ -674,7 +672,7 @@ public partial class CellManager : CellManagerBase {
 					Map[y, x].Block.moveFlg = false;
 					//もし移動完了したブロックがOctならスコア加算
 					Map[y, x].Block.moveAlready = true;
-					if (Map[y, x].Block.BlockType == Block.Type.Oct && y == 7 - 1) {
+					if (Map[y, x].Block.BlockType == Block.Type.Oct && y == MapSize - 1) {
 						stageJudge.ClearBlock.Count++;
 						DummyInstantiate(dummyOct, Map[y,x]);
 						BlockDestroy(Map[y,x]);
@@ -712,15 +710,15 @@ public partial class CellManager : CellManagerBase {
 		int y;
 		
 		//一段目からなにないかみて配列でチェック
-		for (int x = 0; x < 7; x++) {
+		for (int x = 0; x < MapSize; x++) {
 			
 			if (Map[0, x].Block == null) {
 				
 				//上から探していく
-				for (y = 0; y < 7; y++) {
+				for (y = 0; y < MapSize; y++) {
 					//一段目に空白がなくバグがでるなら、、
 					if (Map[y, x].Panel.PanelType == Panel.Type.Empty){
-						if ((y + 1) >= 7) {
+						if ((y + 1) >= MapSize) {
 							break;
 						}
 						if (Map[y + 1, x].Block == null) {
@@ -728,16 +726,16 @@ public partial class CellManager : CellManagerBase {
 								
 								//大きい配置待合室から作った場所に親子関係
 								blockFalseList[blockFalseList.Count - 1].transform.parent = cellDummyList[x].transform;
-								Cell cell1 = cellDummyList[x].GetComponent<Cell>();
+								Cell spawnCell = cellDummyList[x].GetComponent<Cell>();
 								
 								//重ね
-								cell1.BlockSet(blockFalseList[blockFalseList.Count - 1]);
-								cell1.BlockChange(Map[y + 1, x]);
+								spawnCell.BlockSet(blockFalseList[blockFalseList.Count - 1]);
+								spawnCell.BlockChange(Map[y + 1, x]);
 								
 								blockFalseList.RemoveAt(blockFalseList.Count - 1);
 								
 								//盤面に新しいインスタンス生成
-								Map[y + 1, x].BlockInitialize(6, 1, Block.k.None);
+								Map[y + 1, x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
 								//生成したブロックを盤面の親にセット、アニメーションでそこからちゃんとでるように
 								Map[y + 1, x].Block.transform.parent = Map[y + 1, x].transform;
 								Map[y + 1, x].Block.moveFlg = true;
@@ -756,13 +754,13 @@ public partial class CellManager : CellManagerBase {
 						if (Map[y,x].Block == null && Map[y,x].Panel.PanelType != Panel.Type.Empty) {
 							blockFalseList[blockFalseList.Count - 1].transform.parent = cellDummyList[x].transform;
 							
-							Cell cell1 = cellDummyList[x].GetComponent<Cell>();
-							cell1.BlockSet(blockFalseList[blockFalseList.Count - 1]);
-							cell1.BlockChange(Map[y, x]);
+							Cell spawnCell = cellDummyList[x].GetComponent<Cell>();
+							spawnCell.BlockSet(blockFalseList[blockFalseList.Count - 1]);
+							spawnCell.BlockChange(Map[y, x]);
 							
 							blockFalseList.RemoveAt(blockFalseList.Count - 1);
 							
-							Map[y, x].BlockInitialize(6, 1, Block.k.None);
+							Map[y, x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
 							Map[y, x].Block.transform.parent = Map[y, x].transform;
 							Map[y, x].Block.moveFlg = true;
 							Map[y, x].Block.moveAlready = false;
@@ -783,19 +781,19 @@ public partial class CellManager : CellManagerBase {
 	//======================
 
 	protected override void ScoreSet() {
-		if (stageJudge != null && dist < stageJudge.Score.Count) {
+		if (stageJudge != null && shownScore < stageJudge.Score.Count) {
 			scoreTimer -= Time.deltaTime;
 			if (scoreTimer < 0) {
-				if ((stageJudge.Score.Count - dist) < MovePlus) {
-					dist += 10;
-				}else if ((stageJudge.Score.Count - dist) >= MovePlus) {
-					dist += 100;
+				if ((stageJudge.Score.Count - shownScore) < FastCountGap) {
+					shownScore += 10;
+				}else if ((stageJudge.Score.Count - shownScore) >= FastCountGap) {
+					shownScore += 100;
 				}
 				scoreTimer = 0.00001f;
 			}
 		}
 		
-		scoreLabel.text = "" + dist;
+		scoreLabel.text = "" + shownScore;
 		movesLabel.text = stageJudge.Moves.Rest.ToString();
 	}
 
@@ -803,12 +801,12 @@ public partial class CellManager : CellManagerBase {
 	//スラッシュ生成
 	//======================
 
-	public void SlashGenerate(int num, Block block){
+	public void SlashGenerate(int slashType, Block block){
 		GameObject slashObj = Instantiate(slash) as GameObject;
 		slashObj.transform.parent = slash.transform.parent;
 		block.slashObject = slashObj;
 
-		switch (num) {
+		switch (slashType) {
 		case 1:
 			break;
 		case 2:
@@ -829,7 +827,7 @@ public partial class CellManager : CellManagerBase {
 	
 	
 	
-	public void RingGenerate(int num, Block block){
+	public void RingGenerate(int slashType, Block block){
 		GameObject ringObj = Instantiate(ringEffect) as GameObject;
 		ringObj.transform.parent = slash.transform.parent;
 		block.slashObject = ringObj;

@@ -323,7 +323,7 @@ public partial class CellManager : CellManagerBase {
         if(cell.Block == null){
             return;
         }
-        PointCreateNotFragmets(100, cell, false, 0, cell.Block.ColorNum);
+        PointCreateNotFragments(100, cell, false, 0, cell.Block.ColorNum);
         SlashCheck(cell);
         this.BlockDestroy(cell);
     }
@@ -339,18 +339,18 @@ public partial class CellManager : CellManagerBase {
             
             if(Map[y,x].Panel.HitPoint <= 0){
                 stageJudge.Panel.Count++;
-                Map[y,x].PanelInitialize(0, 0, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.None, 0, Map[y,x].Panel.SpecialType);
 
             }else if(Map[y,x].Panel.HitPoint == 1){
-                Map[y,x].PanelInitialize(3, 1, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y,x].Panel.SpecialType);
             }else if(Map[y,x].Panel.HitPoint == 2){
-                Map[y,x].PanelInitialize(3, 2, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y,x].Panel.SpecialType);
             }
         }
         if(Map[y,x].Block == null){
             return false;
         }
-        if(Map[y,x].Block.SpecialType != Block.k.None){
+        if(Map[y,x].Block.SpecialType != Block.Special.None){
             return false;
         }
         if(!Block.IsExistColor(Map[y,x].Block.BlockType)){
@@ -360,11 +360,11 @@ public partial class CellManager : CellManagerBase {
     }
 
     private void CreateAlienEffect(GameObject effect, Vector3 vec){
-        GameObject bomb2 = Instantiate(effect) as GameObject;
-        bomb2.transform.parent = transform.parent;
-        bomb2.transform.localScale = new Vector3(1f, 1f, 1f);
-        bomb2.transform.localPosition = vec;
-        bomb2.SetActive(true);
+        GameObject clone = Instantiate(effect) as GameObject;
+        clone.transform.parent = transform.parent;
+        clone.transform.localScale = new Vector3(1f, 1f, 1f);
+        clone.transform.localPosition = vec;
+        clone.SetActive(true);
     }
 
     private void CellAbilityCheck(){
@@ -385,13 +385,13 @@ public partial class CellManager : CellManagerBase {
                     }
                     if(Map[ i , j ].Block.mosBomCount <= 0){
                         MosquirianBomb( i , j);
-                        int rad = 30;
+                        int deg = 30;
                         for(int k = 0 ; k < 6; k++){
-                            var M = Cross.GameObjectCustom.Clone(mosEffect.gameObject).GetComponent<MosquiteEffect>();
-                            M.transform.localPosition = Map[i ,j].transform.localPosition;
-                            M.Initialize(rad);
-                            M.gameObject.SetActive(true);
-                            rad += 60;
+                            var effect = Cross.GameObjectCustom.Clone(mosEffect.gameObject).GetComponent<MosquiteEffect>();
+                            effect.transform.localPosition = Map[i ,j].transform.localPosition;
+                            effect.Initialize(deg);
+                            effect.gameObject.SetActive(true);
+                            deg += 60;
                         }
                         
                     }
@@ -418,12 +418,12 @@ public partial class CellManager : CellManagerBase {
             
             if(Map[y,x].Panel.HitPoint <= 0){
                 stageJudge.Panel.Count++;
-                Map[y,x].PanelInitialize(0, 0, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.None, 0, Map[y,x].Panel.SpecialType);
 
             }else if(Map[y,x].Panel.HitPoint == 1){
-                Map[y,x].PanelInitialize(3, 1, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 1, Map[y,x].Panel.SpecialType);
             }else if(Map[y,x].Panel.HitPoint == 2){
-                Map[y,x].PanelInitialize(3, 2, Map[y,x].Panel.SpecialType);
+                Map[y,x].PanelInitialize((int)Panel.Type.Panel, 2, Map[y,x].Panel.SpecialType);
 
             }
         }
@@ -445,14 +445,14 @@ public partial class CellManager : CellManagerBase {
         if(cell.Block.BlockType != oldColor && oldColor != Block.Type.All){
             return;
         }
-        if(cell.Block.SpecialType == Block.k.Flag || cell.Block.SpecialType == Block.k.Rocket){
+        if(cell.Block.SpecialType == Block.Special.Flag || cell.Block.SpecialType == Block.Special.Rocket){
             return;
         }
 
         if(oldColor == Block.Type.All && !Block.IsExistColor(cell.Block.BlockType)){
             return;
         }
-        cell.BlockInitialize((int)newColor, 1, Block.k.None);
+        cell.BlockInitialize((int)newColor, 1, Block.Special.None);
         int deg = 0;
         for(int i = 0; i < 5; i++){
             GameObject color2 = Instantiate(colorEffect2) as GameObject;
@@ -507,7 +507,7 @@ public partial class CellManager : CellManagerBase {
                         sateliteWing.GetComponent<UISprite>().spriteName = "effects_eisei";
                     }
                     DummyInstantiate(sateliteWing, cell);
-                    cell.BlockInitialize((int)Block.Type.Satelite, cell.Block.hitPoint, Block.k.None);
+                    cell.BlockInitialize((int)Block.Type.Satelite, cell.Block.hitPoint, Block.Special.None);
                 }
             }else{
                 break;
@@ -542,7 +542,7 @@ public partial class CellManager : CellManagerBase {
                     sateliteWing.GetComponent<UISprite>().spriteName = "effects_eisei";
                 }
                 DummyInstantiate(sateliteWing, Map[y,x]);
-                Map[y,x].BlockInitialize((int)Block.Type.Satelite, Map[y, x].Block.hitPoint, Block.k.None);
+                Map[y,x].BlockInitialize((int)Block.Type.Satelite, Map[y, x].Block.hitPoint, Block.Special.None);
                 return true;
             }
         }else if(Map[y,x].Block.BlockType == Block.Type.Bomb){
@@ -550,21 +550,21 @@ public partial class CellManager : CellManagerBase {
             Destroy(Map[y,x].Block.bombLabelCopy);
             this.BlockDestroy(Map[y, x]);
         }else if(Map[y,x].Block.BlockType == Block.Type.Increase){
-            int iradian = 0;
+            int deg = 0;
             for(int k = 0; k < 5; k++){
                 GameObject kabi = Instantiate(kabiEffect) as GameObject;
                 kabi.transform.parent = pointLabel.transform.parent;
                 kabi.transform.localScale = new Vector3(1f, 1f, 1f);
                 kabi.transform.localPosition = Map[y, x].transform.localPosition;
-                kabi.GetComponent<KabiEffect>().angle = iradian;
+                kabi.GetComponent<KabiEffect>().angle = deg;
                 kabi.SetActive(true);
-                iradian += 72;
+                deg += 72;
             }
             Map[y,x].Block.GetComponent<Animator>().runtimeAnimatorController = null;
 
-            Map[y,x].BlockInitialize((int)Block.Type.normal, 1, Block.k.None);
+            Map[y,x].BlockInitialize((int)Block.Type.normal, 1, Block.Special.None);
             increaseFlg = false;
-        }else if(Block.IsExistColor(Map[y,x].Block.BlockType) && Map[y,x].Block.SpecialType != Block.k.Flag && Map[y,x].Block.SpecialType != Block.k.Rocket){
+        }else if(Block.IsExistColor(Map[y,x].Block.BlockType) && Map[y,x].Block.SpecialType != Block.Special.Flag && Map[y,x].Block.SpecialType != Block.Special.Rocket){
             //色付きブロック壊す
             SkillBreakCell(y, x);
         }
